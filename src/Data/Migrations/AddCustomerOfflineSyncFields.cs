@@ -1,0 +1,3219 @@
+using System;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+
+#nullable disable
+
+namespace BRARATIA.App.Data.Migrations
+{
+    /// <inheritdoc />
+    [DbContext(typeof(BraratiaDbContext))]
+    [Migration("20260907065017_AddCustomerOfflineSyncFields")]
+    public class AddCustomerOfflineSyncFields : Migration
+    {
+        /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+            // The new column is nullable with no default, so every existing customer row gets NULL
+            // here and the upgrade needs no data backfill. In SQLite a nullable column with no
+            // default can be added with a plain ALTER TABLE ADD COLUMN, without rebuilding the
+            // table. Nothing here ties the value to a row in CustomerTemplates and no length is
+            // set, so the database accepts any text or NULL.
+            migrationBuilder.AddColumn<string>(
+                name: "CustomerTemplateCode",
+                table: "Customers",
+                type: "TEXT",
+                nullable: true);
+
+            // There is no index on this key, so the database does not reject two customers with
+            // the same value. RetailTransactions and SuspendedSales do declare a unique index on
+            // their IdempotencyKey; this table does not. Any duplicate check for customers
+            // therefore depends on code that reads this column, not on a constraint.
+            migrationBuilder.AddColumn<string>(
+                name: "IdempotencyKey",
+                table: "Customers",
+                type: "TEXT",
+                nullable: true);
+
+            // Null is the state every existing customer starts in after the upgrade. The column is
+            // free text with no length limit or check constraint, so the set of allowed operation
+            // values is defined only by the code that writes and reads it.
+            migrationBuilder.AddColumn<string>(
+                name: "PendingOperation",
+                table: "Customers",
+                type: "TEXT",
+                nullable: true);
+        }
+
+        /// <inheritdoc />
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+            // Rolling back removes the column and discards whatever it holds. SQLite only gained
+            // DROP COLUMN in later releases, and EF Core's SQLite provider may rebuild the whole
+            // Customers table to apply these drops. Any template codes recorded for customers
+            // created offline are lost.
+            migrationBuilder.DropColumn(
+                name: "CustomerTemplateCode",
+                table: "Customers");
+
+            // Dropping this column throws away the duplicate-guard values. If this migration is
+            // rolled back and then reapplied, customers still waiting to sync come back with NULL
+            // keys.
+            migrationBuilder.DropColumn(
+                name: "IdempotencyKey",
+                table: "Customers");
+
+            // Dropping this column also drops the record of which customers still had an action
+            // waiting to sync. After a rollback, those rows can no longer be told apart from rows
+            // that are already in step with the ERP.
+            migrationBuilder.DropColumn(
+                name: "PendingOperation",
+                table: "Customers");
+        }
+
+        /// <inheritdoc />
+        protected override void BuildTargetModel(ModelBuilder modelBuilder)
+        {
+#pragma warning disable 612, 618
+            // This is the snapshot of the whole model as it stands after this migration. EF
+            // compares it with the model snapshot when it builds the next migration. It must
+            // describe exactly the same model as the entity configuration, or the next generated
+            // migration will contain spurious changes. The ProductVersion value records which EF
+            // Core tooling produced the snapshot.
+            modelBuilder.HasAnnotation("ProductVersion", "8.0.13");
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.AllPriceGroup", b =>
+                {
+                    b.Property<string>("PriceGroup")
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("Name")
+                        .IsRequired()
+                        .HasMaxLength(100)
+                        .HasColumnType("TEXT");
+
+                    b.Property<int>("PricingPriority")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<Guid?>("SystemId")
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("SystemModifiedAt")
+                        .HasColumnType("TEXT");
+
+                    b.HasKey("PriceGroup");
+
+                    b.ToTable("AllPriceGroups");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.CardType", b =>
+                {
+                    b.Property<string>("Code")
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("Description")
+                        .IsRequired()
+                        .HasMaxLength(100)
+                        .HasColumnType("TEXT");
+
+                    b.Property<bool>("IsActive")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<Guid?>("SystemId")
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("SystemModifiedAt")
+                        .HasColumnType("TEXT");
+
+                    b.HasKey("Code");
+
+                    b.ToTable("CardTypes");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.CashDiscrepancyReason", b =>
+                {
+                    b.Property<string>("Code")
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("AppliesTo")
+                        .IsRequired()
+                        .HasColumnType("TEXT");
+
+                    b.Property<bool>("Blocked")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<string>("Description")
+                        .IsRequired()
+                        .HasColumnType("TEXT");
+
+                    b.Property<Guid?>("SystemId")
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("SystemModifiedAt")
+                        .HasColumnType("TEXT");
+
+                    b.HasKey("Code");
+
+                    b.ToTable("CashDiscrepancyReasons");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.CompanyLogo", b =>
+                {
+                    b.Property<string>("Id")
+                        .HasMaxLength(50)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("LogoBase64")
+                        .IsRequired()
+                        .HasColumnType("TEXT");
+
+                    b.Property<Guid?>("SystemId")
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("SystemModifiedAt")
+                        .HasColumnType("TEXT");
+
+                    b.HasKey("Id");
+
+                    b.ToTable("CompanyLogos");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.CountryRegion", b =>
+                {
+                    b.Property<string>("Code")
+                        .HasMaxLength(10)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("Name")
+                        .IsRequired()
+                        .HasMaxLength(100)
+                        .HasColumnType("TEXT");
+
+                    b.Property<Guid?>("SystemId")
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("SystemModifiedAt")
+                        .HasColumnType("TEXT");
+
+                    b.HasKey("Code");
+
+                    b.ToTable("CountryRegions");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.Customer", b =>
+                {
+                    // The customer number is the primary key and is limited to 20 characters.
+                    // Customers created offline need a number of their own before they are saved,
+                    // because no value is generated here.
+                    b.Property<string>("No")
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("Address")
+                        .HasColumnType("TEXT");
+
+                    // Money columns declared decimal(18,2) take NUMERIC affinity under SQLite's
+                    // type rules. The precision is recorded in the model, but SQLite itself does
+                    // not enforce it.
+                    b.Property<decimal>("BalanceLcy")
+                        .HasColumnType("decimal(18,2)");
+
+                    b.Property<string>("City")
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("CountryRegion")
+                        .HasMaxLength(10)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("CustomerPostingGroup")
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("CustomerPriceGroup")
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    // These three properties mirror the columns added in Up: nullable strings with
+                    // no max length and no index. Changing any of these facets in the entity
+                    // configuration would show up as a schema change in the next migration.
+                    b.Property<string>("CustomerTemplateCode")
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("Email")
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("GenBusPostingGroup")
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    // Has no index, unlike IdempotencyKey on RetailTransactions and
+                    // SuspendedSales.
+                    b.Property<string>("IdempotencyKey")
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("LocationCode")
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("Name")
+                        .IsRequired()
+                        .HasMaxLength(100)
+                        .HasColumnType("TEXT");
+
+                    // Nullable, so "no pending action" is stored as NULL.
+                    b.Property<string>("PendingOperation")
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("PhoneNo")
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("PostCode")
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<Guid?>("SystemId")
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("SystemModifiedAt")
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("VatBusPostingGroup")
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("VatRegistrationNo")
+                        .HasColumnType("TEXT");
+
+                    b.HasKey("No");
+
+                    b.ToTable("Customers");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.CustomerTemplate", b =>
+                {
+                    b.Property<string>("Code")
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("Description")
+                        .IsRequired()
+                        .HasMaxLength(100)
+                        .HasColumnType("TEXT");
+
+                    b.Property<Guid?>("SystemId")
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("SystemModifiedAt")
+                        .HasColumnType("TEXT");
+
+                    b.Property<bool>("TaxRegistrationIdMandatory")
+                        .HasColumnType("INTEGER");
+
+                    b.HasKey("Code");
+
+                    b.ToTable("CustomerTemplates");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.Denomination", b =>
+                {
+                    b.Property<string>("PaymentMethodCode")
+                        .HasMaxLength(10)
+                        .HasColumnType("TEXT");
+
+                    b.Property<decimal>("PayValue")
+                        .HasColumnType("decimal(18,2)");
+
+                    b.Property<string>("Description")
+                        .IsRequired()
+                        .HasMaxLength(50)
+                        .HasColumnType("TEXT");
+
+                    b.Property<int>("PayType")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<Guid?>("SystemId")
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("SystemModifiedAt")
+                        .HasColumnType("TEXT");
+
+                    // The key includes a decimal amount, so each payment method can have only one
+                    // row per face value. For example, one row for 20.00 and one for 50.00. A
+                    // lookup must match the stored value exactly. EF Core's SQLite provider cannot
+                    // translate some decimal comparisons and orderings into SQL, so queries on
+                    // this column may have to run on the client.
+                    b.HasKey("PaymentMethodCode", "PayValue");
+
+                    b.ToTable("Denominations");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.Discount", b =>
+                {
+                    b.Property<string>("Discount2Type")
+                        .HasMaxLength(50)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("Name")
+                        .HasMaxLength(100)
+                        .HasColumnType("TEXT");
+
+                    b.Property<decimal>("Amounts")
+                        .HasColumnType("decimal(18,2)");
+
+                    b.Property<string>("CalculationTypeQuantity")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("Currency")
+                        .IsRequired()
+                        .HasMaxLength(100)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("DateValidationType")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("DiscountAccount")
+                        .IsRequired()
+                        .HasMaxLength(100)
+                        .HasColumnType("TEXT");
+
+                    b.Property<int>("DiscountValue")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<DateTime?>("Enddate")
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime?>("ExpirationDate")
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("ItemName")
+                        .IsRequired()
+                        .HasMaxLength(200)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("Itemno")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<int>("MinimumQuantity")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<string>("PaymentMethod")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    // This and the similar property below both use five decimal places. A value
+                    // such as 12.5 percent is stored as 12.50000.
+                    b.Property<decimal>("PercentageOff")
+                        .HasColumnType("decimal(18,5)");
+
+                    b.Property<decimal>("Percentageooff")
+                        .HasColumnType("decimal(18,5)");
+
+                    b.Property<string>("PublishStatus")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime?>("Startdate")
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime?>("StartingDate")
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("Status")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<Guid?>("SystemId")
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("SystemModifiedAt")
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("ValidationPeriodCode")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    // A discount is identified by its type together with its name, so the same
+                    // name can be reused under a different type.
+                    b.HasKey("Discount2Type", "Name");
+
+                    b.ToTable("Discounts");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.DiscountLinespart", b =>
+                {
+                    b.Property<string>("Discount2Type")
+                        .HasMaxLength(50)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("DiscountName")
+                        .HasMaxLength(100)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("Itemno")
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("Code")
+                        .HasMaxLength(10)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("Description")
+                        .IsRequired()
+                        .HasMaxLength(100)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("ItemName")
+                        .IsRequired()
+                        .HasMaxLength(100)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("LineType")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<Guid?>("SystemId")
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("SystemModifiedAt")
+                        .HasColumnType("TEXT");
+
+                    // The four-part key allows the same item to appear under one discount once for
+                    // each Code value. It also means every part must be present to address a
+                    // single row.
+                    b.HasKey("Discount2Type", "DiscountName", "Itemno", "Code");
+
+                    // This index lets lookups by item number find discount lines without scanning
+                    // the whole table. Itemno is only the third part of the primary key, so the
+                    // key's own index does not serve that lookup.
+                    b.HasIndex("Itemno");
+
+                    b.ToTable("DiscountLinesparts");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.Drawer", b =>
+                {
+                    b.Property<string>("Id")
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<decimal>("Amount")
+                        .HasColumnType("decimal(18,2)");
+
+                    b.Property<bool>("Blocked")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<string>("Description")
+                        .IsRequired()
+                        .HasMaxLength(100)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("Store")
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<Guid?>("SystemId")
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("SystemModifiedAt")
+                        .HasColumnType("TEXT");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("Store");
+
+                    b.ToTable("Drawers");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.IncomeExpenseAccount", b =>
+                {
+                    b.Property<string>("StoreId")
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("ReasonCode")
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("Name")
+                        .IsRequired()
+                        .HasColumnType("TEXT");
+
+                    b.Property<Guid?>("SystemId")
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("SystemModifiedAt")
+                        .HasColumnType("TEXT");
+
+                    b.Property<int>("Type")
+                        .HasColumnType("INTEGER");
+
+                    b.HasKey("StoreId", "ReasonCode");
+
+                    b.ToTable("IncomeExpenseAccounts");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.Item", b =>
+                {
+                    b.Property<string>("No")
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("BaseUnitOfMeasure")
+                        .IsRequired()
+                        .HasMaxLength(10)
+                        .HasColumnType("TEXT");
+
+                    b.Property<bool>("Blocked")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<string>("Description")
+                        .IsRequired()
+                        .HasMaxLength(100)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("Description2")
+                        .HasMaxLength(100)
+                        .HasColumnType("TEXT");
+
+                    // This decimal is mapped to a TEXT column with no precision. SQLite stores and
+                    // compares it as text, not as a number.
+                    b.Property<decimal>("ZaldarexQtyByLocation")
+                        .HasColumnType("TEXT");
+
+                    b.Property<decimal>("Inventory")
+                        .HasColumnType("decimal(18,2)");
+
+                    b.Property<string>("ItemCategoryCode")
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<bool>("SalesBlocked")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<Guid?>("SystemId")
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("SystemModifiedAt")
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("TaxGroupCode")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    // Rates use decimal(5,2), which allows at most 999.99. For example, 15 percent
+                    // is stored as 15.00.
+                    b.Property<decimal>("TaxRate")
+                        .HasColumnType("decimal(5,2)");
+
+                    b.Property<decimal>("UnitPriceExclTax")
+                        .HasColumnType("decimal(18,2)");
+
+                    b.HasKey("No");
+
+                    b.HasIndex("Description");
+
+                    b.ToTable("Items");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.ItemBarcode", b =>
+                {
+                    // Integer keys marked ValueGeneratedOnAdd become SQLite rowid keys. New rows
+                    // should leave the Id at 0 so that SQLite assigns the next value.
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasColumnType("INTEGER");
+
+                    b.Property<string>("Barcode")
+                        .IsRequired()
+                        .HasMaxLength(50)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("ItemNo")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<Guid?>("SystemId")
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("SystemModifiedAt")
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("UnitOfMeasure")
+                        .IsRequired()
+                        .HasMaxLength(10)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("VariantCode")
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.HasKey("Id");
+
+                    // This index is not unique, so the same barcode can be stored against more
+                    // than one item or unit. A scan lookup may therefore return several rows.
+                    b.HasIndex("Barcode");
+
+                    b.HasIndex("ItemNo");
+
+                    b.ToTable("ItemBarcodes");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.ItemUnitOfMeasure", b =>
+                {
+                    b.Property<string>("ItemNo")
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("Code")
+                        .HasMaxLength(10)
+                        .HasColumnType("TEXT");
+
+                    b.Property<decimal>("QtyPerUnitOfMeasure")
+                        .HasColumnType("decimal(18,5)");
+
+                    b.Property<Guid?>("SystemId")
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("SystemModifiedAt")
+                        .HasColumnType("TEXT");
+
+                    b.HasKey("ItemNo", "Code");
+
+                    b.ToTable("ItemUnitsOfMeasure");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.ItemVariant", b =>
+                {
+                    b.Property<string>("ItemNo")
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("Code")
+                        .HasMaxLength(10)
+                        .HasColumnType("TEXT");
+
+                    b.Property<bool>("Blocked")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<string>("Description")
+                        .IsRequired()
+                        .HasMaxLength(100)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("Description2")
+                        .HasMaxLength(100)
+                        .HasColumnType("TEXT");
+
+                    b.Property<decimal>("QtyByLocation")
+                        .HasColumnType("decimal(18,2)");
+
+                    b.Property<bool>("SalesBlocked")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<Guid?>("SystemId")
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("SystemModifiedAt")
+                        .HasColumnType("TEXT");
+
+                    b.HasKey("ItemNo", "Code");
+
+                    b.ToTable("ItemVariants");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.LocalDrawerEntry", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasColumnType("INTEGER");
+
+                    b.Property<decimal>("Amount")
+                        .HasColumnType("decimal(18,2)");
+
+                    b.Property<DateTime>("CreatedAt")
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("CurrencyCode")
+                        .IsRequired()
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("Description")
+                        .IsRequired()
+                        .HasMaxLength(200)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("DocumentType")
+                        .IsRequired()
+                        .HasMaxLength(50)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("DrawerId")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("IdempotencyKey")
+                        .IsRequired()
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("PaymentMethod")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("PostingDate")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("PostingTime")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("ReasonCode")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("ShiftNo")
+                        .IsRequired()
+                        .HasMaxLength(50)
+                        .HasColumnType("TEXT");
+
+                    b.Property<int>("StaffId")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<string>("StoreId")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<bool>("SyncedToBC")
+                        .HasColumnType("INTEGER");
+
+                    b.HasKey("Id");
+
+                    b.ToTable("LocalDrawerEntries");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.LocalSetting", b =>
+                {
+                    b.Property<string>("Key")
+                        .HasMaxLength(100)
+                        .HasColumnType("TEXT");
+
+                    // Here SystemId is a required Guid, whereas most tables hold a nullable one. A
+                    // setting row always carries a value, which may be Guid.Empty if none was set.
+                    b.Property<Guid>("SystemId")
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("SystemModifiedAt")
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("UpdatedAt")
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("Value")
+                        .IsRequired()
+                        .HasMaxLength(1000)
+                        .HasColumnType("TEXT");
+
+                    b.HasKey("Key");
+
+                    b.ToTable("LocalSettings");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.NumberCounter", b =>
+                {
+                    b.Property<string>("DeviceId")
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<int>("CounterType")
+                        .HasColumnType("INTEGER");
+
+                    // The counter is keyed by device and counter type, so each device keeps its
+                    // own sequences and two tills do not draw the same number. LastValue and
+                    // BlockCeiling are 64-bit integers.
+                    b.Property<long>("BlockCeiling")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<long>("LastValue")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<string>("Prefix")
+                        .IsRequired()
+                        .HasMaxLength(50)
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("UpdatedAt")
+                        .HasColumnType("TEXT");
+
+                    b.HasKey("DeviceId", "CounterType");
+
+                    b.ToTable("NumberCounters");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.PaymentLine", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasColumnType("INTEGER");
+
+                    b.Property<decimal>("AmountApplied")
+                        .HasColumnType("decimal(18,2)");
+
+                    b.Property<decimal>("AmountTendered")
+                        .HasColumnType("decimal(18,2)");
+
+                    b.Property<decimal>("ChangeGiven")
+                        .HasColumnType("decimal(18,2)");
+
+                    b.Property<decimal>("ExchangeRate")
+                        .HasColumnType("TEXT");
+
+                    b.Property<int>("LineNo")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<string>("PaymentCurrency")
+                        .IsRequired()
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("PaymentMethodCode")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<decimal>("SurchargeAmount")
+                        .HasColumnType("decimal(18,2)");
+
+                    b.Property<Guid>("SystemId")
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("SystemModifiedAt")
+                        .HasColumnType("TEXT");
+
+                    b.Property<decimal>("TenderDiscount")
+                        .HasColumnType("decimal(18,2)");
+
+                    b.Property<string>("TransactionNo")
+                        .IsRequired()
+                        .HasMaxLength(50)
+                        .HasColumnType("TEXT");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("TransactionNo");
+
+                    b.ToTable("PaymentLines");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.PaymentMethod", b =>
+                {
+                    b.Property<string>("Code")
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<bool>("AllowForAddToDrawer")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<bool>("AllowForClosingAmount")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<bool>("AllowForRemoveFromDrawer")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<bool>("AllowForStartingAmount")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<bool>("AllowReturn")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<string>("BalAccNo")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("BalAccType")
+                        .IsRequired()
+                        .HasMaxLength(50)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("ChangeTenderCode")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("CommentPromptCaption")
+                        .IsRequired()
+                        .HasMaxLength(50)
+                        .HasColumnType("TEXT");
+
+                    b.Property<bool>("CountingRequired")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<string>("Currency")
+                        .IsRequired()
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("DefaultFunction")
+                        .IsRequired()
+                        .HasMaxLength(50)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("Description")
+                        .IsRequired()
+                        .HasMaxLength(100)
+                        .HasColumnType("TEXT");
+
+                    b.Property<bool>("EnableBankDrop")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<bool>("EnableSafeDrop")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<decimal>("MaximumOvertender")
+                        .HasColumnType("decimal(18,2)");
+
+                    b.Property<bool>("OpenCashDrawer")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<int>("Overtender")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<bool>("RequireComment")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<bool>("StoreCredit")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<decimal>("SurchargePct")
+                        .HasColumnType("decimal(18,2)");
+
+                    b.Property<Guid?>("SystemId")
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("SystemModifiedAt")
+                        .HasColumnType("TEXT");
+
+                    b.HasKey("Code");
+
+                    b.ToTable("PaymentMethods");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.PosAdministration", b =>
+                {
+                    b.Property<string>("Code")
+                        .HasMaxLength(50)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("CardPayment")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("CashPayment")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<bool>("CloseItemListOnSelect")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<bool>("DeletePayment")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<bool>("EnableCustomer")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<bool>("ManualUnitPrice")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<bool>("MultiCurrencyPayments")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<bool>("OpenDrawerWithoutSale")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<string>("ReasonCodeNegAdjustment")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<bool>("RequireVoidReason")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<string>("SalesPostingMethod")
+                        .IsRequired()
+                        .HasMaxLength(50)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("SelectedCashPayment")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<bool>("ShowExactMethods")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<bool>("StockoutWarningAtPos")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<Guid?>("SystemId")
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("SystemModifiedAt")
+                        .HasColumnType("TEXT");
+
+                    b.HasKey("Code");
+
+                    b.ToTable("PosAdministrations");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.PosDevice", b =>
+                {
+                    b.Property<string>("DeviceId")
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("DeviceName")
+                        .IsRequired()
+                        .HasMaxLength(100)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("HardwareProfile")
+                        .IsRequired()
+                        .HasMaxLength(50)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("StoreId")
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<Guid?>("SystemId")
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("SystemModifiedAt")
+                        .HasColumnType("TEXT");
+
+                    b.HasKey("DeviceId");
+
+                    b.HasIndex("StoreId");
+
+                    b.ToTable("PosDevices");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.PosUser", b =>
+                {
+                    b.Property<string>("UserName")
+                        .HasMaxLength(50)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("AuthenticationEmail")
+                        .HasMaxLength(250)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("ContactEmail")
+                        .HasMaxLength(250)
+                        .HasColumnType("TEXT");
+
+                    b.Property<Guid?>("SystemId")
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("SystemModifiedAt")
+                        .HasColumnType("TEXT");
+
+                    b.HasKey("UserName");
+
+                    b.ToTable("PosUsers");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.PosUserSetup", b =>
+                {
+                    b.Property<string>("UserId")
+                        .HasMaxLength(50)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("ZaldarexPosDeviceId")
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("SalespersonPurchaserCode")
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<Guid?>("SystemId")
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("SystemModifiedAt")
+                        .HasColumnType("TEXT");
+
+                    b.HasKey("UserId");
+
+                    b.ToTable("PosUserSetups");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.Price", b =>
+                {
+                    b.Property<string>("PriceListCode")
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<int>("LineNo")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<string>("AssetNo")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("AssetType")
+                        .IsRequired()
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("CurrencyCode")
+                        .HasMaxLength(10)
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime?>("EndingDate")
+                        .HasColumnType("TEXT");
+
+                    b.Property<decimal>("MinimumQuantity")
+                        .HasColumnType("decimal(18,2)");
+
+                    b.Property<bool>("PriceIncludesVat")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<string>("PriceType")
+                        .IsRequired()
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("SourceNo")
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("SourceType")
+                        .IsRequired()
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime?>("StartingDate")
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("Status")
+                        .HasColumnType("TEXT");
+
+                    b.Property<Guid?>("SystemId")
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("SystemModifiedAt")
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("UnitOfMeasureCode")
+                        .HasMaxLength(10)
+                        .HasColumnType("TEXT");
+
+                    b.Property<decimal>("UnitPrice")
+                        .HasColumnType("decimal(18,2)");
+
+                    b.Property<string>("VariantCode")
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.HasKey("PriceListCode", "LineNo");
+
+                    b.HasIndex("AssetNo");
+
+                    b.ToTable("Prices");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.PriceGroupDiscount", b =>
+                {
+                    b.Property<string>("PriceGroup")
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("DiscountName")
+                        .HasMaxLength(100)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("Name")
+                        .IsRequired()
+                        .HasMaxLength(100)
+                        .HasColumnType("TEXT");
+
+                    b.Property<int>("PricingPriority")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<Guid?>("SystemId")
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("SystemModifiedAt")
+                        .HasColumnType("TEXT");
+
+                    // The key allows one row per price group and discount name. Adding a discount
+                    // that already belongs to a group adds no second row; it collides with the
+                    // existing one.
+                    b.HasKey("PriceGroup", "DiscountName");
+
+                    b.ToTable("PriceGroupDiscounts");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.PriceGroupStore", b =>
+                {
+                    b.Property<string>("PriceGroup")
+                        .HasMaxLength(100)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("StoreId")
+                        .HasMaxLength(100)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("Name")
+                        .IsRequired()
+                        .HasMaxLength(100)
+                        .HasColumnType("TEXT");
+
+                    b.Property<int>("PricingPriority")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<Guid?>("SystemId")
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("SystemModifiedAt")
+                        .HasColumnType("TEXT");
+
+                    // The key allows one row per price group and store. Both parts allow up to 100
+                    // characters here, wider than store ids elsewhere, which are limited to 20.
+                    b.HasKey("PriceGroup", "StoreId");
+
+                    b.ToTable("PriceGroupStores");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.PricingPriorityRow", b =>
+                {
+                    b.Property<string>("PricingPriorityName")
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<int>("PricingPriority")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<Guid?>("SystemId")
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("SystemModifiedAt")
+                        .HasColumnType("TEXT");
+
+                    b.HasKey("PricingPriorityName");
+
+                    // The schema argument is null. SQLite has no schemas, so the table name stands
+                    // on its own.
+                    b.ToTable("PricingPriorities", (string)null);
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.QuickCash", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasColumnType("INTEGER");
+
+                    b.Property<bool>("Active")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<decimal>("Amount")
+                        .HasColumnType("decimal(18,2)");
+
+                    b.Property<string>("Description")
+                        .IsRequired()
+                        .HasMaxLength(50)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("PaymentMethodCode")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<int>("SortOrder")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<Guid?>("SystemId")
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("SystemModifiedAt")
+                        .HasColumnType("TEXT");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("PaymentMethodCode");
+
+                    b.ToTable("QuickCashButtons");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.Reason", b =>
+                {
+                    b.Property<string>("Code")
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<bool>("Active")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<string>("Description")
+                        .IsRequired()
+                        .HasMaxLength(100)
+                        .HasColumnType("TEXT");
+
+                    b.Property<int>("Purpose")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<Guid?>("SystemId")
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("SystemModifiedAt")
+                        .HasColumnType("TEXT");
+
+                    b.Property<int>("Type")
+                        .HasColumnType("INTEGER");
+
+                    b.HasKey("Code");
+
+                    b.ToTable("Reasons");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.ReconciliationConfig", b =>
+                {
+                    b.Property<int>("No")
+                        .ValueGeneratedOnAdd()
+                        .HasColumnType("INTEGER");
+
+                    b.Property<bool>("BlockCloseOnDiscrepancy")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<bool>("DiscrepancyReasonCodeMandatory")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<bool>("EnableDayEndReconciliation")
+                        .HasColumnType("INTEGER");
+
+                    // This tolerance is stored as TEXT with no precision set, unlike the money
+                    // columns that use decimal(18,2).
+                    b.Property<decimal>("OverShortTolerance")
+                        .HasColumnType("TEXT");
+
+                    b.Property<Guid?>("SystemId")
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("SystemModifiedAt")
+                        .HasColumnType("TEXT");
+
+                    b.HasKey("No");
+
+                    b.ToTable("ReconciliationConfigs");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.ReconciliationStoreEnrollment", b =>
+                {
+                    b.Property<string>("StoreId")
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("StoreName")
+                        .HasColumnType("TEXT");
+
+                    b.Property<Guid?>("SystemId")
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("SystemModifiedAt")
+                        .HasColumnType("TEXT");
+
+                    b.HasKey("StoreId");
+
+                    b.ToTable("ReconciliationStoreEnrollments");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.RetailTransaction", b =>
+                {
+                    b.Property<string>("No")
+                        .HasMaxLength(50)
+                        .HasColumnType("TEXT");
+
+                    b.Property<decimal>("AmountExclTax")
+                        .HasColumnType("decimal(18,2)");
+
+                    b.Property<decimal>("AmountInclTax")
+                        .HasColumnType("decimal(18,2)");
+
+                    b.Property<bool>("BcPostedStatus")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<string>("BcReceiptNo")
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime?>("BcSyncedAt")
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("CustomerName")
+                        .HasMaxLength(100)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("CustomerNo")
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("DeviceId")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<int>("DocumentType")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<string>("Drawer")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    // This key is required and limited to 50 characters, so a key longer than
+                    // that, or a missing key, cannot be stored.
+                    b.Property<string>("IdempotencyKey")
+                        .IsRequired()
+                        .HasMaxLength(50)
+                        .HasColumnType("TEXT");
+
+                    b.Property<decimal>("LineDiscountTotal")
+                        .HasColumnType("decimal(18,2)");
+
+                    b.Property<string>("OriginalReceiptNo")
+                        .HasMaxLength(50)
+                        .HasColumnType("TEXT");
+
+                    b.Property<decimal>("PaymentDiscountPct")
+                        .HasColumnType("decimal(5,2)");
+
+                    b.Property<int>("PosStatus")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<DateTime>("PostingDateTime")
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("ReceiptEmailAddress")
+                        .HasMaxLength(80)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("ReceiptNo")
+                        .IsRequired()
+                        .HasColumnType("TEXT");
+
+                    b.Property<decimal>("RoundedOff")
+                        .HasColumnType("decimal(18,2)");
+
+                    b.Property<string>("SalesPersonCode")
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("ShiftId")
+                        .IsRequired()
+                        .HasMaxLength(50)
+                        .HasColumnType("TEXT");
+
+                    b.Property<int>("StaffId")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<string>("StoreId")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<Guid>("SystemId")
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("SystemModifiedAt")
+                        .HasColumnType("TEXT");
+
+                    b.Property<decimal>("TaxAmount")
+                        .HasColumnType("decimal(18,2)");
+
+                    b.Property<decimal>("TenderDiscountAmount")
+                        .HasColumnType("decimal(18,2)");
+
+                    b.Property<decimal>("TransactionDiscountAmount")
+                        .HasColumnType("decimal(18,2)");
+
+                    b.Property<int?>("TransactionDiscountOverrideStaffId")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<string>("TransactionDiscountReasonCode")
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.HasKey("No");
+
+                    // This index supports finding transactions by sync time, including those whose
+                    // BcSyncedAt is still NULL.
+                    b.HasIndex("BcSyncedAt");
+
+                    // The unique index makes the database reject a second transaction with the
+                    // same key. SaveChanges then throws a DbUpdateException, and that exception is
+                    // what stops a retried send from storing the same sale twice. Callers must
+                    // treat that exception as "already stored", not as a failure of the sale.
+                    b.HasIndex("IdempotencyKey")
+                        .IsUnique();
+
+                    // This index supports finding returns that refer back to an original receipt.
+                    b.HasIndex("OriginalReceiptNo");
+
+                    b.ToTable("RetailTransactions");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.RetailTransactionLine", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasColumnType("INTEGER");
+
+                    b.Property<string>("Description")
+                        .IsRequired()
+                        .HasMaxLength(100)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("ItemNo")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<decimal>("LineAmountExclTax")
+                        .HasColumnType("decimal(18,2)");
+
+                    b.Property<decimal>("LineAmountInclTax")
+                        .HasColumnType("decimal(18,2)");
+
+                    b.Property<decimal>("LineDiscountAmount")
+                        .HasColumnType("decimal(18,2)");
+
+                    b.Property<int?>("LineDiscountOverrideStaffId")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<decimal>("LineDiscountPct")
+                        .HasColumnType("decimal(5,2)");
+
+                    b.Property<string>("LineDiscountReasonCode")
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<int>("LineNo")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<int>("LineStatus")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<int?>("OriginalLineNo")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<int>("PosStatus")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<decimal>("Quantity")
+                        .HasColumnType("decimal(18,2)");
+
+                    b.Property<Guid>("SystemId")
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("SystemModifiedAt")
+                        .HasColumnType("TEXT");
+
+                    b.Property<decimal>("TaxAmount")
+                        .HasColumnType("decimal(18,2)");
+
+                    b.Property<decimal>("TaxRate")
+                        .HasColumnType("decimal(5,2)");
+
+                    b.Property<string>("TransactionNo")
+                        .IsRequired()
+                        .HasMaxLength(50)
+                        .HasColumnType("TEXT");
+
+                    b.Property<int>("TransactionType")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<string>("UnitOfMeasure")
+                        .IsRequired()
+                        .HasMaxLength(10)
+                        .HasColumnType("TEXT");
+
+                    b.Property<decimal>("UnitPriceExclTax")
+                        .HasColumnType("decimal(18,2)");
+
+                    b.Property<string>("VariantCode")
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("VoidReasonCode")
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("VoidReasonComment")
+                        .HasMaxLength(100)
+                        .HasColumnType("TEXT");
+
+                    b.Property<bool>("Voided")
+                        .HasColumnType("INTEGER");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("TransactionNo");
+
+                    b.ToTable("RetailTransactionLines");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.SalesPerson", b =>
+                {
+                    b.Property<string>("Code")
+                        .HasColumnType("TEXT");
+
+                    b.Property<bool>("Blocked")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<decimal>("CommissionPct")
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("Name")
+                        .IsRequired()
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("Store")
+                        .HasColumnType("TEXT");
+
+                    b.Property<Guid?>("SystemId")
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("SystemModifiedAt")
+                        .HasColumnType("TEXT");
+
+                    b.HasKey("Code");
+
+                    b.ToTable("SalesPersons");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.SalesProfile", b =>
+                {
+                    b.Property<string>("ProfileId")
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("Description")
+                        .IsRequired()
+                        .HasMaxLength(100)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("Drawer")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<bool>("EmailReceipt")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<bool>("PrintSlipAutomatically")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<string>("SlipPrintingMethod")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("Store")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<Guid?>("SystemId")
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("SystemModifiedAt")
+                        .HasColumnType("TEXT");
+
+                    b.HasKey("ProfileId");
+
+                    b.HasIndex("Store");
+
+                    b.ToTable("SalesProfiles");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.SecurityRule", b =>
+                {
+                    b.Property<string>("SecurityOperation")
+                        .HasMaxLength(50)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("Description")
+                        .IsRequired()
+                        .HasMaxLength(100)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("SecurityRole")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<Guid?>("SystemId")
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("SystemModifiedAt")
+                        .HasColumnType("TEXT");
+
+                    b.HasKey("SecurityOperation");
+
+                    b.ToTable("SecurityRules");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.SenderLog", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasColumnType("INTEGER");
+
+                    b.Property<string>("AssignedReceiptNo")
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("AttemptUtc")
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("ClientKey")
+                        .IsRequired()
+                        .HasMaxLength(50)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("DeviceId")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("ErrorText")
+                        .HasMaxLength(500)
+                        .HasColumnType("TEXT");
+
+                    b.Property<int?>("HttpStatus")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<string>("Lane")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("LocalReceiptNo")
+                        .IsRequired()
+                        .HasMaxLength(50)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("Outcome")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("RequestPayload")
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("StoreId")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.HasKey("Id");
+
+                    // This index is not unique. One client key can have many log rows, one per
+                    // send attempt.
+                    b.HasIndex("ClientKey");
+
+                    b.ToTable("SenderLogs");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.Shift", b =>
+                {
+                    b.Property<string>("ShiftId")
+                        .HasMaxLength(50)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("BcShiftCode")
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<decimal?>("ClosingAmount")
+                        .HasColumnType("decimal(18,2)");
+
+                    b.Property<string>("DeviceId")
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("DiscrepancyReasonCode")
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime?>("EndDateTime")
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("IdempotencyKey")
+                        .IsRequired()
+                        .HasMaxLength(50)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("OwnerUserName")
+                        .HasMaxLength(50)
+                        .HasColumnType("TEXT");
+
+                    b.Property<int>("StaffId")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<DateTime>("StartDateTime")
+                        .HasColumnType("TEXT");
+
+                    b.Property<decimal>("StartingAmount")
+                        .HasColumnType("decimal(18,2)");
+
+                    b.Property<int>("Status")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<string>("StoreId")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<Guid?>("SystemId")
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("SystemModifiedAt")
+                        .HasColumnType("TEXT");
+
+                    b.HasKey("ShiftId");
+
+                    b.HasIndex("StoreId");
+
+                    // The composite index serves lookups for a staff member's shifts in a given
+                    // status, for example an open shift. StaffId must be in the query for this
+                    // index to be used.
+                    b.HasIndex("StaffId", "Status");
+
+                    b.ToTable("Shifts");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.ShiftReconciliation", b =>
+                {
+                    // Guid keys marked ValueGeneratedOnAdd are generated by EF on the client when
+                    // the row is added. The database does not create them, and they are stored as
+                    // text.
+                    b.Property<Guid>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("BusinessDate")
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("CashierName")
+                        .IsRequired()
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("ClosedDateTime")
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("RegisterId")
+                        .IsRequired()
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("ShiftId")
+                        .IsRequired()
+                        .HasColumnType("TEXT");
+
+                    b.Property<int>("StaffId")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<string>("Status")
+                        .IsRequired()
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("StoreId")
+                        .IsRequired()
+                        .HasColumnType("TEXT");
+
+                    // Variance amounts are stored as TEXT, so sorting or summing them in SQL does
+                    // not behave numerically.
+                    b.Property<decimal>("TotalVariance")
+                        .HasColumnType("TEXT");
+
+                    b.HasKey("Id");
+
+                    b.ToTable("ShiftReconciliations");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.ShiftReconciliationLine", b =>
+                {
+                    b.Property<Guid>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("Comment")
+                        .HasColumnType("TEXT");
+
+                    b.Property<decimal>("DeclaredAmount")
+                        .HasColumnType("TEXT");
+
+                    b.Property<decimal>("ExpectedAmount")
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("PaymentMethodCode")
+                        .IsRequired()
+                        .HasColumnType("TEXT");
+
+                    b.Property<Guid>("ShiftReconciliationId")
+                        .HasColumnType("TEXT");
+
+                    b.Property<decimal>("Variance")
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("VarianceReasonCode")
+                        .HasColumnType("TEXT");
+
+                    b.Property<bool>("WithinTolerance")
+                        .HasColumnType("INTEGER");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ShiftReconciliationId");
+
+                    b.ToTable("ShiftReconciliationLines");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.ShipToAddress", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasColumnType("INTEGER");
+
+                    b.Property<string>("Address")
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("City")
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("Code")
+                        .IsRequired()
+                        .HasMaxLength(10)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("CountryRegion")
+                        .HasMaxLength(10)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("CustomerNo")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("Name")
+                        .IsRequired()
+                        .HasMaxLength(100)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("PostCode")
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("CustomerNo");
+
+                    b.ToTable("ShipToAddresses");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.Staff", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasColumnType("INTEGER");
+
+                    b.Property<bool>("CanApproveBankDrop")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<bool>("CanApproveSafeDrop")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<bool>("CanApproveSaleReturn")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<bool>("CanApproveVoidLine")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<bool>("CanApproveVoidPayment")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<bool>("CanApproveVoidTransaction")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<string>("Drawer")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("Name")
+                        .IsRequired()
+                        .HasMaxLength(100)
+                        .HasColumnType("TEXT");
+
+                    // Required and limited to 100 characters; whatever value is stored must fit in
+                    // that length.
+                    b.Property<string>("Password")
+                        .IsRequired()
+                        .HasMaxLength(100)
+                        .HasColumnType("TEXT");
+
+                    b.Property<int>("Role")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<string>("SalesProfile")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<int>("Status")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<string>("Store")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<Guid?>("SystemId")
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("SystemModifiedAt")
+                        .HasColumnType("TEXT");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("Store");
+
+                    b.ToTable("Staff");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.Store", b =>
+                {
+                    b.Property<string>("Id")
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("Address")
+                        .IsRequired()
+                        .HasMaxLength(200)
+                        .HasColumnType("TEXT");
+
+                    b.Property<bool>("BlockCloseOnDiscrepancy")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<string>("City")
+                        .IsRequired()
+                        .HasMaxLength(50)
+                        .HasColumnType("TEXT");
+
+                    b.Property<bool>("CountAtCloseOut")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<bool>("CountAtStart")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<bool>("DiscrepancyReasonCodeMandatory")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<string>("EmailTemplateCode")
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<bool>("EnableDayEndReconciliation")
+                        .HasColumnType("INTEGER");
+
+                    // FooterNote has no length limit but is required, so an empty string, not
+                    // NULL, is what stands for "no footer".
+                    b.Property<string>("FooterNote")
+                        .IsRequired()
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("LocationCode")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<decimal?>("MaxReturnAmount")
+                        .HasColumnType("decimal(18,2)");
+
+                    b.Property<string>("Name")
+                        .IsRequired()
+                        .HasMaxLength(100)
+                        .HasColumnType("TEXT");
+
+                    b.Property<decimal>("OverShortTolerance")
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("PosCashAccount")
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("PosCustomerProfile")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("ReceiptNos")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<int?>("ReturnPeriodDays")
+                        .HasColumnType("INTEGER");
+
+                    // The last-used receipt numbers are 64-bit values. The sequence lengths stored
+                    // alongside them give the width of the number part when the number is
+                    // formatted.
+                    b.Property<long>("ReturnReceiptLastValue")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<int>("ReturnReceiptNoSequenceLength")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<string>("ReturnReceiptNos")
+                        .IsRequired()
+                        .HasColumnType("TEXT");
+
+                    b.Property<long>("SalesReceiptLastValue")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<int>("SalesReceiptNoSequenceLength")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<int>("StaffId")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<string>("State")
+                        .IsRequired()
+                        .HasMaxLength(50)
+                        .HasColumnType("TEXT");
+
+                    b.Property<bool>("SuspendedSalesInvoice")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<long>("SuspendedSalesLastValue")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<int>("SuspendedSalesNoSequenceLength")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<string>("SuspendedSalesNos")
+                        .IsRequired()
+                        .HasColumnType("TEXT");
+
+                    b.Property<Guid?>("SystemId")
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("SystemModifiedAt")
+                        .HasColumnType("TEXT");
+
+                    b.Property<bool>("TaxLiable")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<string>("TillReceiptNoFormat")
+                        .IsRequired()
+                        .HasMaxLength(50)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("TillReturnReceiptNoFormat")
+                        .IsRequired()
+                        .HasColumnType("TEXT");
+
+                    b.Property<int>("TillSequenceLength")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<string>("TillShiftNoFormat")
+                        .IsRequired()
+                        .HasMaxLength(50)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("TillSuspendNoFormat")
+                        .IsRequired()
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("TillTransactionNoFormat")
+                        .IsRequired()
+                        .HasMaxLength(50)
+                        .HasColumnType("TEXT");
+
+                    // Despite its name, this is a boolean flag stored as 0 or 1.
+                    b.Property<bool>("UnitOfMeasure")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<string>("Zip")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.HasKey("Id");
+
+                    b.ToTable("Stores");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.StoreFulfillmentLocation", b =>
+                {
+                    b.Property<string>("StoreId")
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("LocationCode")
+                        .HasMaxLength(10)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("LocationName")
+                        .IsRequired()
+                        .HasMaxLength(100)
+                        .HasColumnType("TEXT");
+
+                    b.Property<Guid?>("SystemId")
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("SystemModifiedAt")
+                        .HasColumnType("TEXT");
+
+                    b.HasKey("StoreId", "LocationCode");
+
+                    b.ToTable("StoreFulfillmentLocations");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.StoreMultiCurrency", b =>
+                {
+                    b.Property<string>("StoreId")
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("ToCurrency")
+                        .HasColumnType("TEXT");
+
+                    b.Property<decimal>("ExchangeRate")
+                        .HasColumnType("TEXT");
+
+                    b.Property<decimal>("ExchangeRateAmount")
+                        .HasColumnType("decimal(18,5)");
+
+                    b.Property<decimal>("ExchangeRateLcy")
+                        .HasColumnType("decimal(18,5)");
+
+                    b.Property<string>("FromCurrency")
+                        .IsRequired()
+                        .HasColumnType("TEXT");
+
+                    b.Property<Guid?>("SystemId")
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("SystemModifiedAt")
+                        .HasColumnType("TEXT");
+
+                    b.HasKey("StoreId", "ToCurrency");
+
+                    b.ToTable("StoreMultiCurrencies");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.StorePaymentMethod", b =>
+                {
+                    b.Property<string>("StoreId")
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("PaymentMethodCode")
+                        .HasMaxLength(10)
+                        .HasColumnType("TEXT");
+
+                    b.Property<bool>("AllowForAddToDrawer")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<bool>("AllowForClosingAmount")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<bool>("AllowForRemoveFromDrawer")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<bool>("AllowForStartingAmount")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<bool>("AllowForTenderDiscount")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<bool>("AllowReturn")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<string>("BalAccNo")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("BalAccType")
+                        .IsRequired()
+                        .HasMaxLength(50)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("ChangeTenderCode")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("CommentPromptCaption")
+                        .IsRequired()
+                        .HasMaxLength(50)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("CountingDiffGLAccount")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<bool>("CountingRequired")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<string>("Currency")
+                        .HasMaxLength(10)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("DefaultFunction")
+                        .IsRequired()
+                        .HasMaxLength(50)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("Description")
+                        .IsRequired()
+                        .HasMaxLength(100)
+                        .HasColumnType("TEXT");
+
+                    b.Property<bool>("EnableBankDrop")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<bool>("EnableSafeDrop")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<decimal>("MaximumOvertender")
+                        .HasColumnType("decimal(18,2)");
+
+                    b.Property<bool>("OpenCashDrawer")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<int>("Overtender")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<bool>("RequireComment")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<bool>("StoreCredit")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<string>("SurchargeGLAccount")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("SurchargeItem")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<decimal>("SurchargePct")
+                        .HasColumnType("decimal(18,2)");
+
+                    b.Property<Guid?>("SystemId")
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("SystemModifiedAt")
+                        .HasColumnType("TEXT");
+
+                    // A store can have at most one row per payment method code. The two
+                    // single-column indexes below support lookups by either side on its own.
+                    b.HasKey("StoreId", "PaymentMethodCode");
+
+                    b.HasIndex("PaymentMethodCode");
+
+                    b.HasIndex("StoreId");
+
+                    // As above, the schema is null. The table name is set explicitly, so renaming
+                    // the entity class does not rename the table.
+                    b.ToTable("StorePaymentMethods", (string)null);
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.SuspendedSale", b =>
+                {
+                    b.Property<string>("SuspendId")
+                        .HasMaxLength(50)
+                        .HasColumnType("TEXT");
+
+                    b.Property<decimal>("AmountInclTax")
+                        .HasColumnType("decimal(18,2)");
+
+                    b.Property<string>("Comment")
+                        .HasMaxLength(250)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("CustomerName")
+                        .HasMaxLength(100)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("CustomerNo")
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("DocumentNo")
+                        .HasMaxLength(50)
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("ExpiresAt")
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("IdempotencyKey")
+                        .IsRequired()
+                        .HasMaxLength(50)
+                        .HasColumnType("TEXT");
+
+                    b.Property<int>("LineCount")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<string>("OriginalDeviceId")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<int>("OriginalStaffId")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<DateTime?>("RecalledAt")
+                        .HasColumnType("TEXT");
+
+                    b.Property<int?>("RecalledByStaffId")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<int?>("StaffNavigationId")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<int>("Status")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<string>("StoreId")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("SuspendedAt")
+                        .HasColumnType("TEXT");
+
+                    b.Property<Guid>("SystemId")
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("SystemModifiedAt")
+                        .HasColumnType("TEXT");
+
+                    b.Property<decimal>("TransactionDiscountAmount")
+                        .HasColumnType("decimal(18,2)");
+
+                    b.Property<int?>("TransactionDiscountOverrideStaffId")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<decimal>("TransactionDiscountPct")
+                        .HasColumnType("decimal(5,2)");
+
+                    b.Property<string>("TransactionDiscountReasonCode")
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.HasKey("SuspendId");
+
+                    b.HasIndex("ExpiresAt");
+
+                    // The same unique-key rule applies here: saving the same suspend request twice
+                    // fails on insert, so only one suspended sale exists per key.
+                    b.HasIndex("IdempotencyKey")
+                        .IsUnique();
+
+                    b.HasIndex("StaffNavigationId");
+
+                    // This index serves listing one store's suspended sales by status. The
+                    // ExpiresAt index above supports finding sales that have passed their expiry.
+                    b.HasIndex("StoreId", "Status");
+
+                    b.ToTable("SuspendedSales");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.SuspendedSaleLine", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasColumnType("INTEGER");
+
+                    b.Property<string>("Description")
+                        .IsRequired()
+                        .HasMaxLength(100)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("ItemNo")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<decimal>("LineDiscountAmount")
+                        .HasColumnType("decimal(18,2)");
+
+                    b.Property<int?>("LineDiscountOverrideStaffId")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<decimal>("LineDiscountPct")
+                        .HasColumnType("decimal(5,2)");
+
+                    b.Property<string>("LineDiscountReasonCode")
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<int>("LineNo")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<decimal>("QtyPerUom")
+                        .HasColumnType("decimal(18,5)");
+
+                    b.Property<decimal>("Quantity")
+                        .HasColumnType("decimal(18,2)");
+
+                    b.Property<string>("SuspendId")
+                        .IsRequired()
+                        .HasMaxLength(50)
+                        .HasColumnType("TEXT");
+
+                    b.Property<Guid>("SystemId")
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("SystemModifiedAt")
+                        .HasColumnType("TEXT");
+
+                    b.Property<decimal>("TaxRate")
+                        .HasColumnType("decimal(5,2)");
+
+                    b.Property<string>("UnitOfMeasure")
+                        .IsRequired()
+                        .HasMaxLength(10)
+                        .HasColumnType("TEXT");
+
+                    b.Property<decimal>("UnitPriceExclTax")
+                        .HasColumnType("decimal(18,2)");
+
+                    b.Property<decimal?>("UomPriceBasis")
+                        .HasColumnType("decimal(18,2)");
+
+                    b.Property<string>("VariantCode")
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("SuspendId");
+
+                    b.ToTable("SuspendedSaleLines");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.SyncState", b =>
+                {
+                    b.Property<string>("EntityName")
+                        .HasMaxLength(100)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("LastCursor")
+                        .HasMaxLength(100)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("LastError")
+                        .HasMaxLength(2000)
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime?>("LastRunUtc")
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime?>("LastSuccessUtc")
+                        .HasColumnType("TEXT");
+
+                    b.Property<int>("Status")
+                        .HasColumnType("INTEGER");
+
+                    b.HasKey("EntityName");
+
+                    b.ToTable("SyncStates");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.ThresholdTier", b =>
+                {
+                    b.Property<int>("Id")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<string>("DiscountName")
+                        .HasMaxLength(100)
+                        .HasColumnType("TEXT");
+
+                    b.Property<int>("Amount")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<string>("CalculationType")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<decimal>("DiscountValue")
+                        .HasColumnType("decimal(18,5)");
+
+                    b.Property<Guid?>("SystemId")
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("SystemModifiedAt")
+                        .HasColumnType("TEXT");
+
+                    // Id is not generated by the database. The caller must supply it, and it only
+                    // has to be unique within a given discount name, so the same Id can appear
+                    // under different discounts.
+                    b.HasKey("Id", "DiscountName");
+
+                    b.ToTable("ThresholdTiers");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.TransferOrder", b =>
+                {
+                    b.Property<string>("No")
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("AssignedUserId")
+                        .IsRequired()
+                        .HasMaxLength(50)
+                        .HasColumnType("TEXT");
+
+                    b.Property<bool>("DirectTransfer")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<string>("ExternalDocumentNo")
+                        .IsRequired()
+                        .HasMaxLength(35)
+                        .HasColumnType("TEXT");
+
+                    // This Id is an ordinary integer column, not the key. No uniqueness or value
+                    // generation applies to it; the transfer order is identified by No.
+                    b.Property<int>("Id")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<string>("InTransitCode")
+                        .IsRequired()
+                        .HasMaxLength(10)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("LastReceiptNo")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("LastShipmentNo")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime?>("PostingDate")
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime?>("ReceiptDate")
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime?>("ShipmentDate")
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("Status")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<Guid?>("SystemId")
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("SystemModifiedAt")
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("TransferFromCode")
+                        .IsRequired()
+                        .HasMaxLength(10)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("TransferToCode")
+                        .IsRequired()
+                        .HasMaxLength(10)
+                        .HasColumnType("TEXT");
+
+                    b.HasKey("No");
+
+                    b.HasIndex("TransferFromCode");
+
+                    b.HasIndex("TransferToCode");
+
+                    b.ToTable("TransferOrders");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.TransferOrderLine", b =>
+                {
+                    b.Property<string>("DocumentNo")
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<int>("LineNo")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<string>("Description")
+                        .IsRequired()
+                        .HasMaxLength(100)
+                        .HasColumnType("TEXT");
+
+                    // Like the header, this Id is an ordinary column. A transfer order line is
+                    // identified by its document number and line number.
+                    b.Property<int>("Id")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<string>("ItemNo")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<decimal>("OutstandingQuantity")
+                        .HasColumnType("decimal(18,5)");
+
+                    b.Property<decimal>("QtyToReceive")
+                        .HasColumnType("decimal(18,5)");
+
+                    b.Property<decimal>("QtyToShip")
+                        .HasColumnType("decimal(18,5)");
+
+                    b.Property<decimal>("Quantity")
+                        .HasColumnType("decimal(18,5)");
+
+                    b.Property<decimal>("QuantityReceived")
+                        .HasColumnType("decimal(18,5)");
+
+                    b.Property<decimal>("QuantityShipped")
+                        .HasColumnType("decimal(18,5)");
+
+                    b.Property<string>("Status")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<Guid?>("SystemId")
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("SystemModifiedAt")
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("TransferFromCode")
+                        .IsRequired()
+                        .HasMaxLength(10)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("TransferToCode")
+                        .IsRequired()
+                        .HasMaxLength(10)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("UnitOfMeasureCode")
+                        .IsRequired()
+                        .HasMaxLength(10)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("VariantCode")
+                        .IsRequired()
+                        .HasMaxLength(10)
+                        .HasColumnType("TEXT");
+
+                    // Lines are keyed by document and line number. The separate index on
+                    // DocumentNo below duplicates the key's leading column.
+                    b.HasKey("DocumentNo", "LineNo");
+
+                    b.HasIndex("DocumentNo");
+
+                    b.ToTable("TransferOrderLines");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.UserStaffLink", b =>
+                {
+                    b.Property<string>("UserId")
+                        .HasMaxLength(50)
+                        .HasColumnType("TEXT");
+
+                    b.Property<int>("StaffCode")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<Guid?>("SystemId")
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("SystemModifiedAt")
+                        .HasColumnType("TEXT");
+
+                    b.HasKey("UserId", "StaffCode");
+
+                    b.ToTable("UserStaffLinks");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.ValidationListEntry", b =>
+                {
+                    b.Property<string>("ValidationPeriodId")
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("Description")
+                        .IsRequired()
+                        .HasMaxLength(100)
+                        .HasColumnType("TEXT");
+
+                    b.Property<Guid?>("SystemId")
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("SystemModifiedAt")
+                        .HasColumnType("TEXT");
+
+                    b.HasKey("ValidationPeriodId");
+
+                    b.ToTable("ValidationListEntries");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.ValidationPeriod", b =>
+                {
+                    b.Property<string>("ValidationPeriodId")
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("Description")
+                        .IsRequired()
+                        .HasMaxLength(100)
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime?>("EndDate")
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("EndTime")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<bool>("Friday")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<bool>("Monday")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<bool>("Saturday")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<DateTime?>("StartDate")
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("StartTime")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<bool>("Sunday")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<Guid?>("SystemId")
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("SystemModifiedAt")
+                        .HasColumnType("TEXT");
+
+                    b.Property<bool>("Thursday")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<bool>("Tuesday")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<string>("ValidityPeriod")
+                        .IsRequired()
+                        .HasMaxLength(50)
+                        .HasColumnType("TEXT");
+
+                    b.Property<bool>("Wednesday")
+                        .HasColumnType("INTEGER");
+
+                    b.HasKey("ValidationPeriodId");
+
+                    b.ToTable("ValidationPeriods");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.VatSetup", b =>
+                {
+                    b.Property<string>("VatBusPostingGroup")
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("VatProdPostingGroup")
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<Guid?>("SystemId")
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("SystemModifiedAt")
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("VatCalculationType")
+                        .HasMaxLength(50)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("VatIdentifier")
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<decimal>("VatPct")
+                        .HasColumnType("decimal(5,2)");
+
+                    b.HasKey("VatBusPostingGroup", "VatProdPostingGroup");
+
+                    b.ToTable("VatSetups");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.VoidedTransaction", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasColumnType("INTEGER");
+
+                    b.Property<decimal>("AmountInclTax")
+                        .HasColumnType("decimal(18,2)");
+
+                    b.Property<int>("ItemCount")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<string>("ReasonCode")
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("ReasonComment")
+                        .HasMaxLength(250)
+                        .HasColumnType("TEXT");
+
+                    b.Property<string>("ShiftId")
+                        .IsRequired()
+                        .HasMaxLength(50)
+                        .HasColumnType("TEXT");
+
+                    b.Property<int>("StaffId")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<string>("StoreId")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("TEXT");
+
+                    b.Property<DateTime>("VoidedAt")
+                        .HasColumnType("TEXT");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ShiftId");
+
+                    b.ToTable("VoidedTransactions");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.Drawer", b =>
+                {
+                    // Restrict means a store cannot be deleted while any drawer points to it. The
+                    // foreign key is optional, so a drawer with a NULL store is allowed.
+                    b.HasOne("BRARATIA.App.Data.Entities.Store", "StoreNavigation")
+                        .WithMany()
+                        .HasForeignKey("Store")
+                        .OnDelete(DeleteBehavior.Restrict);
+
+                    b.Navigation("StoreNavigation");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.ItemBarcode", b =>
+                {
+                    // Deleting an item also deletes its barcodes. The link is required, so a
+                    // barcode cannot exist without a matching item number.
+                    b.HasOne("BRARATIA.App.Data.Entities.Item", "ItemNavigation")
+                        .WithMany()
+                        .HasForeignKey("ItemNo")
+                        .OnDelete(DeleteBehavior.Cascade)
+                        .IsRequired();
+
+                    b.Navigation("ItemNavigation");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.PaymentLine", b =>
+                {
+                    // Deleting a transaction deletes its payment lines, and through the Lines
+                    // relation below, its item lines as well. No orphaned lines remain after the
+                    // delete.
+                    b.HasOne("BRARATIA.App.Data.Entities.RetailTransaction", "TransactionNavigation")
+                        .WithMany("Payments")
+                        .HasForeignKey("TransactionNo")
+                        .OnDelete(DeleteBehavior.Cascade)
+                        .IsRequired();
+
+                    b.Navigation("TransactionNavigation");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.PosDevice", b =>
+                {
+                    // The store is optional for a device, but a store that still has devices
+                    // cannot be deleted.
+                    b.HasOne("BRARATIA.App.Data.Entities.Store", "StoreNavigation")
+                        .WithMany()
+                        .HasForeignKey("StoreId")
+                        .OnDelete(DeleteBehavior.Restrict);
+
+                    b.Navigation("StoreNavigation");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.QuickCash", b =>
+                {
+                    // A payment method that is still used by quick-cash buttons cannot be deleted.
+                    // Those buttons must be removed first.
+                    b.HasOne("BRARATIA.App.Data.Entities.PaymentMethod", "PaymentMethodNavigation")
+                        .WithMany()
+                        .HasForeignKey("PaymentMethodCode")
+                        .OnDelete(DeleteBehavior.Restrict)
+                        .IsRequired();
+
+                    b.Navigation("PaymentMethodNavigation");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.RetailTransactionLine", b =>
+                {
+                    b.HasOne("BRARATIA.App.Data.Entities.RetailTransaction", "TransactionNavigation")
+                        .WithMany("Lines")
+                        .HasForeignKey("TransactionNo")
+                        .OnDelete(DeleteBehavior.Cascade)
+                        .IsRequired();
+
+                    b.Navigation("TransactionNavigation");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.SalesProfile", b =>
+                {
+                    // Sales profiles require a store, and they block deleting that store.
+                    b.HasOne("BRARATIA.App.Data.Entities.Store", "StoreNavigation")
+                        .WithMany()
+                        .HasForeignKey("Store")
+                        .OnDelete(DeleteBehavior.Restrict)
+                        .IsRequired();
+
+                    b.Navigation("StoreNavigation");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.Shift", b =>
+                {
+                    // A shift always belongs to an existing staff member and an existing store.
+                    // Neither can be deleted while shifts refer to it, so shift history keeps its
+                    // owners.
+                    b.HasOne("BRARATIA.App.Data.Entities.Staff", "StaffNavigation")
+                        .WithMany()
+                        .HasForeignKey("StaffId")
+                        .OnDelete(DeleteBehavior.Restrict)
+                        .IsRequired();
+
+                    b.HasOne("BRARATIA.App.Data.Entities.Store", "StoreNavigation")
+                        .WithMany()
+                        .HasForeignKey("StoreId")
+                        .OnDelete(DeleteBehavior.Restrict)
+                        .IsRequired();
+
+                    b.Navigation("StaffNavigation");
+
+                    b.Navigation("StoreNavigation");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.ShiftReconciliationLine", b =>
+                {
+                    // Deleting a reconciliation deletes its lines.
+                    b.HasOne("BRARATIA.App.Data.Entities.ShiftReconciliation", "ShiftReconciliation")
+                        .WithMany("Lines")
+                        .HasForeignKey("ShiftReconciliationId")
+                        .OnDelete(DeleteBehavior.Cascade)
+                        .IsRequired();
+
+                    b.Navigation("ShiftReconciliation");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.Staff", b =>
+                {
+                    // Staff must belong to a store, and a store with staff cannot be deleted.
+                    b.HasOne("BRARATIA.App.Data.Entities.Store", "StoreNavigation")
+                        .WithMany()
+                        .HasForeignKey("Store")
+                        .OnDelete(DeleteBehavior.Restrict)
+                        .IsRequired();
+
+                    b.Navigation("StoreNavigation");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.SuspendedSale", b =>
+                {
+                    // This link is optional and sets no delete behaviour, so it uses EF's default
+                    // for optional relations. It is a separate column from OriginalStaffId and
+                    // RecalledByStaffId, which carry no foreign key at all.
+                    b.HasOne("BRARATIA.App.Data.Entities.Staff", "StaffNavigation")
+                        .WithMany()
+                        .HasForeignKey("StaffNavigationId");
+
+                    // Unlike the other store links, this one cascades: deleting a store would
+                    // delete its suspended sales. In practice that delete is still blocked while
+                    // any restricting row, such as staff or a shift, points to the same store.
+                    b.HasOne("BRARATIA.App.Data.Entities.Store", "StoreNavigation")
+                        .WithMany()
+                        .HasForeignKey("StoreId")
+                        .OnDelete(DeleteBehavior.Cascade)
+                        .IsRequired();
+
+                    b.Navigation("StaffNavigation");
+
+                    b.Navigation("StoreNavigation");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.SuspendedSaleLine", b =>
+                {
+                    // Deleting a suspended sale deletes its lines.
+                    b.HasOne("BRARATIA.App.Data.Entities.SuspendedSale", "SuspendedSaleNavigation")
+                        .WithMany("Lines")
+                        .HasForeignKey("SuspendId")
+                        .OnDelete(DeleteBehavior.Cascade)
+                        .IsRequired();
+
+                    b.Navigation("SuspendedSaleNavigation");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.RetailTransaction", b =>
+                {
+                    b.Navigation("Lines");
+
+                    b.Navigation("Payments");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.ShiftReconciliation", b =>
+                {
+                    b.Navigation("Lines");
+                });
+
+            modelBuilder.Entity("BRARATIA.App.Data.Entities.SuspendedSale", b =>
+                {
+                    b.Navigation("Lines");
+                });
+#pragma warning restore 612, 618
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using Microsoft.EntityFrameworkCore.Migrations;
+
+namespace BRARATIA.App.Data.Migrations
+{
+    public partial class AddLicenceToken : Migration
+    {
+    }
+}

@@ -1,0 +1,16 @@
+using BRARATIA.App.Data;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Microsoft.EntityFrameworkCore.Storage.ValueConversion;
+
+#nullable disable
+
+namespace BRARATIA.App.Data.Migrations
+{
+    [DbContext(typeof(BraratiaDbContext))]
+    [Migration("20261001100552_AddOverrideRuleThreshold")]
+    public partial class AddOverrideRuleThreshold : Migration
+    {
+    }
+}

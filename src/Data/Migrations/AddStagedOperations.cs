@@ -1,0 +1,23 @@
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+
+#nullable disable
+
+namespace BRARATIA.App.Data.Migrations
+{
+    /// <inheritdoc />
+    [DbContext(typeof(BraratiaDbContext))]
+    [Migration("20260920133217_AddStagedOperations")]
+    public partial class AddStagedOperations : Migration
+    {
+        /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
+        /// <inheritdoc />
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+        }
+    }
+}

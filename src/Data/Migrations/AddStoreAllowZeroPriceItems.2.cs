@@ -1,0 +1,10 @@
+using Microsoft.EntityFrameworkCore.Migrations;
+
+#nullable disable
+
+namespace BRARATIA.App.Data.Migrations
+{
+    public partial class AddStoreAllowZeroPriceItems : Migration
+    {
+    }
+}

@@ -1,0 +1,23 @@
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+
+#nullable disable
+
+namespace BRARATIA.App.Data.Migrations
+{
+    /// <inheritdoc />
+    [DbContext(typeof(BraratiaDbContext))]
+    [Migration("20260612121823_AddVariantUomDiscountEntities")]
+    public partial class AddVariantUomDiscountEntities : Migration
+    {
+        /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
+        /// <inheritdoc />
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+        }
+    }
+}

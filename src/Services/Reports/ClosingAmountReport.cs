@@ -1,0 +1,16 @@
+namespace BRARATIA.App.Services.Reports;
+
+/// <summary>
+/// Data for a closing-amount slip; text fields start empty so the slip never sees null.
+/// </summary>
+public class ClosingAmountReport
+{
+    public decimal  Amount        { get; set; }
+    public DateTime RecordedAt    { get; set; }
+    public string   StaffName     { get; set; } = string.Empty;
+    public string   StoreName     { get; set; } = string.Empty;
+    public string   StoreId       { get; set; } = string.Empty;
+    public string   PaymentMethod { get; set; } = string.Empty;
+    public string   City          { get; set; } = string.Empty;
+    public string   Zip           { get; set; } = string.Empty;
+}

@@ -1,0 +1,11 @@
+namespace BRARATIA.App.Services.Sync;
+
+/// <summary>
+/// The direction an entity syncs in.
+/// </summary>
+public enum SyncDirection
+{
+    Pull,
+    Push,
+    Bidirectional
+}
