@@ -2,7 +2,6 @@ using System.Globalization;
 using System.Text.Json;
 using BRARATIA.App.Data;
 using BRARATIA.App.Data.Entities;
-using BRARATIA.App.Models;
 using Microsoft.EntityFrameworkCore;
 
 namespace BRARATIA.App.Services;

@@ -1,7 +1,5 @@
 using BRARATIA.App.Data;
 using BRARATIA.App.Data.Entities;
-using BRARATIA.App.Services.Api;
-using BRARATIA.App.Services.Auth;
 using BRARATIA.App.Services.Sync;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Logging;

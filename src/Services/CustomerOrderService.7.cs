@@ -2,7 +2,6 @@ using System.Text.Json;
 using System.Text.Json.Nodes;
 using BRARATIA.App.Data;
 using BRARATIA.App.Data.Entities;
-using BRARATIA.App.Services.Sales;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Logging;
 

@@ -229,29 +229,6 @@ public interface ITenderDiscountResolver
         decimal payableInclTax, CancellationToken ct = default);
 }
 
-/// <summary>Recovery of sales BC rejected on upload, driven by the sales journal screen.</summary>
-public interface IUploadRetryService
-{
-    /// <summary>How many sales below their attempt ceiling still await re-dispatch after BC rejected them.</summary>
-    Task<int> CountRejectedSalesAsync(CancellationToken ct = default);
-
-    /// <summary>
-    /// Returns one rejected sale to the queue from attempt 0, UNLESS its transaction_no is already in
-    /// <c>pos_trans_bc</c> — the same BC '0C' duplicate guard the queue push runs.
-    /// </summary>
-    Task<int> RetrySaleAsync(string transactionNo, CancellationToken ct = default);
-
-    /// <summary>Re-dispatches every rejected sale. Idempotent: settled sales stay settled.</summary>
-    Task<int> RetryAllSalesAsync(CancellationToken ct = default);
-
-    /// <summary>
-    /// Returns one seat-blocked till entry (cashup / cashup-difference / entry) to the queue from
-    /// attempt 0, UNLESS BC already holds an item-journal line for its document number — the same
-    /// guard the connected queue path runs before dispatching.
-    /// </summary>
-    Task<int> RetryDropAsync(int entryId, CancellationToken ct = default);
-}
-
 /// <summary>Reads the Business Central users the POS learns of through users.dataset.</summary>
 public interface IUserIdentityResolver
 {

@@ -16,3 +16,20 @@ public record RecalledSale(
     string? DocumentNo = null,
     string? SalesPersonCode = null,
     string? SalesPersonName = null);
+
+/// <summary>One recalled line: a <see cref="SuspendLineDto"/> with its line number in front.</summary>
+public record RecalledSaleLineDto(
+    int LineNo,
+    string ItemNo,
+    string Description,
+    string UnitOfMeasure,
+    decimal Quantity,
+    decimal UnitPriceExclTax,
+    decimal TaxRate,
+    decimal LineDiscountPct,
+    decimal LineDiscountAmount,
+    string? LineDiscountReasonCode,
+    int? LineDiscountOverrideStaffId,
+    string? VariantCode,
+    decimal QtyPerUom,
+    decimal? UomPriceBasis);

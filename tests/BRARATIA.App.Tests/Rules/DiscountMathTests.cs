@@ -1,7 +1,7 @@
 using BRARATIA.App.Services;
 using Xunit;
 
-namespace BRARATIA.App.Tests;
+namespace BRARATIA.App.Tests.Rules;
 
 public class DiscountMathTests
 {
