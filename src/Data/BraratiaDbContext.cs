@@ -736,7 +736,7 @@ public class BraratiaDbContext : DbContext
         {
             e.HasKey(u => u.UserId);
             e.Property(u => u.UserId).HasMaxLength(50);
-            e.Property(u => u.DlcPosDeviceId).HasMaxLength(20);
+            e.Property(u => u.ZaldarexPosDeviceId).HasMaxLength(20);
             e.Property(u => u.SalespersonPurchaserCode).HasMaxLength(20);
         });
 

@@ -80,9 +80,9 @@ public static class DevSeed
             // from the starting, add and remove drawer operations, though it is still allowed for
             // the closing amount.
             db.PaymentMethods.AddRange(
-                new PaymentMethod { Code = "CASH", Description = "Cash", Overtender = 2m, AllowReturn = true, DefaultFunction = "Cash", AllowForStartingAmount = true, AllowForAddToDrawer = true, AllowForRemoveFromDrawer = true, AllowForClosingAmount = true, SystemModifiedAt = now },
-                new PaymentMethod { Code = "CARD", Description = "Card", Overtender = 0m, AllowReturn = true, DefaultFunction = "Card", AllowForStartingAmount = false, AllowForAddToDrawer = false, AllowForRemoveFromDrawer = false, AllowForClosingAmount = true, SystemModifiedAt = now },
-                new PaymentMethod { Code = "MULTI CURRENCY", Description = "Multi Currency", Overtender = 2m, AllowReturn = true, DefaultFunction = "Currency", AllowForStartingAmount = true, AllowForAddToDrawer = true, AllowForRemoveFromDrawer = true, AllowForClosingAmount = true, SystemModifiedAt = now }
+                new PaymentMethod { Code = "CASH", Description = "Cash", Overtender = 2, AllowReturn = true, DefaultFunction = "Cash", AllowForStartingAmount = true, AllowForAddToDrawer = true, AllowForRemoveFromDrawer = true, AllowForClosingAmount = true, SystemModifiedAt = now },
+                new PaymentMethod { Code = "CARD", Description = "Card", Overtender = 0, AllowReturn = true, DefaultFunction = "Card", AllowForStartingAmount = false, AllowForAddToDrawer = false, AllowForRemoveFromDrawer = false, AllowForClosingAmount = true, SystemModifiedAt = now },
+                new PaymentMethod { Code = "MULTI CURRENCY", Description = "Multi Currency", Overtender = 2, AllowReturn = true, DefaultFunction = "Currency", AllowForStartingAmount = true, AllowForAddToDrawer = true, AllowForRemoveFromDrawer = true, AllowForClosingAmount = true, SystemModifiedAt = now }
             );
             await db.SaveChangesAsync();
             logger.LogInformation("Seeded {Count} payment methods", 3);

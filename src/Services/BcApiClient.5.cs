@@ -109,7 +109,7 @@ public partial class BcApiClient : IBcApiClient
     /// deviceRegisters endpoint of the given company.
     /// </summary>
     public async Task<BcApiResult<BcDeviceRegistrationDto?>> GetDeviceRegistrationAsync(
-        string deviceId, string companyId, CancellationToken ct = default)
+        string companyId, string deviceId, CancellationToken ct = default)
     {
         var config = await _configService.LoadAsync();
         if (config is null)
@@ -160,7 +160,7 @@ public partial class BcApiClient : IBcApiClient
     /// the given company.
     /// </summary>
     public async Task<BcApiResult<BraraTiaDeviceDto?>> GetPosDeviceAsync(
-        string deviceId, string companyId, CancellationToken ct = default)
+        string companyId, string deviceId, CancellationToken ct = default)
     {
         var config = await _configService.LoadAsync();
         if (config is null)
@@ -201,85 +201,6 @@ public partial class BcApiClient : IBcApiClient
         catch (Exception ex)
         {
             return BcApiResult<BraraTiaDeviceDto?>.Failure(ex);
-        }
-    }
-
-    /// <summary>
-    /// Reads a store row by its systemId and resolves the display name and
-    /// membership of the company that owns it.
-    /// </summary>
-    public async Task<BcApiResult<BRARATIA.App.Services.Sync.StoreDto?>> GetStoreAsync(
-        string storeId, string companyId, CancellationToken ct = default)
-    {
-        var config = await _configService.LoadAsync();
-        if (config is null)
-            return new BcApiResult<BRARATIA.App.Services.Sync.StoreDto?> { Success = false, ErrorMessage = "Not configured" };
-
-        var accessToken = await _authService.GetAccessTokenAsync();
-        if (accessToken is null)
-            return new BcApiResult<BRARATIA.App.Services.Sync.StoreDto?>
-            { Success = false, StatusCode = 401, ErrorMessage = "Not signed in" };
-
-        var safeId = storeId.Replace("'", "''");
-        var url = BuildSolreliaUrl(config, companyId, RegConn.StoresWs)
-                  + $"?$filter=systemId eq '{safeId}'";
-
-        try
-        {
-            using var request = new HttpRequestMessage(HttpMethod.Get, url);
-            request.Headers.Authorization =
-                new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", accessToken);
-
-            using var response = await SendAuthorizedAsync(request, ct);
-            var body = await response.Content.ReadAsStringAsync(ct);
-            if (!response.IsSuccessStatusCode)
-                return new BcApiResult<BRARATIA.App.Services.Sync.StoreDto?>
-                {
-                    Success = false, StatusCode = (int)response.StatusCode,
-                    ErrorMessage = $"stores read failed: HTTP {(int)response.StatusCode}. {body}"
-                };
-
-            var env = JsonSerializer.Deserialize<ODataResponse<BRARATIA.App.Services.Sync.StoreDto>>(body, JsonOptions);
-            var row = env?.Value is { Length: > 0 } v ? v[0] : null;
-            // A missing store is a successful read with null Data, not a failure. Callers must
-            // check Data as well as Success.
-            if (row is null) return new BcApiResult<BRARATIA.App.Services.Sync.StoreDto?> { Success = true, Data = null };
-            if (!string.IsNullOrEmpty(row.CompanyId))
-            {
-                // Resolve name + membership for the row's OWN CompanyId.
-                var own = await ResolveCompanyAsync(config, row.CompanyId, ct);
-                // A CompanyId on the row wins over the companyId this read was scoped to.
-                // Membership is decided for the company that actually owns the store.
-                if (own is { } o)
-                {
-                    row.CompanyDisplayName = o.Name;
-                    // This is the only path that marks membership for a row carrying its own
-                    // CompanyId, and it requires that company to resolve.
-                    row.CompanyMember = true;
-                }
-                else
-                {
-                    // Row claims a company we can't resolve — keep it but flag
-                    // non-member so the caller's strict membership check rejects.
-                    row.CompanyMember = false;
-                }
-            }
-            else
-            {
-                // No owning CompanyId on the row — fall back to the responsible
-                // scope: name for the stored company, member as the scoped read.
-                var rc = await ResolveCompanyAsync(config, companyId, ct);
-                if (rc is { } r)
-                    row.CompanyDisplayName = r.Name;
-                // Membership is true even when the scoped company did not resolve, because the row
-                // came back from a read already scoped to companyId.
-                row.CompanyMember = true;
-            }
-            return new BcApiResult<BRARATIA.App.Services.Sync.StoreDto?> { Success = true, Data = row };
-        }
-        catch (Exception ex)
-        {
-            return BcApiResult<BRARATIA.App.Services.Sync.StoreDto?>.Failure(ex);
         }
     }
 }

@@ -12,7 +12,7 @@ namespace BRARATIA.App.Services;
 /// </summary>
 public partial class BcApiClient : IBcApiClient
 {
-    public async Task<BcApiResult<StoreDto>> GetStoreAsync(string storeId, string companyId, CancellationToken ct = default)
+    public async Task<BcApiResult<StoreDto>> GetStoreAsync(string companyId, string storeId, CancellationToken ct = default)
     {
         try
         {

@@ -35,15 +35,15 @@ public partial class BcApiClient
         {
             id = $"tx{i}",
             method = "POST",
-            url = $"posTransactionIngest(posTerminalNo='{req.TerminalNo}',receiptNo='{req.ReceiptNo}')?$expand=transactionLines",
+            // Relative to the $batch root, so the company travels in each op's URL.
+            url = $"companies({companyId})/posTransactionIngest",
             headers = new Dictionary<string, string> { ["Content-Type"] = "application/json" },
             body = new
             {
-                documentNo = req.DocumentNo,
-                transactionDate = req.TransactionDate.ToString("yyyy-MM-dd"),
-                customerType = req.CustomerType,
-                customerNo = req.CustomerNo,
-                transactionLines = req.Lines
+                clientKey = req.ClientKey,
+                storeNo = req.StoreId,
+                posTerminalNo = req.DeviceId,
+                payload = req.PayloadJson
             }
         }).ToList();
         var url = BuildDelcitUrl(config, companyId, "posTransactionIngest");

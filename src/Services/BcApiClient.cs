@@ -6,7 +6,6 @@ using System.Text.Json;
 using System.Text.Json.Serialization;
 using System.Text.RegularExpressions;
 using BRARATIA.App.Configuration;
-using BRARATIA.App.Configuration.Models;
 using BRARATIA.App.Services.Sync;
 using Microsoft.Extensions.Logging;
 
@@ -22,6 +21,90 @@ public partial class BcApiClient : IBcApiClient
     /// </summary>
     internal static HttpClient? HttpClientOverride { get; set; }
     private static HttpClient HttpClient => HttpClientOverride ?? DefaultHttpClient;
+
+    private static readonly HttpClient DefaultHttpClient = new();
+
+    /// <summary>Wire format of every body: camelCase names, case-insensitive reads.</summary>
+    internal static readonly JsonSerializerOptions JsonOptions = new(JsonSerializerDefaults.Web);
+
+    /// <summary>The longest server-asked <c>Retry-After</c> that is honoured.</summary>
+    internal static readonly TimeSpan RetryAfterCap = TimeSpan.FromSeconds(30);
+    internal static readonly TimeSpan ThrottleBackoffBase = TimeSpan.FromSeconds(1);
+    internal static readonly TimeSpan ThrottleBackoffCap = TimeSpan.FromSeconds(16);
+
+    private static double ThrottleJitter() => Random.Shared.NextDouble();
+
+    /// <summary>How a throttle wait is spent; tests replace it to record the waits.</summary>
+    internal static Func<TimeSpan, CancellationToken, Task> ThrottleDelay { get; set; } = Task.Delay;
+
+    private static readonly System.Collections.Concurrent.ConcurrentDictionary<Type, (string SelectList, HashSet<string> Members)> SelectByType = new();
+    private static readonly System.Collections.Concurrent.ConcurrentDictionary<string, HashSet<string>> SelectExcludedBySet = new(StringComparer.OrdinalIgnoreCase);
+
+    /// <summary>BC's 400 text for a $select field the endpoint lacks; group 1 is the field.</summary>
+    private static readonly Regex UnknownPropertyPattern =
+        new(@"Could not find a property named '([^']+)'", RegexOptions.IgnoreCase | RegexOptions.Compiled);
+
+    private static readonly Regex CorrelationSuffixPattern =
+        new(@"\s*Correlation\s*Id\s*:.*$", RegexOptions.IgnoreCase | RegexOptions.Singleline | RegexOptions.Compiled);
+
+    /// <summary>B/E/api/V/path: the standard API (companies, companyInformation).</summary>
+    internal static string BuildApiUrl(BraratiaConfig config, string path) =>
+        $"{EnvironmentRoot(config)}/api/{config.BusinessCentral.ApiVersion}/{path}";
+
+    /// <summary>B/E/api/braratia/pos/v1.0/companies(id)/set: the till's custom API.</summary>
+    internal static string BuildSolreliaUrl(BraratiaConfig config, string companyId, string entitySet) =>
+        $"{EnvironmentRoot(config)}/api/braratia/pos/v1.0/companies({companyId})/{entitySet}";
+
+    /// <summary>The same route as <see cref="BuildSolreliaUrl"/>; its $batch sits before /companies(.</summary>
+    internal static string BuildDelcitUrl(BraratiaConfig config, string companyId, string entitySet) =>
+        BuildSolreliaUrl(config, companyId, entitySet);
+
+    /// <summary>B/E/ODataV4/action?company=id: an unbound codeunit action.</summary>
+    internal static string BuildODataActionUrl(BraratiaConfig config, string action, string companyId) =>
+        $"{EnvironmentRoot(config)}/ODataV4/{action}?company={Uri.EscapeDataString(companyId)}";
+
+    private static string EnvironmentRoot(BraratiaConfig config) =>
+        $"{config.BusinessCentral.BaseUrl.TrimEnd('/')}/{config.BusinessCentral.EnvironmentName}";
+
+    /// <summary>
+    /// The message of BC's error body <c>{"error":{"code","message"}}</c>, without its
+    /// correlation suffix; empty when the body carries none.
+    /// </summary>
+    public static string ExtractBcErrorMessage(string body, int? status)
+    {
+        if (string.IsNullOrWhiteSpace(body)) return string.Empty;
+        try
+        {
+            using var doc = JsonDocument.Parse(body);
+            var root = doc.RootElement;
+            if (root.ValueKind == JsonValueKind.Object
+                && root.TryGetProperty("error", out var error) && error.ValueKind == JsonValueKind.Object
+                && error.TryGetProperty("message", out var message) && message.ValueKind == JsonValueKind.String)
+            {
+                return CorrelationSuffixPattern.Replace(message.GetString() ?? string.Empty, string.Empty).Trim();
+            }
+        }
+        catch (JsonException)
+        {
+        }
+        return string.Empty;
+    }
+
+    /// <summary>
+    /// An error text fit for the cashier: BC's own message when the text wraps an error body,
+    /// else the text without its correlation suffix; null stays null.
+    /// </summary>
+    public static string? CleanRawErrorMessage(string? raw)
+    {
+        if (string.IsNullOrWhiteSpace(raw)) return raw;
+        var brace = raw.IndexOf('{');
+        if (brace >= 0)
+        {
+            var message = ExtractBcErrorMessage(raw[brace..], null);
+            if (message.Length > 0) return message;
+        }
+        return CorrelationSuffixPattern.Replace(raw, string.Empty).Trim();
+    }
 
     private readonly IConfigService _configService;
     private readonly IBcAuthService _authService;
@@ -210,7 +293,7 @@ public partial class BcApiClient : IBcApiClient
         HttpResponseMessage response = await SendWithBackoffAsync(request, ct);
         // Denials are checked before the 401 handling, so a response classified as denied on the
         // first send is thrown without a token refresh.
-        if (BcAccessDenied.IsDenied(response.StatusCode, retriedWithFreshToken: false))
+        if (BcAccessDenied.IsDenied(response.StatusCode, afterTokenRefresh: false))
             throw await AccessDeniedAsync(request, response, ct);
 
         // Only a 401 on a request that carried an Authorization header is retried; any other
@@ -234,7 +317,7 @@ public partial class BcApiClient : IBcApiClient
         HttpResponseMessage retried = await SendWithBackoffAsync(retry, ct);
         // The second classification is told the token was fresh, so BcAccessDenied may treat a
         // repeated 401 as a denial rather than an expired token.
-        if (BcAccessDenied.IsDenied(retried.StatusCode, retriedWithFreshToken: true))
+        if (BcAccessDenied.IsDenied(retried.StatusCode, afterTokenRefresh: true))
             throw await AccessDeniedAsync(retry, retried, ct);
         return retried;
     }

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Text.Json;
-using BRARATIA.App.Models;
 
 namespace BRARATIA.App.Services
 {

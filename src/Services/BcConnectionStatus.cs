@@ -16,5 +16,7 @@ public enum BcConnectionStatus
     /// <summary>
     /// Failure state other than being offline or needing sign-in.
     /// </summary>
-    Error
+    Error,
+    /// <summary>Signed in, but the ERP refuses this user access (HTTP 403).</summary>
+    AccessDenied
 }

@@ -1,8 +1,8 @@
 using System;
 
-using BcAuthFailureReason     = BRARATIA.App.Services.BC.BcAuthFailureReason;
-using BcAccessDeniedException = BRARATIA.App.Services.BC.BcAccessDeniedException;
-using BcAccessDenied          = BRARATIA.App.Services.BC.BcAccessDenied;
+using BcAuthFailureReason     = BRARATIA.App.Services.BcAuthFailureReason;
+using BcAccessDeniedException = BRARATIA.App.Services.BcAccessDeniedException;
+using BcAccessDenied          = BRARATIA.App.Services.BcAccessDenied;
 
 namespace BRARATIA.App.Services
 {

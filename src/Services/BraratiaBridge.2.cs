@@ -4,7 +4,6 @@ using BRARATIA.App.Services.Sync;
 using System.Globalization;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
-using BRARATIA.App.ViewModels;
 
 namespace BRARATIA.App.Services;
 

@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using BRARATIA.App.Configuration;
 using BRARATIA.App.Data;
 using BRARATIA.App.Data.Entities;
-using BRARATIA.App.ViewModels;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
 

@@ -3,9 +3,6 @@ using System.Net.Sockets;
 using System.Text.Json;
 using BRARATIA.App.Data;
 using BRARATIA.App.Data.Entities;
-using BRARATIA.App.Services.Payments;
-using BRARATIA.App.Services.Printing;
-using BRARATIA.App.Services.Security;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
 

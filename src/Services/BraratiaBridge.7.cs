@@ -19,20 +19,15 @@ public partial class BraratiaBridge
     {
         using var scope = _scopeFactory.CreateScope();
         var db = scope.ServiceProvider.GetRequiredService<BraratiaDbContext>();
-        // Profile lookup order: the default profile, then the one named "Normal", then any
-        // profile; the store's code is used only when the chosen profile has no cash code, and
-        // "BAR" only when neither has one.
-        var salesProfile = await db.SalesProfiles
-            .FirstOrDefaultAsync(s => s.IsDefault)
-                         ?? await db.SalesProfiles
-                             .FirstOrDefaultAsync(s => s.Name == "Normal")
-                         ?? await db.SalesProfiles
-                             .FirstOrDefaultAsync();
-        return salesProfile?.CashPaymentMethodCode
-               ?? (await db.Stores
-                   .FirstOrDefaultAsync(s => s.StoreId == storeId))?.CashPaymentMethodCode
-               ?? "BAR";
+        return await ResolveCashCodeAsync(db, storeId);
     }
+
+    /// <summary>
+    /// The store's cash tender: the first of its payment methods whose default function is Cash,
+    /// or "" when it has none.
+    /// </summary>
+    internal static Task<string> ResolveCashCodeAsync(BraratiaDbContext db, string storeId)
+        => StoreDenominations.CashCodeAsync(db, storeId);
 
     /// <summary>
     /// Schichthistorie: BC-Zeilen (DrawerHistory) kombiniert mit lokalen Schubladen-Ein-/Auszahlungen

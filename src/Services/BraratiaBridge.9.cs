@@ -12,8 +12,6 @@ namespace BRARATIA.App.Services;
 /// Minimal COM bridge exposed to the HTML warehouse cockpit via WebView2
 /// AddHostObjectToScript. JS calls these methods; result is JSON string.
 /// </summary>
-[ClassInterface(ClassInterfaceType.AutoDual)]
-[ComVisible(true)]
 public partial class BraratiaBridge
 {
     /// <summary>

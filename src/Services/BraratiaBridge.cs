@@ -14,6 +14,9 @@ public partial class BraratiaBridge
 {
     private const string NotReadyReason = "NotReady";
 
+    /// <summary>Requests from the page arrive camelCase; replies go back camelCase.</summary>
+    private static readonly JsonSerializerOptions JsonOptions = new(JsonSerializerDefaults.Web);
+
     private readonly IServiceScopeFactory _scopeFactory;
     private readonly IConfigService _configService;
     private readonly IBcAuthService _authService;
@@ -103,6 +106,24 @@ public partial class BraratiaBridge
         {
             return JsonSerializer.Serialize(new { success = false, message = ex.Message }, JsonOptions);
         }
+    }
+
+    /// <summary>Store and tender codes compare upper-case, trimmed.</summary>
+    private static string NormalizeCode(string code) => (code ?? string.Empty).Trim().ToUpperInvariant();
+
+    /// <summary>
+    /// The store of the device this till is bound to (pos.deviceId), upper-case; null while no
+    /// device is bound or the device has no store.
+    /// </summary>
+    private static async Task<string?> ResolveCurrentStoreIdAsync(BraratiaDbContext db, ILocalSettingsService settings)
+    {
+        var deviceId = await settings.GetAsync(LocalSettingsKeys.PosDeviceId);
+        if (string.IsNullOrWhiteSpace(deviceId)) return null;
+        var storeId = await db.PosDevices.AsNoTracking()
+            .Where(d => d.DeviceId == deviceId)
+            .Select(d => d.StoreId)
+            .FirstOrDefaultAsync();
+        return string.IsNullOrWhiteSpace(storeId) ? null : NormalizeCode(storeId);
     }
 
     /// <summary>
@@ -353,7 +374,7 @@ public partial class BraratiaBridge
             // The timestamp has whole-second resolution. For example, two submits at 14:03:07.2
             // and 14:03:07.9 UTC both produce a reference ending in "20240101140307" for that day.
             var localReference = $"POS-{deviceId}-{DateTime.UtcNow:yyyyMMddHHmmss}";
-            request.Order.ExternalDocumentNo = localReference;
+            request = request with { Order = request.Order with { ExternalDocumentNo = localReference } };
 
             var result = await bcClient.CreateTransferOrderViaActionAsync(companyId, request.Order, request.Lines);
             // A call reported as successful but returning no order number is treated as refused,
@@ -458,6 +479,64 @@ public partial class BraratiaBridge
             return JsonSerializer.Serialize(new { success = false, message = ex.Message }, JsonOptions);
         }
     }
+
+    /// <summary>
+    /// "Sync now": one manual control-plane run, which runs every enabled schedule through the
+    /// shared <see cref="SyncOrchestrator"/>. While online the connection shows Syncing during the
+    /// run and is probed again afterwards; offline, the run itself answers that nothing ran.
+    /// </summary>
+    public async Task<string> RunSyncAsync()
+    {
+        var online = _connectivity.IsOnline;
+        if (online) _connectivity.BeginSync();
+        var success = false;
+        try
+        {
+            using var scope = _scopeFactory.CreateScope();
+            var result = await scope.ServiceProvider.GetRequiredService<IControlPlaneSyncService>()
+                .RunAsync(SyncRunTrigger.Manual);
+            success = result.Success;
+            return JsonSerializer.Serialize(new
+            {
+                success,
+                mode = result.Mode.ToString(),
+                entitiesRun = result.EntitiesRun,
+                message = result.Message
+            }, JsonOptions);
+        }
+        catch (Exception ex)
+        {
+            return JsonSerializer.Serialize(new { success = false, message = ex.Message }, JsonOptions);
+        }
+        finally
+        {
+            if (online) await _connectivity.EndSyncAsync(success);
+        }
+    }
+
+    /// <summary>
+    /// Disconnects the till from Business Central: signs out and forgets the company and the bc.*
+    /// connection keys (<see cref="SignOut"/>). A failure comes back as success=false.
+    /// </summary>
+    public async Task<string> DisconnectFromBcAsync()
+    {
+        try
+        {
+            await SignOut();
+            return JsonSerializer.Serialize(new { success = true }, JsonOptions);
+        }
+        catch (Exception ex)
+        {
+            return JsonSerializer.Serialize(new { success = false, message = ex.Message }, JsonOptions);
+        }
+    }
+
+    /// <summary>
+    /// The close-shift reconciliation settings of a store: the day-end rules, the discrepancy
+    /// reasons and the payment methods to count, as <see cref="GetReconciliationContextAsync"/>
+    /// reads them.
+    /// </summary>
+    public Task<string> GetReconciliationSettingsAsync(string storeId) => GetReconciliationContextAsync(storeId);
 
     public const string TenantRequiredError = "tenantRequired";
     public const string InvalidTenantError = "invalidTenantId";

@@ -247,7 +247,7 @@ public class CartLineService : ICartLineService
         if (await PreventsNegativeAsync(item.No, ct)) return true;
         // Quantity 1 or more is required, whatever quantity is being added. The variant's on-hand
         // figure replaces the item's when a variant is given.
-        return (variant?.QtyByLocation ?? item.DlcQtyByLocation) >= 1;
+        return (variant?.QtyByLocation ?? item.ZaldarexQtyByLocation) >= 1;
     }
 
     private async Task<bool> PreventsNegativeAsync(string itemNo, CancellationToken ct)

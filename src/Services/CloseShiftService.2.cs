@@ -151,7 +151,7 @@ public class CloseShiftService : ICloseShiftService
         if (closingCountEntry != null && _drawerPush is not null)
             await _drawerPush.TryPushAsync(closingCountEntry);
 
-        var transition = await _shiftService.TransitionAsync(request.ShiftId, ShiftTransition.End);
+        var transition = await _shiftService.TransitionAsync(request.ShiftId, ShiftTransition.Close);
         if (!transition.Success)
         {
             // The reconciliation saved for this attempt is removed so a failed

@@ -16,7 +16,7 @@ public partial class CustomerOrderService : ICustomerOrderService
     /// still pending in Business Central. Returns the error JSON, or null when the order
     /// has no line with a pending shipment or invoice quantity.
     /// </summary>
-    public async Task<string?> FindPostingConflictAsync(string orderNo, CancellationToken ct = default)
+    private async Task<string?> RefusePendingPostingAsync(string orderNo, CancellationToken ct = default)
     {
         // A single line with either pending quantity above zero is enough to block the whole
         // order.
@@ -27,9 +27,8 @@ public partial class CustomerOrderService : ICustomerOrderService
 
         return JsonSerializer.Serialize(new
         {
-            ok = false,
-            error = $"Order {orderNo} has a shipment or invoice posting in Business Central. " +
-                    "Wait until it finishes before shipping, invoicing or changing the order.",
+            success = false,
+            error = string.Format(CustomerOrderReasons.PostingInBusinessCentral, orderNo),
         }, JsonOptions);
     }
 
@@ -38,8 +37,8 @@ public partial class CustomerOrderService : ICustomerOrderService
     /// amounts and payments without a shift are skipped. The shift is matched by its
     /// local id or its BC shift code; store and staff fall back to the shift's.
     /// </summary>
-    private async Task RecordOrderPaymentDrawerEntryAsync(string? shiftId, string? storeId, string? drawerId,
-        int staffId, string documentType, string documentNo, string paymentMethodCode, decimal amount,
+    private async Task RecordCashOrderPaymentAsync(string? shiftId, string? drawerId, string? paymentMethodCode,
+        decimal amount, string documentType, string documentNo, int staffId, string? storeId,
         CancellationToken ct = default)
     {
         // Returns before any database read, so a payment with no shift, no method or a zero amount

@@ -14,9 +14,9 @@ public partial class CustomerOrderService : ICustomerOrderService
     /// false with the exception message.
     /// </summary>
     public async Task<string> SyncCustomerOrdersFromBcAsync(
-        int staffId,
         string storeId,
-        string? searchQuery,
+        int staffId = 0,
+        string searchQuery = "",
         CancellationToken ct = default)
     {
         try

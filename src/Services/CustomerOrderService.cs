@@ -1,11 +1,13 @@
 using System;
 using System.Linq;
 using System.Text.Json;
+using System.Text.Json.Nodes;
 using System.Threading;
 using System.Threading.Tasks;
 using BRARATIA.App.Data;
 using BRARATIA.App.Data.Entities;
 using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 
 namespace BRARATIA.App.Services;
@@ -16,6 +18,327 @@ namespace BRARATIA.App.Services;
 /// </summary>
 public partial class CustomerOrderService : ICustomerOrderService
 {
+    private static readonly JsonSerializerOptions JsonOptions = new(JsonSerializerDefaults.Web);
+
+    // Keys of Business Central's order and payment responses.
+    private const string PaymentIdKey = "paymentId";
+    private const string PaymentMethodCodeKey = "paymentMethodCode";
+    private const string OrderCompletedKey = "orderCompleted";
+    private const string ChangePendingKey = "changePending";
+    private const string ChangeErrorKey = "changeError";
+
+    // The local drawer ledger's posting date and time, as the sale and shift entries write them.
+    private const string LocalDrawerDateFormat = "yyyy-MM-dd";
+    private const string LocalDrawerTimeFormat = "HH:mm:ss";
+
+    // Shown when Business Central refuses without a readable message.
+    private const string CreateFailedMessage = "The customer order could not be created in Business Central. Try again.";
+    private const string InstallmentFailedMessage = "The payment could not be recorded on the order in Business Central. Try again.";
+    private const string InvoicePaymentFailedMessage = "The payment could not be recorded on the invoice in Business Central. Try again.";
+    private const string AcceptFailedMessage = "The order could not be accepted in Business Central. Try again.";
+    private const string UpdateFailedMessage = "The changes to the order could not be saved in Business Central. Try again.";
+    private const string PaymentWaitingForShiftInstallment = "The payment is saved on this till and will be recorded on the order once the shift reaches Business Central.";
+    private const string PaymentWaitingForShiftInvoice = "The payment is saved on this till and will be recorded on the invoice once the shift reaches Business Central.";
+
+    // Static, because the service is scoped: the background-sync throttle holds across requests.
+    private static DateTime _lastAutoSyncUtc;
+    private static int _isSyncing;
+
+    private readonly BraratiaDbContext _db;
+    private readonly IBcApiClient _apiClient;
+    private readonly ILocalSettingsService _localSettings;
+    private readonly IStockAvailabilityService? _stock;
+    private readonly IServiceScopeFactory? _scopeFactory;
+    private readonly ILogger<CustomerOrderService> _logger;
+
+    public CustomerOrderService(BraratiaDbContext db, IBcApiClient apiClient, ILocalSettingsService localSettings,
+        ILogger<CustomerOrderService> logger, IStockAvailabilityService? stock = null,
+        IServiceScopeFactory? scopeFactory = null)
+    {
+        _db = db;
+        _apiClient = apiClient;
+        _localSettings = localSettings;
+        _logger = logger;
+        _stock = stock;
+        _scopeFactory = scopeFactory;
+    }
+
+    private async Task<string> GetCompanyIdAsync() =>
+        await _localSettings.GetAsync("bc.selectedCompanyId") ?? string.Empty;
+
+    /// <summary>
+    /// The Business Central code of the till's shift. Waiting while the shift has not reached Business
+    /// Central yet; a blank shift id is not waiting and has no code.
+    /// </summary>
+    private async Task<(bool Waiting, string Code)> BcShiftForAsync(string? shiftId, CancellationToken ct)
+    {
+        if (string.IsNullOrWhiteSpace(shiftId)) return (false, string.Empty);
+        var shift = await _db.Shifts.AsNoTracking()
+            .FirstOrDefaultAsync(s => s.ShiftId == shiftId || s.BcShiftCode == shiftId, ct);
+        return string.IsNullOrEmpty(shift?.BcShiftCode) ? (true, string.Empty) : (false, shift.BcShiftCode);
+    }
+
+    private async Task<string?> RefuseUnsyncedOrderAsync(string orderNo, CancellationToken ct)
+    {
+        var header = await _db.CustomerOrderHeaders.AsNoTracking()
+            .FirstOrDefaultAsync(h => h.SalesOrderNo == orderNo, ct);
+        return header is not null && CustomerOrderStatuses.IsUnsynced(header.FulfillmentStatus)
+            ? JsonSerializer.Serialize(new { success = false, error = CustomerOrderReasons.ForUnsyncedOrder(header) }, JsonOptions)
+            : null;
+    }
+
+    private async Task<string> ShipFromLocationAsync(string storeId, string? customerLocation, CancellationToken ct) =>
+        customerLocation ?? await PickupLocationAsync(storeId, ct);
+
+    /// <summary>Refuses when the till's stock check finds a shortage; null when it passes or no check is registered.</summary>
+    private async Task<string?> RefuseShortStockAsync(string storeId, IEnumerable<StockRequestLine> lines, CancellationToken ct)
+    {
+        if (_stock is null) return null;
+        var result = await _stock.CheckAsync(storeId, lines, null, ct);
+        return result.Ok ? null : JsonSerializer.Serialize(new { success = false, error = result.Message }, JsonOptions);
+    }
+
+    /// <summary>Refuses a shipment whose quantities the ship-from location does not hold.</summary>
+    private async Task<string?> RefuseShortShipmentAsync(string orderNo, string linesJson, CancellationToken ct)
+    {
+        var header = await _db.CustomerOrderHeaders.AsNoTracking().Include(h => h.Lines)
+            .FirstOrDefaultAsync(h => h.SalesOrderNo == orderNo, ct);
+        if (header is null) return null;
+        var location = await ShipFromLocationAsync(header.StoreId, await OrderLocationAsync(header.CustomerNo, ct), ct);
+        var requested = new List<StockRequestLine>();
+        foreach (var request in FulfillmentActions.Parse(linesJson).Where(r => r.QtyToShip > 0))
+        {
+            var line = header.Lines.FirstOrDefault(l => l.LineNo == request.LineNo);
+            if (line is null || line.IsSystemLine) continue;
+            requested.Add(new StockRequestLine(line.ItemNo, string.Empty, line.UnitOfMeasure, request.QtyToShip,
+                null, string.IsNullOrWhiteSpace(line.LocationCode) ? location : line.LocationCode,
+                request.LineNo.ToString(), orderNo));
+        }
+        return await RefuseShortStockAsync(header.StoreId, requested, ct);
+    }
+
+    private static string? OrderSetupError(Store? store, string storeId)
+    {
+        if (store is null) return string.Format(CustomerOrderReasons.StoreSetupUnavailable, storeId);
+        if (string.IsNullOrWhiteSpace(store.CustomerOrderNoSeries)) return string.Format(CustomerOrderReasons.OrderNoSeriesMissing, storeId);
+        if (string.IsNullOrWhiteSpace(store.ShipShipmentMethod)) return string.Format(CustomerOrderReasons.ShipShipmentMethodMissing, storeId);
+        if (string.IsNullOrWhiteSpace(store.PickupShipmentMethod)) return string.Format(CustomerOrderReasons.PickupShipmentMethodMissing, storeId);
+        return null;
+    }
+
+    /// <summary>
+    /// The settling setup a deposit needs, and the store's minimum deposit. A deposit percentage of 0
+    /// (an installment on an existing order) is not held to the minimum.
+    /// </summary>
+    private static string? DepositSettlingSetupError(Store? store, string storeId, bool isLayaway, decimal depositPct)
+    {
+        if (store is null) return string.Format(CustomerOrderReasons.StoreSetupUnavailable, storeId);
+        if (string.IsNullOrWhiteSpace(store.DepositSettlingTemplate) || string.IsNullOrWhiteSpace(store.DepositSettlingBatch))
+            return string.Format(CustomerOrderReasons.DepositSettlingNotConfigured, storeId);
+        if (string.IsNullOrWhiteSpace(store.InvoiceSettlingTemplate) || string.IsNullOrWhiteSpace(store.InvoiceSettlingBatch))
+            return string.Format(CustomerOrderReasons.InvoiceSettlingNotAssigned, storeId);
+        if (depositPct == 0) return null;
+        var minimum = isLayaway ? store.LayawayMinDepositPct : store.CustomerOrderDepositPct;
+        return depositPct < minimum
+            ? string.Format(isLayaway ? CustomerOrderReasons.LayawayDepositBelowMinimum : CustomerOrderReasons.OrderDepositBelowMinimum,
+                depositPct, minimum, storeId)
+            : null;
+    }
+
+    /// <summary>
+    /// Creates a customer order or layaway in Business Central. The store's order setup, the customer,
+    /// the lines' precision and stock, and for a deposit its payment method and settling setup are checked
+    /// on the till first; blank units and locations are filled from the item and the store. A deposit is then
+    /// taken on the new order as an installment.
+    /// </summary>
+    public async Task<string> CreateCustomerOrderAsync(string jsonPayload, CancellationToken ct = default)
+    {
+        try
+        {
+            var node = JsonNode.Parse(jsonPayload) as JsonObject
+                ?? throw new JsonException("The order must be a JSON object.");
+            using var doc = JsonDocument.Parse(jsonPayload);
+            var root = doc.RootElement;
+            string Text(string key) => root.TryGetProperty(key, out var v) && v.ValueKind == JsonValueKind.String ? v.GetString() ?? "" : "";
+            decimal Number(string key) => root.TryGetProperty(key, out var v) && v.ValueKind == JsonValueKind.Number ? v.GetDecimal() : 0m;
+
+            var storeId = Text("storeId");
+            var customerNo = Text("customerNo");
+            var staffId = root.TryGetProperty("staffId", out var sid) && sid.ValueKind == JsonValueKind.Number ? sid.GetInt32() : 0;
+            var isLayaway = root.TryGetProperty("isLayaway", out var lay) && lay.ValueKind == JsonValueKind.True;
+            var deposit = Number("depositAmount");
+            var paymentMethodCode = Text(PaymentMethodCodeKey);
+
+            if (string.IsNullOrWhiteSpace(customerNo))
+                return JsonSerializer.Serialize(new { success = false, error = CustomerOrderReasons.CustomerRequired }, JsonOptions);
+            if (await RefuseMissingOrderSetupAsync(storeId, ct) is { } setupError)
+                return setupError;
+            if (deposit > 0)
+            {
+                if (string.IsNullOrWhiteSpace(paymentMethodCode))
+                    return JsonSerializer.Serialize(new { success = false, error = CustomerOrderReasons.PaymentMethodRequired }, JsonOptions);
+                if (await RefuseMissingDepositSetupAsync(storeId, isLayaway, Number("depositPct"), ct) is { } depositError)
+                    return depositError;
+            }
+
+            if (node["lines"] is not JsonArray lines || lines.Count == 0)
+                return JsonSerializer.Serialize(new { success = false, error = "Add at least one line to the order." }, JsonOptions);
+            if (await RefuseOrderLinePrecisionAsync(root.GetProperty("lines"), ct) is { } precisionError)
+                return precisionError;
+
+            var orderLocation = await OrderLocationAsync(customerNo, ct);
+            var stockLines = new List<StockRequestLine>();
+            foreach (var line in lines.OfType<JsonObject>())
+            {
+                var itemNo = line["itemNo"]?.GetValue<string>() ?? "";
+                if (string.IsNullOrWhiteSpace(line["unitOfMeasure"]?.GetValue<string>()))
+                    line["unitOfMeasure"] = await BaseUnitOfMeasureAsync(itemNo, ct);
+                if (string.IsNullOrWhiteSpace(line["locationCode"]?.GetValue<string>()))
+                    line["locationCode"] = await ShipFromLocationAsync(storeId, orderLocation, ct);
+                var qty = line["quantity"] is JsonValue q && q.TryGetValue<decimal>(out var qv) ? qv : 0m;
+                if (!string.IsNullOrWhiteSpace(itemNo) && qty > 0)
+                    stockLines.Add(new StockRequestLine(itemNo, line["variantCode"]?.GetValue<string>() ?? string.Empty,
+                        line["unitOfMeasure"]!.GetValue<string>(), qty, null, line["locationCode"]!.GetValue<string>()));
+            }
+            if (await RefuseShortStockAsync(storeId, stockLines, ct) is { } shortStock)
+                return shortStock;
+
+            var drawerId = await ResolveDrawerIdAsync(root, staffId, ct);
+            node["drawerId"] = drawerId;
+
+            var companyId = await GetCompanyIdAsync();
+            var res = await _apiClient.CreateCustomerOrderAsync(companyId, node.ToJsonString(), ct);
+            if (!res.Success || string.IsNullOrEmpty(res.Data))
+            {
+                _logger.LogWarning("CreateCustomerOrderAsync error: {Error}", res.ErrorMessage);
+                return JsonSerializer.Serialize(new { success = false, error = ReadableError(res.ErrorMessage, res.StatusCode, CreateFailedMessage) }, JsonOptions);
+            }
+
+            if (deposit > 0)
+            {
+                using var created = JsonDocument.Parse(res.Data);
+                if (created.RootElement.TryGetProperty("salesOrderNo", out var no) && no.ValueKind == JsonValueKind.String)
+                    return await PostInstallmentAsync(no.GetString()!, deposit, Text("shiftId"), drawerId, paymentMethodCode, ct);
+            }
+            return res.Data;
+        }
+        catch (Exception ex)
+        {
+            _logger.LogError(ex, "CreateCustomerOrderAsync exception");
+            return JsonSerializer.Serialize(new { success = false, error = ex.Message }, JsonOptions);
+        }
+    }
+
+    /// <summary>
+    /// The order's invoices that still have an amount to pay, after asking Business Central for the
+    /// current state of the open ones.
+    /// </summary>
+    public async Task<string> GetOpenInvoicesForOrderAsync(string orderNo, CancellationToken ct = default)
+    {
+        try
+        {
+            try
+            {
+                await CustomerOrderInvoiceCache.RecheckOpenForOrderAsync(_db, _apiClient, await GetCompanyIdAsync(), orderNo, ct);
+            }
+            catch (Exception ex)
+            {
+                _logger.LogWarning(ex, "Could not recheck the open invoices of order {OrderNo}", orderNo);
+            }
+
+            var header = await _db.CustomerOrderHeaders.AsNoTracking().Include(h => h.Lines)
+                .FirstOrDefaultAsync(h => h.SalesOrderNo == orderNo, ct);
+            if (header is null)
+                return JsonSerializer.Serialize(Array.Empty<object>(), JsonOptions);
+            var state = await CustomerOrderStateCalculator.DeriveAsync(_db, header, ct);
+            return JsonSerializer.Serialize(state.PayableInvoices.Select(p => new
+            {
+                invoiceNo = p.Invoice.InvoiceNo,
+                salesOrderNo = p.Invoice.SalesOrderNo,
+                postingDate = p.Invoice.PostingDate,
+                invoiceAmount = p.Invoice.InvoiceAmount,
+                remaining = p.Remaining,
+            }), JsonOptions);
+        }
+        catch (Exception ex)
+        {
+            _logger.LogError(ex, "GetOpenInvoicesForOrderAsync exception");
+            return JsonSerializer.Serialize(new { success = false, error = ex.Message }, JsonOptions);
+        }
+    }
+
+    /// <summary>
+    /// Pays an order invoice. The payload carries invoiceNo, amount, paymentMethodCode, storeId, staffId,
+    /// shiftId and drawerId. While the shift has not reached Business Central the payment waits on the till.
+    /// </summary>
+    public async Task<string> PayCustomerOrderInvoiceAsync(string jsonPayload, CancellationToken ct = default)
+    {
+        try
+        {
+            using var doc = JsonDocument.Parse(jsonPayload);
+            var root = doc.RootElement;
+            string Text(string key) => root.TryGetProperty(key, out var v) && v.ValueKind == JsonValueKind.String ? v.GetString() ?? "" : "";
+            var invoiceNo = Text("invoiceNo");
+            var amount = root.TryGetProperty("amount", out var a) && a.ValueKind == JsonValueKind.Number ? a.GetDecimal() : 0m;
+            var paymentMethodCode = Text(PaymentMethodCodeKey);
+            var storeId = Text("storeId");
+            var staffId = root.TryGetProperty("staffId", out var s) && s.ValueKind == JsonValueKind.Number ? s.GetInt32() : 0;
+            var shiftId = Text("shiftId");
+            var drawerId = Text("drawerId");
+
+            if (await RefuseOrderPaymentAsync("Invoice Payment", invoiceNo, amount, ct) is { } rejection)
+                return JsonSerializer.Serialize(new { success = false, error = rejection }, JsonOptions);
+
+            var invoice = await _db.CustomerOrderInvoices.AsNoTracking().FirstOrDefaultAsync(i => i.InvoiceNo == invoiceNo, ct);
+            var entry = new CustomerOrderPaymentEntry
+            {
+                SalesOrderNo = invoice?.SalesOrderNo ?? string.Empty,
+                InvoiceNo = invoiceNo,
+                AppliesToDocNo = invoiceNo,
+                AccountNo = invoice?.CustomerNo ?? string.Empty,
+                Amount = amount,
+                PaymentMethodCode = paymentMethodCode,
+                StoreId = storeId,
+                StaffId = staffId,
+                PaymentKind = "Invoice Payment",
+                ShiftId = shiftId,
+                DrawerId = drawerId,
+                PostingDateTime = DateTime.UtcNow,
+                SystemModifiedAt = DateTime.UtcNow,
+            };
+
+            var bcShift = await BcShiftForAsync(shiftId, ct);
+            if (bcShift.Waiting)
+            {
+                entry.WaitingForShift = true;
+                _db.CustomerOrderPaymentEntries.Add(entry);
+                await _db.SaveChangesAsync(ct);
+                await RecordCashOrderPaymentAsync(shiftId, drawerId, paymentMethodCode, amount, "Invoice Payment", invoiceNo, staffId, storeId, ct);
+                return QueuedPaymentResult(invoiceNo, amount, PaymentWaitingForShiftInvoice);
+            }
+
+            var res = await _apiClient.PostInvoicePaymentAsync(await GetCompanyIdAsync(), invoiceNo, amount, paymentMethodCode,
+                storeId, staffId, bcShift.Code, drawerId, ct);
+            if (!res.Success || string.IsNullOrEmpty(res.Data))
+            {
+                _logger.LogWarning("PayCustomerOrderInvoiceAsync error: {Error}", res.ErrorMessage);
+                return JsonSerializer.Serialize(new { success = false, error = ReadableError(res.ErrorMessage, res.StatusCode, InvoicePaymentFailedMessage) }, JsonOptions);
+            }
+
+            entry.IsSynced = true;
+            _db.CustomerOrderPaymentEntries.Add(entry);
+            await _db.SaveChangesAsync(ct);
+            await RecordCashOrderPaymentAsync(shiftId, drawerId, paymentMethodCode, amount, "Invoice Payment", invoiceNo, staffId, storeId, ct);
+            await TrackOrderPaymentAsync(res.Data, "Invoice Payment", invoiceNo, amount, ct);
+            return res.Data;
+        }
+        catch (Exception ex)
+        {
+            _logger.LogError(ex, "PayCustomerOrderInvoiceAsync exception");
+            return JsonSerializer.Serialize(new { success = false, error = ex.Message }, JsonOptions);
+        }
+    }
+
     /// <summary>
     /// Refuses any change to an order's lines once Business Central has shipped or invoiced any of its
     /// quantity, since recreating those lines locally would overstate what is posted against them.
@@ -245,7 +568,7 @@ public partial class CustomerOrderService : ICustomerOrderService
                 // The till's own shift has not been brought into Business Central yet. Recording it
                 // there would be refused with a message nobody can act on, so the installment is kept
                 // on this till and posted the moment the shift reaches BC - never lost.
-                await AddInstallmentEntryAsync(orderNo, amount, shiftId, drawerId, paymentMethodCode, posted: false, ct);
+                await AddInstallmentEntryAsync(orderNo, amount, shiftId, drawerId, paymentMethodCode, synced: false, ct);
                 // The queued installment is recorded in the cash drawer now, because the cash has
                 // been taken at the till even though BC has not seen it.
                 await RecordCashOrderPaymentAsync(shiftId, drawerId, paymentMethodCode, amount, "Installment", orderNo, 0, string.Empty, ct);
@@ -277,7 +600,7 @@ public partial class CustomerOrderService : ICustomerOrderService
             }
             // These steps run only after BC accepted the payment, and the entry is marked as
             // posted so it is not sent again.
-            await AddInstallmentEntryAsync(orderNo, amount, shiftId, drawerId, paymentMethodCode, posted: true, ct);
+            await AddInstallmentEntryAsync(orderNo, amount, shiftId, drawerId, paymentMethodCode, synced: true, ct);
             await RecordCashOrderPaymentAsync(shiftId, drawerId, paymentMethodCode, amount, "Installment", orderNo, 0, string.Empty, ct);
             await TrackOrderPaymentAsync(res.Data, "Installment", orderNo, amount, ct);
             return res.Data;

@@ -77,7 +77,7 @@ public class CustomerSyncDrainService : BackgroundService
 
     private void OnConnectivityChanged(BcConnectionStatus status)
     {
-        if (status == BcConnectionStatus.Online)
+        if (status == BcConnectionStatus.Connected)
             _ = DrainAsync(CancellationToken.None);
     }
 

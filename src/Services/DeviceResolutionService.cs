@@ -1,4 +1,5 @@
 using BRARATIA.App.Data;
+using BRARATIA.App.Data.Entities;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Logging;
 

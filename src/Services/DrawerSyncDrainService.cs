@@ -85,7 +85,7 @@ public class DrawerSyncDrainService : BackgroundService
 
     private void OnConnectivityChanged(BcConnectionStatus status)
     {
-        if (status == BcConnectionStatus.Online)
+        if (status == BcConnectionStatus.Connected)
             _ = DrainAsync(CancellationToken.None);
     }
 

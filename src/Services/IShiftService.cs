@@ -167,14 +167,12 @@ public interface ISuspendService
     /// updated locally first, the push then closes it in BC. Two registers recalling the same
     /// suspend: whoever closes first wins, the loser gets a clean "already resumed" message with a
     /// "Start over" offer. The suspend stays recallable until its <c>ExpiresAt</c>, which
-    /// <see cref="ExpireOldSuspendsAsync"/> stamps once from the store's own <c>suspend_cleanup_days</c>.
+    /// is set at suspend time (the next local midnight); <see cref="ExpireOldSuspendsAsync"/> then expires it.
     /// </summary>
     Task<RecalledSale> RecallAsync(string suspendId, int recallingStaffId);
 
     /// <summary>
-    /// Expires every active suspend whose <c>ExpiresAt</c> has passed (active → expired) and queues a
-    /// push candidate of its own for each, so BC and its Job Queue learn of the rule being applied on
-    /// the till. Returns the count — the isolated startup pass runs it and logs the outcome, and a
+    /// Expires every active suspend whose <c>ExpiresAt</c> has passed (active → expired). Returns the count — the isolated startup pass runs it and logs the outcome, and a
     /// unit test calls it directly instead of waiting on the clock.
     /// </summary>
     Task<int> ExpireOldSuspendsAsync();

@@ -92,7 +92,7 @@ namespace BRARATIA.App.Services
             var seriesBlocked = TillReadinessService.SeriesBlock(
                 await _db.Stores.AsNoTracking().FirstOrDefaultAsync(s => s.Id == storeId, ct),
                 storeId,
-                isExpense ? TillSeriesAction.PayOut : TillSeriesAction.PayIn);
+                isExpense ? TillSeriesAction.Expense : TillSeriesAction.Income);
             // A blocked series returns "rejected" without throwing and before any key is made or
             // request sent, so nothing is stored locally.
             if (seriesBlocked != null)

@@ -211,7 +211,7 @@ public class ItemSearchService : IItemSearchService
             unitPriceExclTax,
             taxRate,
             item.Inventory,
-            item.DlcQtyByLocation,
+            item.ZaldarexQtyByLocation,
             item.UnitPrice,
             item.Blocked,
             item.SalesBlocked,

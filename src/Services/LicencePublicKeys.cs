@@ -31,7 +31,7 @@ GwIDAQAB
     // The result of asking whether this till may sell, by reason.
     public sealed record LicenceStatus(
         bool Valid,
-        string Reason,          // a code such as "valid" or "expired", useful in the log
+        string? Reason,         // the text shown to the cashier; null when valid
         DateTime? ValidUntil,
         DateTime? WarnFrom);
 }

@@ -363,8 +363,7 @@ public class PdfGeneratorService
     {
         LogIfBarcodeTooLong(transaction, 0);
         // The currency code is read before the DbContext is opened. PaymentMethodLabels is set
-        // after construction but before GeneratePdf, so the labels are in place when the receipt
-        // renders.
+        // in the initializer, so the labels are in place when the receipt renders.
         var companyCurrencyCode = await _settings.GetAsync("bc.companyCurrencyCode") ?? string.Empty;
 
         await using var db = await _dbFactory.CreateDbContextAsync();
@@ -392,11 +391,12 @@ public class PdfGeneratorService
         var fileName = $"{(string.IsNullOrEmpty(fileBase) ? transaction.ReceiptNo : fileBase)}.pdf";
         var filePath = Path.Combine(folder, fileName);
 
-        var receipt = new ReceiptDocument(transaction, storeName, storeAddress, footerNote, companyCurrencyCode,
-            dateFmt, timeFmt, posCustomerProfile, GetCompanyLogo(), 0);
-
         var labels = await PaymentMethodNames.ForStoreAsync(db, transaction.StoreId ?? string.Empty);
-        receipt.PaymentMethodLabels = labels;
+        var receipt = new ReceiptDocument(transaction, storeName, storeAddress, footerNote, companyCurrencyCode,
+            dateFmt, timeFmt, posCustomerProfile, GetCompanyLogo(), 0)
+        {
+            PaymentMethodLabels = labels,
+        };
 
         // The PDF is written straight to the path, replacing any existing file of the same name.
         receipt.GeneratePdf(filePath);

@@ -98,7 +98,7 @@ public sealed class ReconciliationSettingsRefresher : IReconciliationSettingsRef
             // run and record its own close-shift job outcome instead of "skipped-busy" on
             // every click just because a sync happens to be running.
             var results = await _orchestrator.RunPlannedAsync(
-                companyId, Plan(), ct, abortIfLockBusy: false, lockWait: LockWait);
+                companyId, Plan(), ct, lockWait: LockWait);
 
             // Null means the lock was still held after LockWait, not that the pull failed; false
             // lets the caller continue on the stored settings.

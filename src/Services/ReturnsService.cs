@@ -90,7 +90,7 @@ public class ReturnsService : IReturnsService
     {
         var trimmed = (receiptNo ?? string.Empty).Trim();
         if (string.IsNullOrEmpty(trimmed))
-            return new(false, null, "Empty receipt");
+            return new() { Reason = "Empty", Message = "Enter the receipt number of the sale." };
 
         // Try to find the sale locally first. We search the *universal* number
         // space (No / ReceiptNo / BcReceiptNo) — receipt numbers are globally
@@ -107,47 +107,23 @@ public class ReturnsService : IReturnsService
             var (bcTxn, bcUnavailable) = await FetchFromBusinessCentralAsync(trimmed);
             txn = bcTxn;
             if (txn == null)
-                return new(false, null, bcUnavailable ? "NotInBC" : "NotFound");
+                return bcUnavailable
+                    ? new() { Reason = "NotInBC", Message = $"Receipt {trimmed} is not on this till and Business Central could not be reached to look it up." }
+                    : new() { Reason = "NotFound", Message = $"No sale with receipt {trimmed} was found." };
         }
 
-        var merged = await GetReturnableLinesInternalAsync(trimmed);
-
-        string? cashierDisplay = null;
-        if (!string.IsNullOrWhiteSpace(txn.StaffId))
-        {
-            var staff = await _db.Staff.FirstOrDefaultAsync(s => s.Id == txn.StaffId);
-            if (staff != null && !string.IsNullOrWhiteSpace(staff.DisplayName))
-                cashierDisplay = staff.DisplayName;
-        }
-        var effectiveCashierCode = cashierDisplay ?? txn.StaffId;
+        var staffName = await _db.Staff.Where(s => s.Id == txn.StaffId).Select(s => s.Name).FirstOrDefaultAsync();
 
         var payments = txn.Payments
             .Select(p => new OriginalSalePaymentDto(p.PaymentMethodCode, p.AmountApplied))
             .ToList();
 
-        return new OriginalSaleLookupResult(
-            Found: true,
-            Data: new OriginalSaleLookupDto(
-                OriginalReceiptNo: txn.ReceiptNo ?? txn.No,
-                OriginalSaleNo: txn.No,
-                OriginalRetailDate: txn.TransactionDate,
-                OriginalSellToCustomerNo: txn.SellToCustomerNo,
-                OriginalSellToCustomerName: txn.CustomerName,
-                OriginalPosTerminalNo: txn.PosTerminalNo,
-                OriginalStoreNo: txn.StoreId,
-                OriginalSalespersonCode: txn.SalespersonCode,
-                OriginalCashierDisplay: cashierDisplay,
-                OriginalCashierCode: effectiveCashierCode,
-                OriginalCustomerDiscountGroup: txn.CustomerDiscountGroup,
-                AmountExclTax: txn.AmountExclTax,
-                AmountInclTax: txn.AmountInclTax,
-                AmountOriginal: txn.AmountInclTax,
-                TaxAmount: txn.TaxAmount,
-                TaxRate: null,
-                DiscountAmount: txn.DiscountAmount,
-                TransactionCurrency: txn.CurrencyCode,
-                Lines: merged,
-                Payments: payments));
+        return new OriginalSaleLookupResult
+        {
+            Found = true,
+            Sale = new OriginalSaleSummary(txn.No, txn.PostingDateTime, txn.StaffId,
+                staffName ?? string.Empty, txn.AmountInclTax, payments),
+        };
     }
 
     /// <summary>
@@ -183,11 +159,11 @@ public class ReturnsService : IReturnsService
         var origBcReceipt = originalTxn.BcReceiptNo;
 
         var returnLines = await _db.RetailTransactionLines.AsNoTracking()
-            .Where(l => l.Transaction.DocumentType == DocumentType.Return
-                && (l.Transaction.OriginalReceiptNo == origNo
-                    || (origReceipt != null && l.Transaction.OriginalReceiptNo == origReceipt)
-                    || (origBcReceipt != null && l.Transaction.OriginalReceiptNo == origBcReceipt)))
-            .Select(l => new { l.OriginalLineNo, l.Quantity, Synced = l.Transaction.SyncStatus == SyncStatus.Synced })
+            .Where(l => l.TransactionNavigation.DocumentType == DocumentType.Return
+                && (l.TransactionNavigation.OriginalReceiptNo == origNo
+                    || (origReceipt != null && l.TransactionNavigation.OriginalReceiptNo == origReceipt)
+                    || (origBcReceipt != null && l.TransactionNavigation.OriginalReceiptNo == origBcReceipt)))
+            .Select(l => new { l.OriginalLineNo, l.Quantity, Synced = l.TransactionNavigation.BcSyncedAt != null })
             .ToListAsync();
 
         // All local returns, and separately the ones Business Central does not know yet:
@@ -222,10 +198,10 @@ public class ReturnsService : IReturnsService
                     LineDiscountAmount: l.LineDiscountAmount,
                     TaxRate: l.TaxRate,
                     TenderDiscountAmount: originalTxn.TenderDiscountAmount,
-                    AmountExclTax: originalTxn.AmountExclTax,
-                    LineAmountExclTax: l.LineAmountExclTax,
-                    TaxAmount: l.TaxAmount,
-                    LineAmountInclTax: l.LineAmountInclTax,
+                    OriginalGrossExclTax: l.Quantity * l.UnitPriceExclTax,
+                    OriginalLineAmountExclTax: l.LineAmountExclTax,
+                    OriginalLineTaxAmount: l.TaxAmount,
+                    OriginalLineAmountInclTax: l.LineAmountInclTax,
                     OriginalCardTypeCode: originalCardTypeCode);
             })
             .Where(l => l.ReturnableQuantity > 0)
@@ -234,11 +210,7 @@ public class ReturnsService : IReturnsService
 
     public async Task<CompleteReturnResult> CompleteReturnAsync(CompleteReturnRequest request)
     {
-        var origNo = request.OriginalReceiptNo?.Trim() ?? "";
-        var origReceipt = request.OriginalReceiptNo?.Trim() ?? "";
-        var origBcReceipt = request.OriginalBcReceiptNo?.Trim();
-
-        var key = string.IsNullOrWhiteSpace(origNo) ? origReceipt : origNo;
+        var key = request.OriginalReceiptNo?.Trim() ?? "";
 
         var returnableMap = (await GetReturnableLinesAsync(key))
             .ToDictionary(l => l.OriginalLineNo);
@@ -246,9 +218,9 @@ public class ReturnsService : IReturnsService
         foreach (var rLine in request.Lines)
         {
             if (!returnableMap.TryGetValue(rLine.OriginalLineNo, out var available))
-                return new CompleteReturnResult(false, null, null, $"Line {rLine.OriginalLineNo} is not returnable");
+                return new CompleteReturnResult { ErrorReason = $"Line {rLine.OriginalLineNo} is not returnable" };
             if (rLine.QuantityToReturn > available.ReturnableQuantity)
-                return new CompleteReturnResult(false, null, null, $"Line {rLine.OriginalLineNo}: quantity exceeds remaining");
+                return new CompleteReturnResult { ErrorReason = $"Line {rLine.OriginalLineNo}: quantity exceeds remaining" };
         }
 
         var originalTxn = await _db.RetailTransactions.AsNoTracking()
@@ -257,7 +229,7 @@ public class ReturnsService : IReturnsService
             .FirstOrDefaultAsync(t => t.No == key || t.ReceiptNo == key || t.BcReceiptNo == key);
 
         if (originalTxn == null)
-            return new CompleteReturnResult(false, null, null, "Original sale not found");
+            return new CompleteReturnResult { ErrorReason = "Original sale not found" };
 
         var returnAmount = request.Lines.Sum(l => l.QuantityToReturn * returnableMap[l.OriginalLineNo].UnitPriceExclTax);
         var alreadyReturnedAmount = await GetAlreadyReturnedAmountAsync(originalTxn);
@@ -265,10 +237,10 @@ public class ReturnsService : IReturnsService
         // What earlier returns already took from each sale line, so the last units
         // returned carry exactly what is left of the line amounts.
         var returnedLines = await _db.RetailTransactionLines.AsNoTracking()
-            .Where(l => l.Transaction.DocumentType == DocumentType.Return
-                && (l.Transaction.OriginalReceiptNo == originalTxn.No
-                    || (originalTxn.ReceiptNo != null && l.Transaction.OriginalReceiptNo == originalTxn.ReceiptNo)
-                    || (originalTxn.BcReceiptNo != null && l.Transaction.OriginalReceiptNo == originalTxn.BcReceiptNo)))
+            .Where(l => l.TransactionNavigation.DocumentType == DocumentType.Return
+                && (l.TransactionNavigation.OriginalReceiptNo == originalTxn.No
+                    || (originalTxn.ReceiptNo != null && l.TransactionNavigation.OriginalReceiptNo == originalTxn.ReceiptNo)
+                    || (originalTxn.BcReceiptNo != null && l.TransactionNavigation.OriginalReceiptNo == originalTxn.BcReceiptNo)))
             .Select(l => new { l.OriginalLineNo, l.Quantity, l.LineAmountExclTax, l.LineDiscountAmount, l.LineAmountInclTax })
             .ToListAsync();
         var returnedTotals = returnedLines
@@ -279,76 +251,49 @@ public class ReturnsService : IReturnsService
                 DiscountAmount: g.Sum(l => -l.LineDiscountAmount),
                 AmountInclTax: g.Sum(l => -l.LineAmountInclTax)));
 
-        var error = await ValidateReturnParametersAsync(request.StoreId, originalTxn.TransactionDate, alreadyReturnedAmount + returnAmount);
+        var error = await ValidateReturnParametersAsync(request.StoreId, originalTxn.PostingDateTime, alreadyReturnedAmount + returnAmount);
         if (error != null)
-            return new CompleteReturnResult(false, null, null, error);
+            return new CompleteReturnResult { ErrorReason = error };
 
         var returnTenderError = await ValidateRefundTendersAsync(request.StoreId, request.RefundTenders);
         if (returnTenderError != null)
-            return new CompleteReturnResult(false, null, null, returnTenderError);
+            return new CompleteReturnResult { ErrorReason = returnTenderError };
 
-        var returnNo = await _numbers.ReserveReturnNoAsync(request.StoreId);
-        var now = DateTime.UtcNow;
-
-        var paymentLineNo = 0;
-        var refundDiscounts = AssignTenderDiscountShares(
-            originalTxn.Payments, request.RefundTenders, request.DiscountReceived, PosRounding.AmountPrecision);
-        var refundTenders = request.RefundTenders.Select((t, i) => new PaymentLine {
-            TransactionNo = returnNo,
-            LineNo = ++paymentLineNo,
-            PaymentMethodCode = t.PaymentMethodCode,
-            AmountTendered = string.IsNullOrWhiteSpace(t.PaymentCurrency) ? -t.Amount : -Math.Abs(t.ForeignAmount),
-            AmountApplied = -t.Amount,
-            TenderDiscount = -refundDiscounts[i],
-            CardTypeCode = string.IsNullOrWhiteSpace(t.CardTypeCode) ? null : t.CardTypeCode,
-            PaymentCurrency = string.IsNullOrWhiteSpace(t.PaymentCurrency) ? string.Empty : t.PaymentCurrency,
-            ExchangeRate = string.IsNullOrWhiteSpace(t.PaymentCurrency) ? 0m : t.ExchangeRate,
-            ExchangeRateAmount = string.IsNullOrWhiteSpace(t.PaymentCurrency) ? 0m : t.ExchangeRateAmount,
-            SystemId = Guid.NewGuid(),
-            SystemModifiedAt = now,
-        }).ToList();
-
-        foreach (var refundTender in refundTenders)
-            _db.PaymentLines.Add(refundTender);
-
-        var bcReceiptNo = !string.IsNullOrWhiteSpace(origBcReceipt)
-            ? origBcReceipt
-            : !string.IsNullOrWhiteSpace(origReceipt)
-                ? origReceipt
-                : originalTxn.BcDocumentNo ?? origNo;
+        string returnNo, receiptNo;
+        try
+        {
+            returnNo = await _numbers.ReserveNextAsync(NumberCounterType.Transaction, request.StoreId);
+            receiptNo = await _numbers.ReserveNextAsync(NumberCounterType.ReturnReceipt, request.StoreId);
+        }
+        catch (Exception ex)
+        {
+            _logger.LogError(ex, "Return refused: no number could be issued for store {StoreId}.", request.StoreId);
+            return new CompleteReturnResult { ErrorReason = ex.Message };
+        }
+        var now = DateTime.Now;
+        var precision = await PosRounding.AmountPrecisionAsync(_db);
+        var deviceId = await _settings.GetAsync("pos.deviceId") is { Length: > 0 } bound ? bound : request.DeviceId;
 
         var returnTxn = new RetailTransaction
         {
             No = returnNo,
-            ServerId = Guid.NewGuid(),
+            IdempotencyKey = Guid.NewGuid().ToString(),
             DocumentType = DocumentType.Return,
             StoreId = request.StoreId,
-            PosTerminalNo = string.IsNullOrWhiteSpace(request.PosTerminalNo) ? _settings.GetDeviceIdentifierOrNull() ?? "" : request.PosTerminalNo,
-            StaffId = string.IsNullOrWhiteSpace(request.StaffId) ? null : request.StaffId,
-            SalespersonCode = request.SalespersonCode,
-            ReceiptNo = origReceipt,
-            BcReceiptNo = bcReceiptNo,
-            SplitSessionId = originalTxn.SplitSessionId,
-            OriginalReceiptNo = origReceipt,
-            OriginalSaleNo = origNo,
-            OriginalAmountInclTax = request.OriginalAmountInclTax,
-            OriginalCardTypeCode = request.OriginalCardTypeCode,
-            RefundedCardTypeCode = request.RefundedCardTypeCode,
-            AmountExclTax = request.AmountExclTax,
-            AmountInclTax = request.AmountInclTax,
-            TaxAmount = request.TaxAmount,
-            RemainingAmountToRefund = request.RemainingAmountToRefund,
-            TransactionType = TransactionType.Normal,
-            IsReturnNoSale = request.IsReturnNoSale,
-            CashierNo = string.IsNullOrWhiteSpace(request.CashierNo) ? null : request.CashierNo,
-            ExchangeLabelId = request.ExchangeLabelId,
-            SyncStatus = SyncStatus.Pending,
-            PaymentCurrency = refundTenders.FirstOrDefault()?.PaymentCurrency ?? string.Empty,
-            ExchangeRate = refundTenders.FirstOrDefault()?.ExchangeRate ?? 0,
+            ShiftId = request.ShiftId,
+            DeviceId = deviceId,
+            Drawer = request.DrawerId,
+            StaffId = request.StaffId,
+            PostingDateTime = now,
+            ReceiptNo = receiptNo,
+            OriginalReceiptNo = key,
+            CustomerNo = originalTxn.CustomerNo,
+            CustomerName = originalTxn.CustomerName,
+            SalesPersonCode = originalTxn.SalesPersonCode,
+            PosStatus = PosStatus.Completed,
             SystemId = Guid.NewGuid(),
             SystemModifiedAt = now,
         };
-        _db.RetailTransactions.Add(returnTxn);
 
         var returnLineNo = 0;
         foreach (var rLine in request.Lines)
@@ -364,17 +309,18 @@ public class ReturnsService : IReturnsService
 
             var isLast = remainingQty == 0m || rLine.QuantityToReturn >= remainingQty;
             var lineAmountExclTax = isLast ? remainingExclTax
-                : PosRounding.Round(remainingExclTax * rLine.QuantityToReturn / remainingQty, PosRounding.AmountPrecision);
+                : PosRounding.Round(remainingExclTax * rLine.QuantityToReturn / remainingQty, precision);
             var lineDiscountAmount = isLast ? remainingDiscount
-                : PosRounding.Round(remainingDiscount * rLine.QuantityToReturn / remainingQty, PosRounding.AmountPrecision);
+                : PosRounding.Round(remainingDiscount * rLine.QuantityToReturn / remainingQty, precision);
             var lineAmountInclTax = isLast ? remainingInclTax
-                : PosRounding.Round(remainingInclTax * rLine.QuantityToReturn / remainingQty, PosRounding.AmountPrecision);
+                : PosRounding.Round(remainingInclTax * rLine.QuantityToReturn / remainingQty, precision);
 
             returnTxn.Lines.Add(new RetailTransactionLine
             {
                 TransactionNo = returnNo,
                 LineNo = ++returnLineNo,
                 ItemNo = avail.ItemNo,
+                VariantCode = origLine.VariantCode,
                 Description = avail.Description,
                 UnitOfMeasure = avail.UnitOfMeasure,
                 Quantity = -rLine.QuantityToReturn,
@@ -386,12 +332,73 @@ public class ReturnsService : IReturnsService
                 TaxAmount = -(lineAmountInclTax - lineAmountExclTax),
                 LineAmountInclTax = -lineAmountInclTax,
                 OriginalLineNo = rLine.OriginalLineNo,
+                SystemId = Guid.NewGuid(),
+                SystemModifiedAt = now,
+            });
+        }
+        returnTxn.AmountExclTax = returnTxn.Lines.Sum(l => l.LineAmountExclTax);
+        returnTxn.AmountInclTax = returnTxn.Lines.Sum(l => l.LineAmountInclTax);
+        returnTxn.TaxAmount = returnTxn.Lines.Sum(l => l.TaxAmount);
+        returnTxn.LineDiscountTotal = returnTxn.Lines.Sum(l => l.LineDiscountAmount);
+
+        // The returned lines' share of the tender discount the original sale received.
+        var originalLinesInclTax = originalTxn.Lines.Where(l => !l.Voided).Sum(l => l.LineAmountInclTax);
+        var discountReceived = originalLinesInclTax == 0m ? 0m
+            : PosRounding.Round(originalTxn.TenderDiscountAmount * -returnTxn.AmountInclTax / originalLinesInclTax, precision);
+
+        var paymentLineNo = 0;
+        var refundDiscounts = AssignTenderDiscountShares(
+            originalTxn.Payments, request.RefundTenders, discountReceived, precision);
+        var refundTenders = request.RefundTenders.Select((t, i) => new PaymentLine {
+            TransactionNo = returnNo,
+            LineNo = ++paymentLineNo,
+            PaymentMethodCode = t.PaymentMethodCode,
+            AmountTendered = string.IsNullOrWhiteSpace(t.PaymentCurrency) ? -t.Amount : -Math.Abs(t.ForeignAmount),
+            AmountApplied = -t.Amount,
+            TenderDiscount = -refundDiscounts[i],
+            CardTypeCode = string.IsNullOrWhiteSpace(t.CardTypeCode) ? null : t.CardTypeCode,
+            PaymentCurrency = string.IsNullOrWhiteSpace(t.PaymentCurrency) ? string.Empty : t.PaymentCurrency,
+            ExchangeRate = string.IsNullOrWhiteSpace(t.PaymentCurrency) ? 0m : t.ExchangeRate,
+            ExchangeRateAmount = string.IsNullOrWhiteSpace(t.PaymentCurrency) ? 0m : t.ExchangeRateAmount,
+            SystemId = Guid.NewGuid(),
+            SystemModifiedAt = now,
+        }).ToList();
+        returnTxn.Payments = refundTenders;
+        returnTxn.TenderDiscountAmount = refundTenders.Sum(p => p.TenderDiscount);
+
+        // Cash paid out of the drawer goes onto the local drawer ledger in the same save, as a
+        // negative row, the way a completed sale records its cash.
+        var cashCode = await ResolveCashCodeAsync(request.StoreId);
+        foreach (var t in request.RefundTenders.Where(t => t.Amount != 0m && ExpectedCashCalculator.IsCash(t.PaymentMethodCode, cashCode)))
+        {
+            _db.LocalDrawerEntries.Add(new LocalDrawerEntry
+            {
+                ShiftNo = request.ShiftId,
+                DrawerId = request.DrawerId,
+                DocumentType = "Return",
+                Description = "Return " + receiptNo,
+                PaymentMethod = t.PaymentMethodCode,
+                CurrencyCode = t.PaymentCurrency ?? string.Empty,
+                Amount = -Math.Round(Math.Abs(t.Amount), MidpointRounding.AwayFromZero),
+                PostingDate = now.ToString("yyyy-MM-dd"),
+                PostingTime = now.ToString("HH:mm:ss"),
+                StaffId = request.StaffId,
+                StoreId = request.StoreId,
+                ReasonCode = request.ReturnReasonCode ?? "",
+                CreatedAt = DateTime.UtcNow,
             });
         }
 
+        _db.RetailTransactions.Add(returnTxn);
         await _db.SaveChangesAsync();
 
-        return new CompleteReturnResult(true, returnNo, returnTxn);
+        return new CompleteReturnResult
+        {
+            Success = true,
+            ReturnTransactionNo = returnNo,
+            ReceiptNo = receiptNo,
+            IdempotencyKey = returnTxn.IdempotencyKey,
+        };
     }
 
     public async Task<ReturnParametersDto> GetReturnParametersAsync(string storeId, string? originalReceiptNo = null)

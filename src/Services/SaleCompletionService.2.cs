@@ -293,7 +293,7 @@ public class SaleCompletionService : ISaleCompletionService
             No = transactionNo,
             IdempotencyKey = idempotencyKey,
             DocumentType = request.IsLayaway ? DocumentType.Layaway
-                : request.IsCustomerOrder ? DocumentType.CustomerOrder : DocumentType.Sales,
+                : request.IsCustomerOrder ? DocumentType.CustomerOrder : DocumentType.Sale,
             ReceiptNo = receiptNo,
             StoreId = request.StoreId,
             ShiftId = request.ShiftId,

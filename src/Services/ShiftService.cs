@@ -90,7 +90,7 @@ public class ShiftService : IShiftService
         if (cfg != null && !cfg.SubscriptionValid)
             throw new InvalidOperationException(
                 string.IsNullOrWhiteSpace(cfg.SubscriptionInvalidReason)
-                    ? "No active subscription is configured. Please contact us at support@vendor.example to activate your free one-month trial subscription or to set up your full product subscription before using POS."
+                    ? ShiftTransitionReasons.SubscriptionNotValid
                     : cfg.SubscriptionInvalidReason);
 
         // Checked before anything is written, so a store without a cash method never gets a shift

@@ -38,7 +38,7 @@ public class ShiftSyncDrainService : BackgroundService
 
     private void OnConnectivityChanged(BcConnectionStatus status)
     {
-        if (status != BcConnectionStatus.Online)
+        if (status != BcConnectionStatus.Connected)
             return;
         // Drains started by a reconnect are not tied to the host's stopping token.
         _ = DrainAsync(CancellationToken.None);

@@ -989,6 +989,25 @@ namespace BRARATIA.App.Services
             return true;
         }
 
+        public async Task<int> ExpireOldSuspendsAsync()
+        {
+            var now = DateTime.UtcNow;
+            var expired = await _db.SuspendedSales
+                .Where(s => s.Status == SuspendStatus.Active && s.ExpiresAt <= now)
+                .ToListAsync();
+            foreach (var sale in expired)
+            {
+                sale.Status = SuspendStatus.Expired;
+                sale.SystemModifiedAt = now;
+            }
+            if (expired.Count > 0)
+            {
+                await _db.SaveChangesAsync();
+                _logger.LogInformation("Expired {Count} suspended sale(s) past their expiry.", expired.Count);
+            }
+            return expired.Count;
+        }
+
         private async Task<BcApiResult<BcResumeResultDto>?> CallResumeRemoteWithFallbackAsync(string storeId, string docNo, int staffId)
         {
             var companyId = await _settings.GetAsync("bc.selectedCompanyId");

@@ -53,7 +53,7 @@ public class TransactionSyncDrainService : BackgroundService
 
     private void OnConnectivityChanged(BcConnectionStatus status)
     {
-        if (status == BcConnectionStatus.Online)
+        if (status == BcConnectionStatus.Connected)
         {
             // Uses no token, so a reconnect sweep is not cut short by the host's stopping token.
             _ = DrainAsync(SyncRunTrigger.Reconnect, CancellationToken.None);

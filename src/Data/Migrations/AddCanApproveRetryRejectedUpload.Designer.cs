@@ -839,7 +839,7 @@ namespace BRARATIA.App.Data.Migrations
                         .HasMaxLength(100)
                         .HasColumnType("TEXT");
 
-                    b.Property<decimal>("DlcQtyByLocation")
+                    b.Property<decimal>("ZaldarexQtyByLocation")
                         .HasColumnType("TEXT");
 
                     b.Property<decimal>("Inventory")
@@ -1382,7 +1382,7 @@ namespace BRARATIA.App.Data.Migrations
                         .HasMaxLength(50)
                         .HasColumnType("TEXT");
 
-                    b.Property<string>("DlcPosDeviceId")
+                    b.Property<string>("ZaldarexPosDeviceId")
                         .HasMaxLength(20)
                         .HasColumnType("TEXT");
 

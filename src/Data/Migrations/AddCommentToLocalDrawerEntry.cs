@@ -580,7 +580,7 @@ namespace BRARATIA.App.Data.Migrations
 
                     // Declared TEXT while Inventory uses decimal(18,2). Both hold decimals, but
                     // they may come back with different scales.
-                    b.Property<decimal>("DlcQtyByLocation")
+                    b.Property<decimal>("ZaldarexQtyByLocation")
                         .HasColumnType("TEXT");
 
                     b.Property<decimal>("Inventory")
@@ -1174,7 +1174,7 @@ namespace BRARATIA.App.Data.Migrations
                         .HasMaxLength(50)
                         .HasColumnType("TEXT");
 
-                    b.Property<string>("DlcPosDeviceId")
+                    b.Property<string>("ZaldarexPosDeviceId")
                         .HasMaxLength(20)
                         .HasColumnType("TEXT");
 

@@ -467,7 +467,7 @@ partial class AddCountryRegions
                     .HasMaxLength(100)
                     .HasColumnType("TEXT");
 
-                b.Property<decimal>("DlcQtyByLocation")
+                b.Property<decimal>("ZaldarexQtyByLocation")
                     .HasColumnType("TEXT");
 
                 b.Property<decimal>("Inventory")
@@ -1016,7 +1016,7 @@ partial class AddCountryRegions
                     .HasMaxLength(50)
                     .HasColumnType("TEXT");
 
-                b.Property<string>("DlcPosDeviceId")
+                b.Property<string>("ZaldarexPosDeviceId")
                     .HasMaxLength(20)
                     .HasColumnType("TEXT");
 

@@ -888,7 +888,7 @@ namespace BRARATIA.App.Data.Migrations
 
                     // This decimal is stored as TEXT, unlike Inventory, so SQL comparisons on it
                     // are textual.
-                    b.Property<decimal>("DlcQtyByLocation")
+                    b.Property<decimal>("ZaldarexQtyByLocation")
                         .HasColumnType("TEXT");
 
                     b.Property<decimal>("Inventory")
@@ -1449,7 +1449,7 @@ namespace BRARATIA.App.Data.Migrations
                         .HasMaxLength(50)
                         .HasColumnType("TEXT");
 
-                    b.Property<string>("DlcPosDeviceId")
+                    b.Property<string>("ZaldarexPosDeviceId")
                         .HasMaxLength(20)
                         .HasColumnType("TEXT");
 

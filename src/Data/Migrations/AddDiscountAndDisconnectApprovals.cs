@@ -13,33 +13,42 @@ namespace BRARATIA.App.Data.Migrations
         /// <inheritdoc />
         protected override void Up(MigrationBuilder migrationBuilder)
         {
-            // Nullable with no default, so rows already in ManagerApprovals get NULL here; readers
-            // must treat a missing provider as a record made before this migration.
-            migrationBuilder.AddColumn<string>(
-                name: "AuthorizationProvider",
-                table: "ManagerApprovals",
-                type: "TEXT",
-                nullable: true);
+            migrationBuilder.AddColumn<bool>(
+                name: "CanApproveDisconnectTill",
+                table: "Staff",
+                type: "INTEGER",
+                nullable: false,
+                defaultValue: false);
 
-            migrationBuilder.AddColumn<string>(
-                name: "EmployeeName",
-                table: "ManagerApprovals",
-                type: "TEXT",
-                nullable: true);
+            migrationBuilder.AddColumn<bool>(
+                name: "CanApproveLineDiscount",
+                table: "Staff",
+                type: "INTEGER",
+                nullable: false,
+                defaultValue: false);
+
+            migrationBuilder.AddColumn<bool>(
+                name: "CanApproveTransactionDiscount",
+                table: "Staff",
+                type: "INTEGER",
+                nullable: false,
+                defaultValue: false);
         }
 
         /// <inheritdoc />
         protected override void Down(MigrationBuilder migrationBuilder)
         {
-            // Dropping a column discards its values, so rolling back and reapplying leaves both
-            // fields NULL on every existing approval.
             migrationBuilder.DropColumn(
-                name: "AuthorizationProvider",
-                table: "ManagerApprovals");
+                name: "CanApproveDisconnectTill",
+                table: "Staff");
 
             migrationBuilder.DropColumn(
-                name: "EmployeeName",
-                table: "ManagerApprovals");
+                name: "CanApproveLineDiscount",
+                table: "Staff");
+
+            migrationBuilder.DropColumn(
+                name: "CanApproveTransactionDiscount",
+                table: "Staff");
         }
     }
 }

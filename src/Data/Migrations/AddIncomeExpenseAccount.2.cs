@@ -408,9 +408,9 @@ namespace BRARATIA.App.Data.Migrations
                         .HasMaxLength(100)
                         .HasColumnType("TEXT");
 
-                    // DlcQtyByLocation is a decimal stored with column type TEXT, which matches
+                    // ZaldarexQtyByLocation is a decimal stored with column type TEXT, which matches
                     // the HasColumnType("TEXT") in the context.
-                    b.Property<decimal>("DlcQtyByLocation")
+                    b.Property<decimal>("ZaldarexQtyByLocation")
                         .HasColumnType("TEXT");
 
                     b.Property<decimal>("Inventory")
@@ -870,7 +870,7 @@ namespace BRARATIA.App.Data.Migrations
                         .HasMaxLength(50)
                         .HasColumnType("TEXT");
 
-                    b.Property<string>("DlcPosDeviceId")
+                    b.Property<string>("ZaldarexPosDeviceId")
                         .HasMaxLength(20)
                         .HasColumnType("TEXT");
 

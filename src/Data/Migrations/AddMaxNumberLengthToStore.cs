@@ -578,7 +578,7 @@ namespace BRARATIA.App.Data.Migrations
 
                     // This decimal is text-stored, unlike Inventory, so numeric SQL on it is not
                     // reliable.
-                    b.Property<decimal>("DlcQtyByLocation")
+                    b.Property<decimal>("ZaldarexQtyByLocation")
                         .HasColumnType("TEXT");
 
                     b.Property<decimal>("Inventory")
@@ -1174,7 +1174,7 @@ namespace BRARATIA.App.Data.Migrations
                         .HasMaxLength(50)
                         .HasColumnType("TEXT");
 
-                    b.Property<string>("DlcPosDeviceId")
+                    b.Property<string>("ZaldarexPosDeviceId")
                         .HasMaxLength(20)
                         .HasColumnType("TEXT");
 

@@ -459,7 +459,7 @@ namespace BRARATIA.App.Data.Migrations
                     .HasColumnType("TEXT");
                 // A decimal stored as TEXT, while Inventory uses decimal(18,2). Filters run in the
                 // database compare this column as text.
-                b.Property<decimal>("DlcQtyByLocation")
+                b.Property<decimal>("ZaldarexQtyByLocation")
                     .HasColumnType("TEXT");
                 b.Property<decimal>("Inventory")
                     .HasColumnType("decimal(18,2)");
@@ -910,7 +910,7 @@ namespace BRARATIA.App.Data.Migrations
                     .HasMaxLength(50)
                     .HasColumnType("TEXT");
                 // Optional device and salesperson links, stored as plain text with no relation.
-                b.Property<string>("DlcPosDeviceId")
+                b.Property<string>("ZaldarexPosDeviceId")
                     .HasMaxLength(20)
                     .HasColumnType("TEXT");
                 b.Property<string>("SalespersonPurchaserCode")

@@ -585,7 +585,7 @@ namespace BRARATIA.App.Data.Migrations
 
                 // This decimal is stored as TEXT, unlike Inventory, which is stored as
                 // decimal(18,2).
-                b.Property<decimal>("DlcQtyByLocation")
+                b.Property<decimal>("ZaldarexQtyByLocation")
                     .HasColumnType("TEXT");
 
                 b.Property<decimal>("Inventory")
@@ -1152,7 +1152,7 @@ namespace BRARATIA.App.Data.Migrations
                     .HasMaxLength(50)
                     .HasColumnType("TEXT");
 
-                b.Property<string>("DlcPosDeviceId")
+                b.Property<string>("ZaldarexPosDeviceId")
                     .HasMaxLength(20)
                     .HasColumnType("TEXT");
 

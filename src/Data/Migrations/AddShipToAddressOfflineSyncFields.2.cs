@@ -1,7 +1,6 @@
 using System;
 using BRARATIA.App.Data;
 using BRARATIA.App.Data.Entities;
-using BRARATIA.App.Data.Enums;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Metadata;
@@ -527,9 +526,9 @@ namespace BRARATIA.App.Data.Migrations
                         .HasMaxLength(100)
                         .HasColumnType("TEXT");
 
-                    // DlcQtyByLocation is a decimal with no decimal(p,s) type, so it is stored as
+                    // ZaldarexQtyByLocation is a decimal with no decimal(p,s) type, so it is stored as
                     // TEXT, unlike Inventory beside it.
-                    b.Property<decimal>("DlcQtyByLocation")
+                    b.Property<decimal>("ZaldarexQtyByLocation")
                         .HasColumnType("TEXT");
 
                     b.Property<decimal>("Inventory")
@@ -1088,7 +1087,7 @@ namespace BRARATIA.App.Data.Migrations
                         .HasMaxLength(50)
                         .HasColumnType("TEXT");
 
-                    b.Property<string>("DlcPosDeviceId")
+                    b.Property<string>("ZaldarexPosDeviceId")
                         .HasMaxLength(20)
                         .HasColumnType("TEXT");
 

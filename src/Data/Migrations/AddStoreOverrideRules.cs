@@ -1,5 +1,6 @@
 using System;
 using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;
 
 #nullable disable
@@ -7,8 +8,36 @@ using Microsoft.EntityFrameworkCore.Migrations;
 namespace BRARATIA.App.Data.Migrations
 {
     /// <inheritdoc />
+    [DbContext(typeof(BraratiaDbContext))]
+    [Migration("20260928122204_AddStoreOverrideRules")]
     public partial class AddStoreOverrideRules : Migration
     {
+        /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.CreateTable(
+                name: "StoreOverrideRules",
+                columns: table => new
+                {
+                    StoreId = table.Column<string>(type: "TEXT", maxLength: 20, nullable: false),
+                    SecurityOperation = table.Column<string>(type: "TEXT", maxLength: 50, nullable: false),
+                    PermissionSet = table.Column<string>(type: "TEXT", maxLength: 20, nullable: false),
+                    SystemId = table.Column<Guid>(type: "TEXT", nullable: true),
+                    SystemModifiedAt = table.Column<DateTime>(type: "TEXT", nullable: false)
+                },
+                constraints: table =>
+                {
+                    table.PrimaryKey("PK_StoreOverrideRules", x => new { x.StoreId, x.SecurityOperation });
+                });
+        }
+
+        /// <inheritdoc />
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.DropTable(
+                name: "StoreOverrideRules");
+        }
+
         /// <inheritdoc />
         protected override void BuildTargetModel(ModelBuilder modelBuilder)
         {
@@ -612,7 +641,7 @@ namespace BRARATIA.App.Data.Migrations
                     // decimal(18,5). A decimal stored in a TEXT-affinity column compares as a
                     // string in SQL, so for example "10" sorts before "9". Filter or sort on it in
                     // memory, not in the query.
-                    b.Property<decimal>("DlcQtyByLocation")
+                    b.Property<decimal>("ZaldarexQtyByLocation")
                         .HasColumnType("TEXT");
 
                     b.Property<decimal>("Inventory")
@@ -1196,7 +1225,7 @@ namespace BRARATIA.App.Data.Migrations
                         .HasMaxLength(50)
                         .HasColumnType("TEXT");
 
-                    b.Property<string>("DlcPosDeviceId")
+                    b.Property<string>("ZaldarexPosDeviceId")
                         .HasMaxLength(20)
                         .HasColumnType("TEXT");
 

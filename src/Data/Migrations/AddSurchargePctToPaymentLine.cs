@@ -443,7 +443,7 @@ public class AddSurchargePctToPaymentLine : Migration
                 b.Property<string>("Description2")
                     .HasMaxLength(100)
                     .HasColumnType("TEXT");
-                b.Property<decimal>("DlcQtyByLocation")
+                b.Property<decimal>("ZaldarexQtyByLocation")
                     .HasColumnType("TEXT");
                 b.Property<decimal>("Inventory")
                     .HasColumnType("decimal(18,5)");
@@ -897,7 +897,7 @@ public class AddSurchargePctToPaymentLine : Migration
                 b.Property<string>("UserId")
                     .HasMaxLength(50)
                     .HasColumnType("TEXT");
-                b.Property<string>("DlcPosDeviceId")
+                b.Property<string>("ZaldarexPosDeviceId")
                     .HasMaxLength(20)
                     .HasColumnType("TEXT");
                 b.Property<string>("SalespersonPurchaserCode")

@@ -7,8 +7,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 namespace BRARATIA.App.Data.Migrations
 {
     /// <inheritdoc />
-    [DbContext(typeof(BraratiaDbContext))]
-    [Migration("20261001065236_AddSyncStateInitialDownload")]
     public partial class AddSyncStateInitialDownload : Migration
     {
         /// <inheritdoc />

@@ -495,7 +495,7 @@ namespace BRARATIA.App.Data.Migrations
 
                 // This decimal is declared as TEXT, unlike the decimal(18,2) columns. It is stored
                 // as text and compares as text in raw SQL.
-                b.Property<decimal>("DlcQtyByLocation")
+                b.Property<decimal>("ZaldarexQtyByLocation")
                     .HasColumnType("TEXT");
 
                 b.Property<decimal>("Inventory")
@@ -1069,7 +1069,7 @@ namespace BRARATIA.App.Data.Migrations
                     .HasMaxLength(50)
                     .HasColumnType("TEXT");
 
-                b.Property<string>("DlcPosDeviceId")
+                b.Property<string>("ZaldarexPosDeviceId")
                     .HasMaxLength(20)
                     .HasColumnType("TEXT");
 

@@ -536,7 +536,7 @@ namespace BRARATIA.App.Data.Migrations
 
                 // This decimal is stored as plain TEXT rather than through a decimal type name, so
                 // ordering and comparing it in SQL is textual; for example, "10" sorts before "9".
-                b.Property<decimal>("DlcQtyByLocation")
+                b.Property<decimal>("ZaldarexQtyByLocation")
                     .HasColumnType("TEXT");
 
                 b.Property<decimal>("Inventory")
@@ -1100,7 +1100,7 @@ namespace BRARATIA.App.Data.Migrations
                     .HasMaxLength(50)
                     .HasColumnType("TEXT");
 
-                b.Property<string>("DlcPosDeviceId")
+                b.Property<string>("ZaldarexPosDeviceId")
                     .HasMaxLength(20)
                     .HasColumnType("TEXT");
 

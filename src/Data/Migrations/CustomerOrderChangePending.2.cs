@@ -984,9 +984,9 @@ namespace BRARATIA.App.Data.Migrations
                         .HasMaxLength(100)
                         .HasColumnType("TEXT");
 
-                    // DlcQtyByLocation is a decimal stored as TEXT with no precision set, unlike
+                    // ZaldarexQtyByLocation is a decimal stored as TEXT with no precision set, unlike
                     // Inventory, which is decimal(18,5).
-                    b.Property<decimal>("DlcQtyByLocation")
+                    b.Property<decimal>("ZaldarexQtyByLocation")
                         .HasColumnType("TEXT");
 
                     b.Property<decimal>("Inventory")
@@ -1682,7 +1682,7 @@ namespace BRARATIA.App.Data.Migrations
                         .HasMaxLength(50)
                         .HasColumnType("TEXT");
 
-                    b.Property<string>("DlcPosDeviceId")
+                    b.Property<string>("ZaldarexPosDeviceId")
                         .HasMaxLength(20)
                         .HasColumnType("TEXT");
 

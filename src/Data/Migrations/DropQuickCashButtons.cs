@@ -606,9 +606,9 @@ public class DropQuickCashButtons : Migration
                     .HasMaxLength(100)
                     .HasColumnType("TEXT");
 
-                // DlcQtyByLocation is declared TEXT while Inventory uses decimal(18,5). Both still
+                // ZaldarexQtyByLocation is declared TEXT while Inventory uses decimal(18,5). Both still
                 // hold a decimal value; only the declared column type differs.
-                b.Property<decimal>("DlcQtyByLocation")
+                b.Property<decimal>("ZaldarexQtyByLocation")
                     .HasColumnType("TEXT");
 
                 b.Property<decimal>("Inventory")
@@ -1168,7 +1168,7 @@ public class DropQuickCashButtons : Migration
                 b.ToTable("PosUsers", (string)null);
             });
 
-        // One setup row per UserId. DlcPosDeviceId and SalespersonPurchaserCode are plain columns,
+        // One setup row per UserId. ZaldarexPosDeviceId and SalespersonPurchaserCode are plain columns,
         // not foreign keys, in this model.
         modelBuilder.Entity("BRARATIA.App.Data.Entities.PosUserSetup", b =>
             {
@@ -1176,7 +1176,7 @@ public class DropQuickCashButtons : Migration
                     .HasMaxLength(50)
                     .HasColumnType("TEXT");
 
-                b.Property<string>("DlcPosDeviceId")
+                b.Property<string>("ZaldarexPosDeviceId")
                     .HasMaxLength(20)
                     .HasColumnType("TEXT");
 

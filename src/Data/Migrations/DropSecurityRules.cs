@@ -629,10 +629,10 @@ namespace BRARATIA.App.Data.Migrations
                         .HasMaxLength(100)
                         .HasColumnType("TEXT");
 
-                    // DlcQtyByLocation is a decimal stored as TEXT with no precision, unlike
+                    // ZaldarexQtyByLocation is a decimal stored as TEXT with no precision, unlike
                     // Inventory beside it. Both are converted by EF Core, but raw SQL sorts TEXT
                     // values as strings, so 10 comes before 9.
-                    b.Property<decimal>("DlcQtyByLocation")
+                    b.Property<decimal>("ZaldarexQtyByLocation")
                         .HasColumnType("TEXT");
 
                     b.Property<decimal>("Inventory")
@@ -1226,7 +1226,7 @@ namespace BRARATIA.App.Data.Migrations
                         .HasMaxLength(50)
                         .HasColumnType("TEXT");
 
-                    b.Property<string>("DlcPosDeviceId")
+                    b.Property<string>("ZaldarexPosDeviceId")
                         .HasMaxLength(20)
                         .HasColumnType("TEXT");
 

@@ -10,7 +10,7 @@ namespace BRARATIA.App.Data.Migrations
     /// </summary>
     [DbContext(typeof(BraratiaDbContext))]
     [Migration("20261001124041_RemoveStoreDepositDefaults")]
-    public class RemoveStoreDepositDefaults : Microsoft.EntityFrameworkCore.Migrations.Migration
+    public partial class RemoveStoreDepositDefaults : Microsoft.EntityFrameworkCore.Migrations.Migration
     {
         /// <summary>
         /// Only the column defaults change; type, precision and scale stay TEXT 18,2, so existing

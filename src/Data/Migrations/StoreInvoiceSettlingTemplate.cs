@@ -6,7 +6,7 @@ namespace BRARATIA.App.Data.Migrations
 {
     [DbContext(typeof(BraratiaDbContext))]
     [Migration("20261009080344_StoreInvoiceSettlingTemplate")]
-    public class StoreInvoiceSettlingTemplate : Migration
+    public partial class StoreInvoiceSettlingTemplate : Migration
     {
         protected override void Up(MigrationBuilder migrationBuilder)
         {

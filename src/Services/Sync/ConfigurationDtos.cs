@@ -1,7 +1,6 @@
 namespace BRARATIA.App.Services.Sync;
 using System.Text.Json.Serialization;
 
-using BRARATIA.App.Services.Sync.NavOData;
 
 /// <summary>
 /// One SalesProfile row from <c>/odata/SalesProfiles</c>. Tells the POS how

@@ -72,11 +72,14 @@ public sealed class ControlPlaneSyncService : IControlPlaneSyncService
                 Array.Empty<PlannedEntityRun>(), "No company selected.");
         }
         // The pull layer reuses cursors and snapshot first-time detection, so every schedule
-        // waits until the till's first download has finished.
+        // waits until the till's first download has finished. The poll starts that download, or
+        // joins the one in progress, and carries on only once it has finished.
         if (!await settings.GetBoolAsync("bc.firstSyncComplete", false))
         {
-            return new ControlPlaneSyncResult(SyncRunMode.NoRun, true, 0,
-                Array.Empty<PlannedEntityRun>(), "The first download has not finished on this till.");
+            var first = await sp.GetRequiredService<IInitialSyncService>().RunAsync(ct);
+            if (first.State != InitialSyncState.Complete)
+                return new ControlPlaneSyncResult(SyncRunMode.NoRun, first.State != InitialSyncState.Failed, 0,
+                    Array.Empty<PlannedEntityRun>(), first.Message ?? "The first download has not finished on this till.");
         }
 
         var deviceId = await settings.GetAsync("pos.deviceId") ?? string.Empty;
@@ -163,7 +166,7 @@ public sealed class ControlPlaneSyncService : IControlPlaneSyncService
         }
 
         var runs = await sp.GetRequiredService<SyncOrchestrator>()
-            .RunPlannedAsync(companyId, planned, ct, sessionLike: false);
+            .RunPlannedAsync(companyId, planned, ct);
         // A null result means the orchestrator refused to start because another run holds it.
         // Nothing is reported or stamped in that case.
         if (runs is null)

@@ -94,8 +94,8 @@ public sealed class CustomerOrderLinesSyncer : PullSyncerBase<CustomerOrderLineD
             e,
             dto.QtyShipped,
             dto.QtyInvoiced,
-            postedReserv: null,
-            postedPaid: null);
+            shipPending: null,
+            invoicePending: null);
 
         e.FulfillmentMethod = dto.FulfillmentMethod ?? e.FulfillmentMethod;
         e.RequestedDeliveryDate = dto.RequestedDeliveryDate;

@@ -1,6 +1,4 @@
 using BRARATIA.App.Data;
-using BRARATIA.App.Services.Notifications;
-using BRARATIA.App.Services.Settings;
 
 using Microsoft.Data.Sqlite;
 using Microsoft.EntityFrameworkCore;
@@ -121,14 +119,14 @@ public sealed class InitialSyncService : IInitialSyncService
             var settings = scope.ServiceProvider.GetRequiredService<ILocalSettingsService>();
             var db = scope.ServiceProvider.GetRequiredService<BraratiaDbContext>();
 
-            var all = await settings.GetAllAsync(ct);
+            var all = await settings.GetAllAsync();
             var cleared = 0;
             // A key is cleared when it matches exactly or starts with one of the prefixes,
-            // compared by ordinal. Setting a key to null clears it.
+            // compared by ordinal, and is removed.
             foreach (var key in all.Keys.Where(k =>
                          ResetKeys.Contains(k) || ResetKeyPrefixes.Any(p => k.StartsWith(p, StringComparison.Ordinal))))
             {
-                await settings.SetAsync(key, null, ct);
+                await settings.RemoveAsync(key);
                 cleared++;
             }
 
@@ -137,7 +135,7 @@ public sealed class InitialSyncService : IInitialSyncService
             var synced = await ClearSyncedDataAsync(db, ct);
 
             // Everything left over is "not yet downloaded": the next run performs the initial sync again.
-            await settings.SetBoolAsync("bc.firstSyncComplete", false, ct);
+            await settings.SetBoolAsync("bc.firstSyncComplete", false);
 
             _logger.LogInformation(
                 "Reset sync for a new sign-in: cleared {Synced} synced row(s) and {Keys} setting(s).",
@@ -420,9 +418,9 @@ public sealed class InitialSyncService : IInitialSyncService
 
                 _currentList = syncer.EntityName;
                 _bus.Publish(ProgressKind, new InitialSyncProgress(
-                    syncer.EntityName, entity.EntitySet, offset + i + 1, total, phase, Done: false));
+                    syncer.EntityName, entity.EntitySet, offset + i + 1, total, phase, Finished: false));
 
-                var run = await _orchestrator.RunPlannedAsync(companyId, [entity], ct);
+                var run = await _orchestrator.RunPlannedAsync(companyId, [entity], ct, initialDownload: true);
                 // A null or empty result from the orchestrator counts as an unfinished download.
                 var result = run?.FirstOrDefault();
                 if (result is null)
@@ -451,7 +449,7 @@ public sealed class InitialSyncService : IInitialSyncService
                 }
 
                 _bus.Publish(ProgressKind, new InitialSyncProgress(
-                    syncer.EntityName, entity.EntitySet, offset + i + 1, total, phase, Done: true));
+                    syncer.EntityName, entity.EntitySet, offset + i + 1, total, phase, Finished: true));
             }
 
             return null;

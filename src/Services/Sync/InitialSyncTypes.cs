@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using BRARATIA.Shared.Models;
 
 namespace BRARATIA.App.Services.Sync;
 

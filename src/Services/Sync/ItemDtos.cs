@@ -2,7 +2,6 @@ namespace BRARATIA.App.Services.Sync;
 
 using System.Text.Json.Serialization;
 
-using BRARATIA.App.Services.Sync.NavOData;
 
 /// <summary>
 /// One Items row from <c>/odata/Items</c>. Only the fields the POS needs for
@@ -60,7 +59,7 @@ public sealed record ItemDto : PullDtoBase
     /// Quantity under the DLCQtyByLocation wire name, kept apart from the overall Inventory figure.
     /// </summary>
     [JsonPropertyName("DLCQtyByLocation")]
-    public decimal DlcQtyByLocation { get; set; }
+    public decimal ZaldarexQtyByLocation { get; set; }
 
     /// <summary>
     /// Stock at the device location; <c>null</c> when unavailable.

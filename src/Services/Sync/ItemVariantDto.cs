@@ -12,11 +12,11 @@ public sealed record ItemVariantDto : PullDtoBase
     public bool Blocked { get; set; }
     public bool SalesBlocked { get; set; }
 
-    public decimal DlcQtyByLocation { get; set; }
+    public decimal ZaldarexQtyByLocation { get; set; }
 
     /// <summary>
     /// Only this quantity is nullable, so an absent value can be told apart from zero here but not
-    /// in DlcQtyByLocation.
+    /// in ZaldarexQtyByLocation.
     /// </summary>
     public decimal? QtyAtLocation { get; set; }
 }

@@ -3,6 +3,7 @@ using BRARATIA.App.Data.Entities;
 
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Logging;
 
 namespace BRARATIA.App.Services.Sync;
 

@@ -312,7 +312,7 @@ public abstract class PullSyncerBase<TDto, TEntity> : IInitialDownloadTracking, 
             }
             catch { /* best-effort status update */ }
 
-            return new SyncEntityResult(EntityName, false, 0, 0, 0, detail, 0, false, debug, Refused: false);
+            return new SyncEntityResult(EntityName, false, 0, 0, 0, detail, 0, false, debug);
         }
     }
 

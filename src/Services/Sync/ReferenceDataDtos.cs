@@ -3,25 +3,6 @@ using System.Text.Json.Serialization;
 namespace BRARATIA.App.Services.Sync;
 
 /// <summary>
-/// Customer record. Pulled from BRARATIAConnect's
-/// /v1.0/pos/companies/:c/customers endpoint.
-/// </summary>
-public sealed record CustomerDto : PullDtoBase
-{
-    [JsonPropertyName("no")]
-    public string No { get; init; } = "";
-
-    [JsonPropertyName("name")]
-    public string Name { get; init; } = "";
-
-    /// <summary>
-    /// Numeric code from the source, not a string; an omitted value becomes 0.
-    /// </summary>
-    [JsonPropertyName("type")]
-    public int Type { get; init; }
-}
-
-/// <summary>
 /// POS-relevant store configuration. Pulled from BRARATIAConnect's
 /// /v1.0/pos/companies/:c/backoffice-configs endpoint — returns
 /// the singleton BackofficeConfig row for the store's site. The

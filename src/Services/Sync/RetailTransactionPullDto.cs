@@ -1,6 +1,4 @@
 using BRARATIA.App.Data;
-using BRARATIA.App.Models;
-using BRARATIA.App.Services.BcApi;
 using System.Text.Json;
 
 namespace BRARATIA.App.Services.Sync;

@@ -57,11 +57,8 @@ public class SalesUploadSyncer : IEntitySyncer
                 .Include(t => t.Lines)
                 .Include(t => t.Payments)
                 .Where(t => t.BcSyncedAt == null && t.BcUploadFailedAt == null
-                            && (t.DocumentType == DocumentType.Sale
-                                || t.DocumentType == DocumentType.CustomerCreditNote
-                                || t.DocumentType == DocumentType.PickupOrderPayment
-                                || t.DocumentType == DocumentType.PickupOrder)
-                            && t.PosStatus == TransactionStatus.Completed
+                            && t.DocumentType == DocumentType.Sale
+                            && t.PosStatus == PosStatus.Completed
                             // Only sales whose shift already has a BC shift number can be sent.
                             && db.Shifts.Any(s => s.ShiftId == t.ShiftId && s.BcShiftCode != null))
                 .OrderBy(t => t.PostingDateTime);
@@ -69,10 +66,8 @@ public class SalesUploadSyncer : IEntitySyncer
             // Sales whose shift has no BC shift number yet stay in the queue.
             var awaitingShiftNo = await db.RetailTransactions
                 .CountAsync(t => t.BcSyncedAt == null && t.BcUploadFailedAt == null
-                                 && (t.DocumentType == DocumentType.Sale || t.DocumentType == DocumentType.CustomerCreditNote
-                                     || t.DocumentType == DocumentType.PickupOrderPayment
-                                     || t.DocumentType == DocumentType.PickupOrder)
-                                 && t.PosStatus == TransactionStatus.Completed
+                                 && t.DocumentType == DocumentType.Sale
+                                 && t.PosStatus == PosStatus.Completed
                                  && !db.Shifts.Any(s => s.ShiftId == t.ShiftId && s.BcShiftCode != null), ct);
 
             // A BatchSize of zero or less means no limit: the whole backlog is loaded and sent in

@@ -1,5 +1,3 @@
-using BRARATIA.App.Models;
-using BRARATIA.App.Services.Cloud;
 using Microsoft.Extensions.Logging;
 
 namespace BRARATIA.App.Services.Sync;

@@ -1,5 +1,3 @@
-using BRARATIA.App.Services.Interfaces;
-using BRARATIA.App.Services.Sync.Infrastructure;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 

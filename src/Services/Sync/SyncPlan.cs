@@ -1,5 +1,3 @@
-using BRARATIA.App.Models;
-using BRARATIA.App.Services.Repositories;
 using Microsoft.Extensions.Logging;
 
 namespace BRARATIA.App.Services.Sync;

@@ -1,0 +1,197 @@
+using System.Security.Cryptography;
+using System.Text;
+using BRARATIA.App.Data;
+using BRARATIA.App.Data.Entities;
+using BRARATIA.App.Services;
+using BRARATIA.App.Tests.Support;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.DependencyInjection;
+using Xunit;
+
+namespace BRARATIA.App.Tests.Pos;
+
+/// <summary>Selling, suspending, returning, closing, the licence and the stock check, on a Dev-mode till.</summary>
+public class PosJobTests
+{
+    private const string Store = "BWP";
+    private const int Staff = 1;
+
+    /// <summary>What the store sync gives a till before it can number documents and take cash.</summary>
+    private static async Task PrepareTillAsync(TestApp app) => await app.InScopeAsync(async sp =>
+    {
+        await sp.GetRequiredService<ILocalSettingsService>().SetAsync("pos.deviceId", "POS1");
+        var db = sp.GetRequiredService<BraratiaDbContext>();
+        var store = await db.Stores.SingleAsync(s => s.Id == Store);
+        store.TillReceiptNoFormat = "R{STORE}";
+        store.TillReturnReceiptNoFormat = "RR{STORE}";
+        store.TillTransactionNoFormat = "T{STORE}";
+        store.TillShiftNoFormat = "S{STORE}";
+        store.TillSuspendNoFormat = "H{STORE}";
+        store.TillSequenceLength = 5;
+        store.MaxNumberLength = 20;
+        db.StorePaymentMethods.Add(new StorePaymentMethod
+        {
+            StoreId = Store, PaymentMethodCode = "CASH", Description = "Cash", DefaultFunction = "Cash", AllowReturn = true,
+        });
+        await db.SaveChangesAsync();
+    });
+
+    private static Task<CompleteSaleResult> SellAsync(IServiceProvider sp, string shiftId, decimal qty) =>
+        sp.GetRequiredService<ISaleCompletionService>().CompleteSaleAsync(new CompleteSaleRequest(
+            Staff, Store, shiftId, "POS1",
+            [new CompleteSaleLineDto("SNK-001", "Lays Classic Salted", "PCS", qty, 100m, 0m, 0m, null, null, 0m)],
+            [new CompleteSalePaymentDto("CASH", qty * 100m, qty * 100m, 0m)],
+            0m, 0m, null, null, DrawerId: "BWP"));
+
+    [Fact]
+    public async Task CompletedSale_IsStoredWithLinesPaymentsAndDrawerEntry()
+    {
+        await using var app = await TestApp.StartAsync();
+        await PrepareTillAsync(app);
+
+        var sale = await app.InScopeAsync(sp => SellAsync(sp, "SH1", 2m));
+
+        Assert.True(sale.Success, sale.ErrorReason);
+        await app.InScopeAsync(async sp =>
+        {
+            var db = sp.GetRequiredService<BraratiaDbContext>();
+            var txn = await db.RetailTransactions.Include(t => t.Lines).Include(t => t.Payments)
+                .SingleAsync(t => t.No == sale.TransactionNo);
+            Assert.Equal(DocumentType.Sale, txn.DocumentType);
+            Assert.Equal(200m, txn.AmountInclTax);
+            Assert.Equal(2m, Assert.Single(txn.Lines).Quantity);
+            Assert.Equal(200m, Assert.Single(txn.Payments).AmountApplied);
+            var drawer = await db.LocalDrawerEntries.SingleAsync(e => e.ShiftNo == "SH1");
+            Assert.Equal(("Sale", 200m), (drawer.DocumentType, drawer.Amount));
+        });
+    }
+
+    [Fact]
+    public async Task SuspendedSale_IsListed_AndExpiresPastItsExpiry()
+    {
+        await using var app = await TestApp.StartAsync();
+        await PrepareTillAsync(app);
+
+        var suspended = await app.InScopeAsync(sp => sp.GetRequiredService<ISuspendService>().SuspendAsync(new SuspendRequest(
+            Staff, Store, "POS1", null, null, 0m, 0m, null, null,
+            [new SuspendLineDto("SNK-001", "Lays Classic Salted", "PCS", 3m, 100m, 0m, 0m, 0m, null, null)])));
+        Assert.True(suspended.Success, suspended.ErrorReason);
+
+        var listed = await app.InScopeAsync(sp => sp.GetRequiredService<ISuspendService>().GetStoreSuspendsAsync(Store));
+        var summary = Assert.Single(listed.Suspends);
+        Assert.Equal((suspended.SuspendId, 300m, 1), (summary.SuspendId, summary.AmountInclTax, summary.LineCount));
+
+        var expired = await app.InScopeAsync(async sp =>
+        {
+            var db = sp.GetRequiredService<BraratiaDbContext>();
+            (await db.SuspendedSales.SingleAsync()).ExpiresAt = DateTime.UtcNow.AddMinutes(-1);
+            await db.SaveChangesAsync();
+            return await sp.GetRequiredService<ISuspendService>().ExpireOldSuspendsAsync();
+        });
+
+        Assert.Equal(1, expired);
+        await app.InScopeAsync(async sp =>
+        {
+            Assert.Equal(SuspendStatus.Expired, (await sp.GetRequiredService<BraratiaDbContext>().SuspendedSales.SingleAsync()).Status);
+            Assert.Empty((await sp.GetRequiredService<ISuspendService>().GetStoreSuspendsAsync(Store)).Suspends);
+        });
+    }
+
+    [Fact]
+    public async Task ReturnOfPartOfASale_RefundsItsShare_AndLeavesTheRestReturnable()
+    {
+        await using var app = await TestApp.StartAsync();
+        await PrepareTillAsync(app);
+        var sale = await app.InScopeAsync(sp => SellAsync(sp, "SH1", 3m));
+
+        var returned = await app.InScopeAsync(sp => sp.GetRequiredService<IReturnsService>().CompleteReturnAsync(
+            new CompleteReturnRequest(sale.TransactionNo!, Staff, Store, "SH1", "POS1", 0, "DAMAGED",
+                [new ReturnLineDto(1, 1m, null)], [new RefundTenderDto("CASH", 100m)], false, "BWP")));
+
+        Assert.True(returned.Success, returned.ErrorReason);
+        await app.InScopeAsync(async sp =>
+        {
+            var db = sp.GetRequiredService<BraratiaDbContext>();
+            var txn = await db.RetailTransactions.Include(t => t.Lines).SingleAsync(t => t.No == returned.ReturnTransactionNo);
+            Assert.Equal((DocumentType.Return, -100m, sale.TransactionNo), (txn.DocumentType, txn.AmountInclTax, txn.OriginalReceiptNo));
+            Assert.Equal(returned.ReceiptNo, txn.ReceiptNo);
+            Assert.Equal(-1m, Assert.Single(txn.Lines).Quantity);
+            Assert.Equal(-100m, (await db.LocalDrawerEntries.SingleAsync(e => e.DocumentType == "Return")).Amount);
+            var rest = Assert.Single(await sp.GetRequiredService<IReturnsService>().GetReturnableLinesAsync(sale.TransactionNo!));
+            Assert.Equal(2m, rest.ReturnableQuantity);
+        });
+    }
+
+    [Fact]
+    public async Task CloseShift_ComputesTheExpectedCash()
+    {
+        await using var app = await TestApp.StartAsync();
+        await PrepareTillAsync(app);
+        var shift = await app.InScopeAsync(sp => sp.GetRequiredService<IShiftService>().OpenShiftAsync(Staff, Store, 500m, printStartingReceipt: false));
+        await app.InScopeAsync(sp => SellAsync(sp, shift.ShiftId, 2m));
+
+        var closed = await app.InScopeAsync(sp => sp.GetRequiredService<ICloseShiftService>().CloseShiftAsync(
+            new CloseShiftRequest { StoreId = Store, ShiftId = shift.ShiftId, DrawerId = "BWP", StaffId = Staff }));
+
+        Assert.True(closed.Success, closed.Reason);
+        var report = await app.InScopeAsync(sp => sp.GetRequiredService<IZReportService>().BuildAsync(shift.ShiftId));
+        Assert.Equal(700m, report.ExpectedCash);
+    }
+
+    public static TheoryData<string?, string> RefusedTokens => new()
+    {
+        { null, LicenceMessages.NotReceived },
+        { "not-a-token", LicenceMessages.Invalid },
+        { Token("another-vendor-1"), LicenceMessages.NotTrusted },
+        { Token("braratia-dev-1"), LicenceMessages.NotTrusted },
+    };
+
+    /// <summary>A well-formed token naming <paramref name="kid"/>, whose signature no listed key made.</summary>
+    private static string Token(string kid)
+    {
+        static string Part(byte[] b) => Convert.ToBase64String(b).TrimEnd('=').Replace('+', '-').Replace('/', '_');
+        var header = Part(Encoding.UTF8.GetBytes($$"""{"alg":"RS256","kid":"{{kid}}"}"""));
+        var claims = Part(Encoding.UTF8.GetBytes("""{"tid":"t","sid":"00000000-0000-0000-0000-000000000001","exp":4102444800}"""));
+        return $"{header}.{claims}.{Part(RandomNumberGenerator.GetBytes(256))}";
+    }
+
+    [Theory]
+    [MemberData(nameof(RefusedTokens))]
+    public async Task Licence_RefusesWhatItCannotVerify_WithTheCashiersText(string? token, string reason)
+    {
+        await using var app = await TestApp.StartAsync();
+        var status = await app.InScopeAsync(async sp =>
+        {
+            var db = sp.GetRequiredService<BraratiaDbContext>();
+            db.ReconciliationConfigs.RemoveRange(db.ReconciliationConfigs);
+            if (token is not null)
+                db.ReconciliationConfigs.Add(new ReconciliationConfig { LicenceToken = token, SubscriptionValid = true });
+            await db.SaveChangesAsync();
+            return await sp.GetRequiredService<ILicenceService>().EvaluateAsync();
+        });
+
+        Assert.False(status.Valid);
+        Assert.Equal(reason, status.Reason);
+    }
+
+    [Fact]
+    public async Task StockCheck_ReportsAShortageWithItsText_AndPassesUnknownStock()
+    {
+        await using var app = await TestApp.StartAsync();
+        var (shortage, unknown) = await app.InScopeAsync(async sp =>
+        {
+            var db = sp.GetRequiredService<BraratiaDbContext>();
+            db.ItemStocks.Add(new ItemStock { LocationCode = Store, ItemNo = "ITM-0001", Available = 5m, SnapshotUtc = DateTime.UtcNow });
+            db.ItemStockReservations.Add(new ItemStockReservation { LocationCode = Store, DocumentNo = "SO1", ItemNo = "ITM-0001", Quantity = 3m });
+            await db.SaveChangesAsync();
+            var stock = sp.GetRequiredService<IStockAvailabilityService>();
+            return (await stock.CheckAsync(Store, [new StockRequestLine("ITM-0001", "", "PCS", 3m, LineId: "L1")]),
+                await stock.CheckAsync(Store, [new StockRequestLine("SNK-001", "", "PCS", 999m)]));
+        });
+
+        var s = Assert.Single(shortage.Shortages);
+        Assert.Equal((2m, 3m, new[] { "L1" }), (s.Available, s.Requested, s.LineIds.ToArray()));
+        Assert.StartsWith(string.Format(StockAvailabilityReasons.Insufficient, "ITM-0001", "", Store, "2", "3"), shortage.Message);
+        Assert.True(unknown.Ok);
+    }
+}
