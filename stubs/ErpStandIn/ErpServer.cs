@@ -196,7 +196,8 @@ public sealed partial class ErpServer : IDisposable
     {
         var options = ParseQuery(request.Query);
         IEnumerable<JsonObject> rows = source;
-        if (options.TryGetValue("$filter", out var filter)) rows = rows.Where(ODataQuery.Filter(filter));
+        var flowFilters = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+        if (options.TryGetValue("$filter", out var filter)) rows = rows.Where(ODataQuery.Filter(filter, flowFilters));
         if (options.TryGetValue("$orderby", out var orderBy)) rows = ODataQuery.OrderBy(rows, orderBy);
         if (options.TryGetValue("$skip", out var skip)) rows = rows.Skip(int.Parse(skip));
         if (options.TryGetValue("$top", out var top)) rows = rows.Take(int.Parse(top));
@@ -218,6 +219,11 @@ public sealed partial class ErpServer : IDisposable
         foreach (var row in all.Skip(offset).Take(pageSize))
         {
             var copy = ErpData.Parse(row.ToJsonString());
+            // An item's quantity at the location of the location flow filter, from posInventory.
+            if (set == "posItems" && flowFilters.TryGetValue("locationFilter", out var location))
+                copy["qtyAtLocation"] = Data.Set("posInventory")
+                    .Where(r => Same(r, "itemNo", row, "no") && string.Equals(ErpData.Text(r, "locationCode"), location, StringComparison.OrdinalIgnoreCase))
+                    .Sum(r => ErpData.Number(r, "quantity"));
             if (select is not null)
                 foreach (var name in copy.Select(p => p.Key).ToList())
                     if (!select.Contains(name, StringComparer.OrdinalIgnoreCase)) copy.Remove(name);

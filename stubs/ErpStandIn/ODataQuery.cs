@@ -9,15 +9,17 @@ namespace ErpStandIn;
 /// <summary>
 /// Evaluates the OData query options the till's client sends: $filter with eq, ne, gt, ge, lt,
 /// le, and, or, not, parentheses and contains/startswith/endswith; $orderby with asc/desc.
+/// A field named ...Filter is a flow filter, as on the ERP: "locationFilter eq 'X'" selects no
+/// rows but sets the filter the set's computed fields are worked out under.
 /// </summary>
 public static class ODataQuery
 {
     /// <summary>An operand: a row field, or a literal (quoted literals compare as text).</summary>
     private sealed record Operand(string? Field, string? Literal, bool Quoted);
 
-    public static Func<JsonObject, bool> Filter(string expression)
+    public static Func<JsonObject, bool> Filter(string expression, Dictionary<string, string> flowFilters)
     {
-        var parser = new Parser(Tokenize(expression));
+        var parser = new Parser(Tokenize(expression), flowFilters);
         var predicate = parser.Or();
         if (!parser.AtEnd) throw new FormatException($"Unexpected '{parser.Peek}' in $filter");
         return predicate;
@@ -88,7 +90,7 @@ public static class ODataQuery
         return tokens;
     }
 
-    private sealed class Parser(List<(string Text, bool Quoted)> tokens)
+    private sealed class Parser(List<(string Text, bool Quoted)> tokens, Dictionary<string, string> flowFilters)
     {
         private int _pos;
         public bool AtEnd => _pos >= tokens.Count;
@@ -154,6 +156,11 @@ public static class ODataQuery
             var left = Next();
             var op = AtEnd ? "" : tokens[_pos++].Text.ToLowerInvariant();
             var right = Next();
+            if (op == "eq" && left.Field?.EndsWith("Filter", StringComparison.OrdinalIgnoreCase) == true && right.Field is null)
+            {
+                flowFilters[left.Field] = right.Literal ?? "";
+                return _ => true;
+            }
             bool quoted = left.Quoted || right.Quoted;
             Func<int, bool> test = op switch
             {

@@ -245,14 +245,14 @@ internal sealed class TextBlock : Element
                 }
                 var isSpace = char.IsWhiteSpace(text[0]);
                 var w = font.MeasureText(text);
-                if (!isSpace && line.Width + w > width && line.Width > 0)
+                if (!isSpace && line.Width + w > width + 0.01f && line.Width > 0)
                 {
                     lines.Add(line.Close());
                     line = new TextLine { Wrapped = true };
                     line.Fit(font);
                 }
                 if (isSpace && line.Wrapped && line.Runs.Count == 0) continue;
-                while (!isSpace && w > width - line.Width && text.Length > 1)
+                while (!isSpace && w > width + 0.01f - line.Width && text.Length > 1)
                 {
                     // A word wider than the line: put the longest prefix that fits, at least one character.
                     var n = 1;

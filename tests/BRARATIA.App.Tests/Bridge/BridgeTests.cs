@@ -240,6 +240,18 @@ public class BridgeTests
     }
 
     [Fact]
+    public async Task Sync_now_while_offline_runs_nothing_and_leaves_the_connection_offline()
+    {
+        await using var app = await TestApp.StartAsync();
+
+        var reply = Json(await BridgeOf(app).RunSyncAsync());
+
+        Assert.Equal("NoRun", reply.GetProperty("mode").GetString());
+        Assert.Contains("Offline", reply.GetProperty("message").GetString());
+        Assert.Equal(BcConnectionStatus.Offline, app.Services.GetRequiredService<IConnectivityService>().Status);
+    }
+
+    [Fact]
     public async Task A_request_that_is_not_JSON_is_refused_without_writing()
     {
         await using var app = await TestApp.StartAsync();

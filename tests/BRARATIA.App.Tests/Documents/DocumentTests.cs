@@ -45,7 +45,7 @@ public class DocumentTests : IAsyncLifetime
 
     public static TheoryData<string, Func<PdfGeneratorService, Task<string>>, Func<PdfGeneratorService, Task<IReadOnlyList<byte[]>>>, string[]> Slips()
     {
-        const string d = "dd/MM/yyyy", t = "HH:mm";
+        const string d = "ShortDate", t = "ShortTime24Hour";
         var opening = new OpeningAmountReport { Amount = 1234.56m, RecordedAt = At, StaffName = "Amina Khan", StoreName = "Bahawalpur", StoreId = "BWP", PaymentMethod = "Cash" };
         var closing = new ClosingAmountReport { Amount = 987.65m, RecordedAt = At, StaffName = "Amina Khan", StoreName = "Bahawalpur", StoreId = "BWP", PaymentMethod = "Cash" };
         var add = new AddToDrawerReport { Amount = 40.10m, RecordedAt = At, StaffName = "Bilal", PaymentMethod = "Cash", ReasonDescription = "Float top-up", Comments = "morning float" };
@@ -107,22 +107,25 @@ public class DocumentTests : IAsyncLifetime
     {
         var tx = new RetailTransaction
         {
-            No = "BWP-POS01-TX-2026-12-13-000042", ReceiptNo = "R-000042", StoreId = "BWP", StaffId = 1, PostingDateTime = At, DocumentType = DocumentType.Sale,
+            No = "BWP-POS01-TX-2026-12-13-000042", ReceiptNo = "R-000042", StoreId = "BWP", Drawer = "BWP", StaffId = 1, PostingDateTime = At, DocumentType = DocumentType.Sale,
             Lines = [new RetailTransactionLine { LineNo = 1, ItemNo = "MUG", Description = "Blue Mug", UnitOfMeasure = "PCS", Quantity = 2, UnitPriceExclTax = 7.25m, LineAmountExclTax = 14.50m, LineAmountInclTax = 14.50m }],
             Payments = [new PaymentLine { LineNo = 1, PaymentMethodCode = "CASH", AmountTendered = 20m, AmountApplied = 14.50m, ChangeGiven = 5.50m }],
         };
-        await _app.InScopeAsync(async sp =>
+        // The store's sales profile for this drawer says PDF, so the receipt opens as a PDF.
+        var message = await _app.InScopeAsync(async sp =>
         {
-            var generator = sp.GetRequiredService<PdfGeneratorService>();
-            var text = PdfText(await generator.GenerateReceiptAsync(tx));
-            Assert.Contains("The barcode could not be printed because this number is too long for the receipt paper.", text);
-            Assert.Contains(tx.No, text);
-            Assert.Contains("Blue Mug", text);
-            Assert.Contains("R-000042", text);
-
-            var page = Assert.Single(await generator.GenerateReceiptImagesAsync(tx, 203));
-            Assert.InRange(PngWidth(page), PaperMm / 25.4 * 203 - 1, PaperMm / 25.4 * 203 + 1);
+            var db = sp.GetRequiredService<BraratiaDbContext>();
+            db.RetailTransactions.Add(tx);
+            await db.SaveChangesAsync();
+            return await sp.GetRequiredService<IReceiptPrinter>().PrintAsync(tx.No);
         });
+
+        Assert.Null(message);
+        File.Delete(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "BRARATIA", "R-000042.pdf"));
+        var text = PdfText(Path.Combine(_app.Printer.Folder, "opened", "R-000042.pdf"));
+        Assert.Contains("The barcode could not be printed because this number is too long for the receipt paper.", text);
+        Assert.Contains(tx.No, text);
+        Assert.Contains("Blue Mug", text);
     }
 
     [Theory]
@@ -141,7 +144,7 @@ public class DocumentTests : IAsyncLifetime
             await db.SaveChangesAsync();
 
             var page = sp.GetRequiredService<PdfGeneratorService>().GenerateOpeningAmountImages(
-                new OpeningAmountReport { Amount = 1, RecordedAt = At, PaymentMethod = "Cash" }, "dd/MM/yyyy", "HH:mm", 203);
+                new OpeningAmountReport { Amount = 1, RecordedAt = At, PaymentMethod = "Cash" }, "ShortDate", "ShortTime24Hour", 203);
             using var png = SKBitmap.Decode(Assert.Single(page));
             // The logo box is 45 pt high under the 10 pt top margin, centred on the page.
             var centre = png.GetPixel(png.Width / 2, (int)((10 + 22.5) * 203 / 72));
@@ -167,6 +170,9 @@ public class DocumentTests : IAsyncLifetime
         var pngs = Directory.Exists(_app.Printer.Folder) ? Directory.GetFiles(_app.Printer.Folder, "*X_Report*.png") : [];
         var opened = Path.Combine(_app.Printer.Folder, "opened");
         var pdfs = Directory.Exists(opened) ? Directory.GetFiles(opened, "XReport_SH-81_*.pdf") : [];
+        var documents = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "BRARATIA");
+        foreach (var written in Directory.Exists(documents) ? Directory.GetFiles(documents, "XReport_SH-81_*.pdf") : [])
+            File.Delete(written);
         Assert.Equal(printed ? 1 : 0, pngs.Length);
         Assert.Equal(printed ? 0 : 1, pdfs.Length);
         if (printed)
@@ -178,7 +184,7 @@ public class DocumentTests : IAsyncLifetime
     {
         try
         {
-            using var process = Process.Start(new ProcessStartInfo("pdftotext", ["-layout", path, "-"]) { RedirectStandardOutput = true })!;
+            using var process = Process.Start(new ProcessStartInfo("pdftotext", [path, "-"]) { RedirectStandardOutput = true })!;
             var text = process.StandardOutput.ReadToEnd();
             process.WaitForExit();
             Assert.Equal(0, process.ExitCode);

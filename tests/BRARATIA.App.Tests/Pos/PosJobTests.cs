@@ -190,7 +190,7 @@ public class PosJobTests
         });
 
         var s = Assert.Single(shortage.Shortages);
-        Assert.Equal((2m, 3m, new[] { "L1" }), (s.Available, s.Requested, s.LineIds.ToArray()));
+        Assert.Equal((2m, 3m, "L1"), (s.Available, s.Requested, Assert.Single(s.LineIds)));
         Assert.StartsWith(string.Format(StockAvailabilityReasons.Insufficient, "ITM-0001", "", Store, "2", "3"), shortage.Message);
         Assert.True(unknown.Ok);
     }

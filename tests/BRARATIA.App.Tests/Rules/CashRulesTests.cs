@@ -17,7 +17,7 @@ public class RoundingTests
     [Fact]
     public void RoundedOff_is_rounded_minus_applied_and_may_be_negative()
     {
-        Assert.Equal(0.03m, CashRounding.RoundedOff(9.97m, 0.05m));
+        Assert.Equal(0.02m, CashRounding.RoundedOff(9.98m, 0.05m));
         Assert.Equal(-0.02m, CashRounding.RoundedOff(10.02m, 0.05m));
     }
 }
