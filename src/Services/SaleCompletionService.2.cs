@@ -430,6 +430,11 @@ public class SaleCompletionService : ISaleCompletionService
             throw new Exception(ex.InnerException?.Message ?? ex.Message);
         }
 
+        // A sale taken as a customer order or layaway is listed with the orders at once, as
+        // pending until Business Central has created the order.
+        if (request.IsCustomerOrder || request.IsLayaway)
+            await CustomerOrderPending.AddForReceiptAsync(_db, transaction, request.Payments.FirstOrDefault()?.PaymentMethodCode);
+
         var sumSummary = string.Join(", ",
             request.Payments.Select(p => p.PaymentMethodCode + "=" + MoneyText.Amount(p.AmountApplied)));
 

@@ -294,9 +294,10 @@ internal sealed class TextBlock : Element
 }
 
 /// <summary>
-/// Typefaces by family and weight. A family that is not installed (such as Courier on Linux) falls
-/// back to the default typeface: DejaVu Sans where it is installed (.ci/run installs it), else the
-/// platform's default.
+/// Typefaces by family and weight. A family that is not installed falls back to the default
+/// typeface: DejaVu Sans where it is installed (.ci/run installs it), else the platform's default;
+/// Courier, which the receipts ask for, falls back to DejaVu Sans Mono first, so the slips keep
+/// their fixed-pitch columns.
 /// </summary>
 internal static class Fonts
 {
@@ -310,6 +311,8 @@ internal static class Fonts
             if (Cache.TryGetValue(key, out var font)) return font;
             var fontStyle = new SKFontStyle((SKFontStyleWeight)key.Item2, SKFontStyleWidth.Normal, SKFontStyleSlant.Upright);
             var typeface = (key.Family is null ? null : SKFontManager.Default.MatchFamily(key.Family, fontStyle))
+                ?? (key.Family?.StartsWith("Courier", StringComparison.OrdinalIgnoreCase) == true
+                    ? SKFontManager.Default.MatchFamily("DejaVu Sans Mono", fontStyle) : null)
                 ?? SKFontManager.Default.MatchFamily("DejaVu Sans", fontStyle)
                 ?? SKFontManager.Default.MatchFamily(SKTypeface.Default.FamilyName, fontStyle)
                 ?? SKTypeface.Default;

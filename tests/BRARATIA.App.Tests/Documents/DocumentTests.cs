@@ -17,29 +17,35 @@ namespace BRARATIA.App.Tests.Documents;
 /// stand-in): the PDF's text (read with poppler's pdftotext) holds the figures given, and the PNG
 /// pages come out at the asked DPI on the synced 80 mm paper.
 /// </summary>
-public class DocumentTests : IAsyncLifetime
+public class DocumentTests(DocumentTests.PaperApp paper) : IClassFixture<DocumentTests.PaperApp>
 {
     private const float PaperMm = 80;
-    private TestApp _app = null!;
+    private readonly TestApp _app = paper.App;
 
-    public async Task InitializeAsync()
+    /// <summary>One started program for the class, with the 80 mm paper settings synced.</summary>
+    public sealed class PaperApp : IAsyncLifetime
     {
-        _app = await TestApp.StartAsync(dev: true);
-        // The paper settings arrive with the reconciliation config from the ERP; until then every
-        // document refuses to render.
-        await _app.InScopeAsync(async sp =>
-        {
-            var db = sp.GetRequiredService<BraratiaDbContext>();
-            var config = await db.ReconciliationConfigs.OrderBy(c => c.No).FirstOrDefaultAsync();
-            if (config is null) db.ReconciliationConfigs.Add(config = new ReconciliationConfig { No = 1 });
-            (config.ReceiptPaperWidthMm, config.ReceiptSideMarginMm, config.BarcodeQuietZoneMm) = ((decimal)PaperMm, 4, 3);
-            (config.ReceiptPrinterDpi, config.MinBarcodeBarDots) = (203, 2);
-            await db.SaveChangesAsync();
-            Assert.True(await ReceiptPaperSettings.ApplyAsync(db));
-        });
-    }
+        public TestApp App { get; private set; } = null!;
 
-    public async Task DisposeAsync() => await _app.DisposeAsync();
+        public async Task InitializeAsync()
+        {
+            App = await TestApp.StartAsync(dev: true);
+            // The paper settings arrive with the reconciliation config from the ERP; until then
+            // every document refuses to render.
+            await App.InScopeAsync(async sp =>
+            {
+                var db = sp.GetRequiredService<BraratiaDbContext>();
+                var config = await db.ReconciliationConfigs.OrderBy(c => c.No).FirstOrDefaultAsync();
+                if (config is null) db.ReconciliationConfigs.Add(config = new ReconciliationConfig { No = 1 });
+                (config.ReceiptPaperWidthMm, config.ReceiptSideMarginMm, config.BarcodeQuietZoneMm) = ((decimal)PaperMm, 4, 3);
+                (config.ReceiptPrinterDpi, config.MinBarcodeBarDots) = (203, 2);
+                await db.SaveChangesAsync();
+                Assert.True(await ReceiptPaperSettings.ApplyAsync(db));
+            });
+        }
+
+        public async Task DisposeAsync() => await App.DisposeAsync();
+    }
 
     private static readonly DateTime At = new(2026, 12, 13, 9, 45, 0, DateTimeKind.Utc);
 
@@ -52,7 +58,7 @@ public class DocumentTests : IAsyncLifetime
         var remove = new RemoveFromDrawerReport { Amount = -25.50m, RecordedAt = At, StaffName = "Bilal", PaymentMethod = "Cash", ReasonDescription = "Petty cash", Comments = "stamps" };
         var income = new IncomeExpenseReport { Amount = 12.34m, RecordedAt = At, StaffName = "Hamza", PaymentMethod = "Cash", ReasonName = "Courier fee", Notes = "parcel", Type = "Expense" };
         var drop = new CashDropReport { DropType = "Bank", Amount = 500m, RecordedAt = At, StaffId = 3, StaffName = "Ravi", ShiftNo = "SH-77", PaymentMethod = "Cash", Reference = "DEP-0099" };
-        var slip = new ReconciliationSlipReport { ShiftNo = "SH-78", StaffId = 3, StaffName = "Ravi", Expected = 100m, Counted = 97.25m, ReasonDescription = "Miscount", RecordedAt = At };
+        var slip = new ReconciliationSlipReport { ShiftNo = "SH-78", StaffId = 3, StaffName = "Ravi", Expected = 100m, Counted = 97.25m, ReasonCode = "MISC", ReasonDescription = "Miscount", RecordedAt = At };
         var x = new XReport
         {
             StoreId = "BWP", StoreName = "Bahawalpur", StaffName = "Tariq", ShiftId = "SH-79", TotalSales = 2345.60m, ShortOverAmount = -3.40m,
@@ -115,6 +121,7 @@ public class DocumentTests : IAsyncLifetime
         var message = await _app.InScopeAsync(async sp =>
         {
             var db = sp.GetRequiredService<BraratiaDbContext>();
+            (await db.SalesProfiles.FirstAsync(p => p.Store == "BWP" && p.Drawer == "BWP")).SlipPrintingMethod = "PDF";
             db.RetailTransactions.Add(tx);
             await db.SaveChangesAsync();
             return await sp.GetRequiredService<IReceiptPrinter>().PrintAsync(tx.No);
@@ -157,6 +164,8 @@ public class DocumentTests : IAsyncLifetime
     [InlineData("PDF", false)]
     public async Task The_X_report_goes_to_the_printer_or_opens_as_pdf_by_the_staff_sales_profile(string method, bool printed)
     {
+        var shift = "SH-X" + method;
+        var before = Printed();
         await _app.InScopeAsync(async sp =>
         {
             var db = sp.GetRequiredService<BraratiaDbContext>();
@@ -165,19 +174,23 @@ public class DocumentTests : IAsyncLifetime
             await db.SaveChangesAsync();
 
             await sp.GetRequiredService<IXReportPrinter>().PrintAsync(
-                new XReport { StoreId = "BWP", StaffId = 1, ShiftId = "SH-81", TotalSales = 10m });
+                new XReport { StoreId = "BWP", StaffId = 1, ShiftId = shift, TotalSales = 10m });
         });
-        var pngs = Directory.Exists(_app.Printer.Folder) ? Directory.GetFiles(_app.Printer.Folder, "*X_Report*.png") : [];
-        var opened = Path.Combine(_app.Printer.Folder, "opened");
-        var pdfs = Directory.Exists(opened) ? Directory.GetFiles(opened, "XReport_SH-81_*.pdf") : [];
+        var added = Printed().Except(before).ToList();
         var documents = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "BRARATIA");
-        foreach (var written in Directory.Exists(documents) ? Directory.GetFiles(documents, "XReport_SH-81_*.pdf") : [])
+        foreach (var written in Directory.Exists(documents) ? Directory.GetFiles(documents, $"XReport_{shift}_*.pdf") : [])
             File.Delete(written);
-        Assert.Equal(printed ? 1 : 0, pngs.Length);
-        Assert.Equal(printed ? 0 : 1, pdfs.Length);
+
+        var page = Assert.Single(added);
+        Assert.Equal(printed ? ".png" : ".pdf", Path.GetExtension(page));
         if (printed)
-            Assert.InRange(PngWidth(File.ReadAllBytes(pngs[0])), PaperMm / 25.4 * 203 - 1, PaperMm / 25.4 * 203 + 1);
+            Assert.InRange(PngWidth(File.ReadAllBytes(page)), PaperMm / 25.4 * 203 - 1, PaperMm / 25.4 * 203 + 1);
+        else
+            Assert.Contains(shift, PdfText(page));
     }
+
+    private string[] Printed() =>
+        Directory.Exists(_app.Printer.Folder) ? Directory.GetFiles(_app.Printer.Folder, "*", SearchOption.AllDirectories) : [];
 
     /// <summary>The PDF's text with runs of white space made single spaces; the file is removed after reading.</summary>
     private static string PdfText(string path)

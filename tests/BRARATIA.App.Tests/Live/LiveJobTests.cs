@@ -31,6 +31,20 @@ public class LiveJobTests
     }
 
     [Fact]
+    public async Task FirstDownload_WithATokenTheErpRefuses_StopsWithTheAccessMessage_AndDownloadsNothing()
+    {
+        await using var till = await LiveTill.StartAsync(token: "not-the-erp-token");
+
+        Assert.Equal(InitialSyncState.Failed, till.FirstDownload.State);
+        Assert.Equal(BcAccessMessages.NotSetUpForPos(till.FirstDownload.ReferenceId), till.FirstDownload.Message);
+        await till.App.InScopeAsync(async sp =>
+        {
+            Assert.False(await sp.GetRequiredService<BraratiaDbContext>().Stores.AnyAsync());
+            Assert.False(await sp.GetRequiredService<ILocalSettingsService>().GetBoolAsync("bc.firstSyncComplete", false));
+        });
+    }
+
+    [Fact]
     public async Task CompletedSale_IsUploadedByItsDrain_AndStandsInTheErp()
     {
         await using var till = await LiveTill.StartAsync();

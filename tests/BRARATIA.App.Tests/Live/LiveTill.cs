@@ -11,7 +11,7 @@ namespace BRARATIA.App.Tests.Live;
 /// A till in Live mode against the ERP stand-in started on Live/erp-data.json: the till's own
 /// config.json points BusinessCentral.BaseUrl at the stand-in, the sign-in stand-in replaces
 /// BcAuthService, the company and the device are chosen as setup chooses them, and the first
-/// download has run.
+/// download has run (unless firstDownload is false).
 /// </summary>
 internal sealed class LiveTill : IAsyncDisposable
 {
@@ -30,15 +30,16 @@ internal sealed class LiveTill : IAsyncDisposable
     public TestApp App { get; }
     public InitialSyncOutcome FirstDownload { get; private set; } = null!;
 
-    public static async Task<LiveTill> StartAsync()
+    /// <param name="token">The bearer token the sign-in hands out; the one the ERP accepts when null.</param>
+    public static async Task<LiveTill> StartAsync(bool firstDownload = true, string? token = null)
     {
         var erp = ErpServer.Start(Path.Combine(AppContext.BaseDirectory, "Live", "erp-data.json"));
-        var signIn = new SignInStandIn(erp.AcceptedToken, new BcSignedInUser(UserEmail, "Anna Berger", TenantId));
+        var signIn = new SignInStandIn(token ?? erp.AcceptedToken, new BcSignedInUser(UserEmail, "Anna Berger", TenantId));
         var app = await TestApp.StartAsync(dev: false,
             config: c => c with
             {
                 AzureAd = c.AzureAd with { TenantId = TenantId, ClientId = "0f4e8d2c-6b1a-4c3e-9d7f-2a5b8c1e4d6f" },
-                BusinessCentral = c.BusinessCentral with { BaseUrl = erp.BaseUrl, EnvironmentName = "Production" },
+                BusinessCentral = c.BusinessCentral with { BaseUrl = erp.BaseUrl, EnvironmentName = "Production", CompanyId = CompanyId, CompanyName = "CRONUS AT" },
             },
             replace: services => services.AddSingleton<IBcAuthService>(signIn));
         var till = new LiveTill(erp, app);
@@ -51,7 +52,7 @@ internal sealed class LiveTill : IAsyncDisposable
             await settings.SetAsync("pos.deviceId", DeviceId);
         });
         await app.Services.GetRequiredService<IConnectivityService>().CheckNowAsync();
-        till.FirstDownload = await app.Services.GetRequiredService<IInitialSyncService>().RunAsync();
+        if (firstDownload) till.FirstDownload = await app.Services.GetRequiredService<IInitialSyncService>().RunAsync();
         return till;
     }
 

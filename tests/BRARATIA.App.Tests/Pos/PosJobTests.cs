@@ -138,6 +138,31 @@ public class PosJobTests
         Assert.Equal(700m, report.ExpectedCash);
     }
 
+    [Fact]
+    public async Task LayawaySale_IsListedAsAPendingOrder_ThatTakesNoPaymentUntilItReachesTheErp()
+    {
+        await using var app = await TestApp.StartAsync();
+        await PrepareTillAsync(app);
+        var sale = await app.InScopeAsync(sp => sp.GetRequiredService<ISaleCompletionService>().CompleteSaleAsync(new CompleteSaleRequest(
+            Staff, Store, "SH1", "POS1",
+            [new CompleteSaleLineDto("SNK-001", "Lays Classic Salted", "PCS", 4m, 100m, 0m, 0m, null, null, 0m)],
+            [new CompleteSalePaymentDto("CASH", 100m, 100m, 0m)],
+            0m, 0m, null, null, CustomerNo: "C1", CustomerName: "Amna", DrawerId: "BWP", IsLayaway: true, DepositAmount: 100m)));
+        Assert.True(sale.Success, sale.ErrorReason);
+
+        var (list, installment) = await app.InScopeAsync(async sp =>
+        {
+            var orders = sp.GetRequiredService<ICustomerOrderService>();
+            return (await orders.GetCustomerOrdersAsync(Store, 0, ""), await orders.PostInstallmentAsync(sale.TransactionNo!, 50m));
+        });
+
+        using var doc = System.Text.Json.JsonDocument.Parse(list);
+        var order = Assert.Single(doc.RootElement.EnumerateArray());
+        Assert.Equal(sale.TransactionNo, order.GetProperty("salesOrderNo").GetString());
+        Assert.Equal(300m, order.GetProperty("balance").GetDecimal());
+        Assert.Contains(string.Format(CustomerOrderReasons.NotYetInBusinessCentral, sale.TransactionNo), installment);
+    }
+
     public static TheoryData<string?, string> RefusedTokens => new()
     {
         { null, LicenceMessages.NotReceived },

@@ -3,7 +3,9 @@ using System.Text.Json;
 using BRARATIA.App.Data;
 using BRARATIA.App.Services;
 using BRARATIA.App.Services.Sync;
+using BRARATIA.App.Tests.Live;
 using BRARATIA.App.Tests.Support;
+using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
@@ -76,6 +78,20 @@ public class SyncRulesTests
             Assert.True(Due("Manual", TimeSpan.Zero, runNow: true));
             Assert.False(Due("Hourly", null, enabled: false, runNow: true));
             return Task.CompletedTask;
+        });
+    }
+
+    [Fact]
+    public async Task Scheduled_poll_on_a_fresh_till_runs_the_first_download()
+    {
+        await using var till = await LiveTill.StartAsync(firstDownload: false);
+
+        await till.Get<IControlPlaneSyncService>().RunAsync(SyncRunTrigger.Scheduled);
+
+        await till.App.InScopeAsync(async sp =>
+        {
+            Assert.True(await sp.GetRequiredService<ILocalSettingsService>().GetBoolAsync("bc.firstSyncComplete", false));
+            Assert.Equal(3, await sp.GetRequiredService<BraratiaDbContext>().Items.CountAsync());
         });
     }
 
