@@ -63,7 +63,7 @@ public sealed partial class ErpServer
             },
             "DLCPosSuspendIngest_ingestSuspend" => q =>
             {
-                var (row, duplicate) = Ingest("posSuspendedSales", q, r => r["documentNo"] = Data.NextNo("posSuspendedSales", "documentNo", "SUS"));
+                var (row, duplicate) = Ingest("posSuspendedSales", q, r => r["documentNo"] = ErpData.Text(q, "documentNo") is { Length: > 0 } tillNo ? tillNo : Data.NextNo("posSuspendedSales", "documentNo", "SUS"));
                 var no = ErpData.Text(row, "documentNo");
                 return new JsonObject { ["documentNo"] = no, ["no"] = no, ["duplicate"] = duplicate, ["status"] = Ok, ["reason"] = "" };
             },
@@ -205,11 +205,11 @@ public sealed partial class ErpServer
     {
         string? reason = null;
         var store = ErpData.Text(q, "storeId") ?? ErpData.Text(q, "storeNo");
-        if (staff is null) reason = "Staff not found.";
-        else if (ErpData.Text(staff, "status") == "false") reason = "Staff is blocked.";
-        else if (checkPassword && ErpData.Text(staff, "password") != ErpData.Text(q, "approverPassword")) reason = "Wrong password.";
-        else if (ErpData.Text(staff, "store") is { Length: > 0 } home && !string.Equals(home, store, StringComparison.OrdinalIgnoreCase)) reason = "Staff belongs to another store.";
-        else if (ErpData.Text(staff, "canApprove" + ErpData.Text(q, "operation")) != "true") reason = "Staff may not approve this operation.";
+        if (staff is null) reason = "bad-staff";
+        else if (ErpData.Text(staff, "status") == "false") reason = "bad-staff";
+        else if (checkPassword && ErpData.Text(staff, "password") != ErpData.Text(q, "approverPassword")) reason = "bad-password";
+        else if (ErpData.Text(staff, "store") is { Length: > 0 } home && !string.Equals(home, store, StringComparison.OrdinalIgnoreCase)) reason = "bad-staff";
+        else if (ErpData.Text(staff, "canApprove" + ErpData.Text(q, "operation")) != "true") reason = "not-authorized";
         return new JsonObject
         {
             ["authorized"] = reason is null, ["approvedByStaffId"] = reason is null ? ErpData.Number(staff!, "id") : 0, ["reason"] = reason,
