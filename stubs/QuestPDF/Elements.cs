@@ -295,7 +295,8 @@ internal sealed class TextBlock : Element
 
 /// <summary>
 /// Typefaces by family and weight. A family that is not installed falls back to the default
-/// typeface: DejaVu Sans where it is installed (.ci/run installs it), else the platform's default;
+/// typeface: Liberation Sans (metrics close to the library's own narrow default) or DejaVu Sans
+/// where installed (.ci/run installs both), else the platform's default;
 /// Courier, which the receipts ask for, falls back to DejaVu Sans Mono first, so the slips keep
 /// their fixed-pitch columns.
 /// </summary>
@@ -313,6 +314,7 @@ internal static class Fonts
             var typeface = (key.Family is null ? null : SKFontManager.Default.MatchFamily(key.Family, fontStyle))
                 ?? (key.Family?.StartsWith("Courier", StringComparison.OrdinalIgnoreCase) == true
                     ? SKFontManager.Default.MatchFamily("DejaVu Sans Mono", fontStyle) : null)
+                ?? SKFontManager.Default.MatchFamily("Liberation Sans", fontStyle)
                 ?? SKFontManager.Default.MatchFamily("DejaVu Sans", fontStyle)
                 ?? SKFontManager.Default.MatchFamily(SKTypeface.Default.FamilyName, fontStyle)
                 ?? SKTypeface.Default;
