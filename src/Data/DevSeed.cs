@@ -1,4 +1,5 @@
 using BRARATIA.App.Data.Entities;
+using BRARATIA.App.Services;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Logging;
 
@@ -27,6 +28,33 @@ public static class DevSeed
             );
             await db.SaveChangesAsync();
             logger.LogInformation("Seeded {Count} stores", 2);
+        }
+
+        // ---------- Store number formats (idempotent — fills stores seeded before they existed) ----------
+        // Numbers read like T-DEV01-00001: the {DEVICE} token keeps two tills of one store apart.
+        // The server series codes only have to be set for the drawer documents to be allowed.
+        var storesWithoutFormats = await db.Stores.Where(s => s.TillTransactionNoFormat == "").ToListAsync();
+        foreach (var store in storesWithoutFormats)
+        {
+            store.TillReceiptNoFormat = "R-{DEVICE}-";
+            store.TillReturnReceiptNoFormat = "RR-{DEVICE}-";
+            store.TillTransactionNoFormat = "T-{DEVICE}-";
+            store.TillShiftNoFormat = "S-{DEVICE}-";
+            store.TillSuspendNoFormat = "H-{DEVICE}-";
+            store.TillSafeDropNoFormat = "SD-{DEVICE}-";
+            store.TillBankDropNoFormat = "BD-{DEVICE}-";
+            store.TillSequenceLength = 5;
+            store.MaxNumberLength = 20;
+            store.SafeDropNo = "SAFEDROP";
+            store.BankDropNo = "BANKDROP";
+            store.IncomeNo = "INCOME";
+            store.ExpenseNo = "EXPENSE";
+        }
+
+        if (storesWithoutFormats.Count > 0)
+        {
+            await db.SaveChangesAsync();
+            logger.LogInformation("Seeded number formats for {Count} stores", storesWithoutFormats.Count);
         }
 
         if (!await db.Drawers.AnyAsync())
@@ -86,6 +114,40 @@ public static class DevSeed
             );
             await db.SaveChangesAsync();
             logger.LogInformation("Seeded {Count} payment methods", 3);
+        }
+
+        if (!await db.StorePaymentMethods.AnyAsync())
+        {
+            // Each store takes the three payment methods above with the same switches; CASH is the
+            // store's cash tender (Default Function Cash), which opening a shift needs.
+            foreach (var storeId in new[] { "BWP", "KHI" })
+            {
+                db.StorePaymentMethods.AddRange(
+                    new StorePaymentMethod { StoreId = storeId, PaymentMethodCode = "CASH", Description = "Cash", Overtender = 2, AllowReturn = true, DefaultFunction = "Cash", AllowForStartingAmount = true, AllowForAddToDrawer = true, AllowForRemoveFromDrawer = true, AllowForClosingAmount = true, CountingRequired = true, OpenCashDrawer = true, EnableSafeDrop = true, EnableBankDrop = true, SystemModifiedAt = now },
+                    new StorePaymentMethod { StoreId = storeId, PaymentMethodCode = "CARD", Description = "Card", Overtender = 0, AllowReturn = true, DefaultFunction = "Card", AllowForClosingAmount = true, SystemModifiedAt = now },
+                    new StorePaymentMethod { StoreId = storeId, PaymentMethodCode = "MULTI CURRENCY", Description = "Multi Currency", Overtender = 2, AllowReturn = true, DefaultFunction = "Currency", AllowForStartingAmount = true, AllowForAddToDrawer = true, AllowForRemoveFromDrawer = true, AllowForClosingAmount = true, SystemModifiedAt = now });
+            }
+            await db.SaveChangesAsync();
+            logger.LogInformation("Seeded {Count} store payment methods", 6);
+        }
+
+        if (!await db.PosDevices.AnyAsync())
+        {
+            // One till per store; this till is bound to DEV01 below.
+            db.PosDevices.AddRange(
+                new PosDevice { DeviceId = "DEV01", DeviceName = "Bahawalpur till 1", StoreId = "BWP", SystemModifiedAt = now },
+                new PosDevice { DeviceId = "DEV02", DeviceName = "Karachi till 1", StoreId = "KHI", SystemModifiedAt = now }
+            );
+            await db.SaveChangesAsync();
+            logger.LogInformation("Seeded {Count} POS devices", 2);
+        }
+
+        if (await db.LocalSettings.FindAsync(LocalSettingsKeys.PosDeviceId) is null)
+        {
+            // The device binding that setup makes on a Live till; a device chosen later is kept.
+            db.LocalSettings.Add(new LocalSetting { Key = LocalSettingsKeys.PosDeviceId, Value = "DEV01", UpdatedAt = now, SystemId = Guid.NewGuid(), SystemModifiedAt = now });
+            await db.SaveChangesAsync();
+            logger.LogInformation("Bound this till to POS device {DeviceId}", "DEV01");
         }
 
         if (!await db.UserStaffLinks.AnyAsync())
@@ -319,6 +381,26 @@ public static class DevSeed
             });
             await db.SaveChangesAsync();
             logger.LogInformation("Seeded POS administration row");
+        }
+
+        if (!await db.ReconciliationConfigs.AnyAsync())
+        {
+            // The receipt paper (80 mm roll, 203 dpi printer) that Live tills receive with this row.
+            // The subscription reads as valid as the Dev start gate has it; no licence token is
+            // seeded, so the licence check still refuses wherever it runs.
+            db.ReconciliationConfigs.Add(new ReconciliationConfig
+            {
+                No = 1,
+                SubscriptionValid = true,
+                ReceiptPaperWidthMm = 80m,
+                ReceiptSideMarginMm = 4m,
+                BarcodeQuietZoneMm = 3m,
+                ReceiptPrinterDpi = 203,
+                MinBarcodeBarDots = 2,
+                SystemModifiedAt = now
+            });
+            await db.SaveChangesAsync();
+            logger.LogInformation("Seeded the reconciliation config with the receipt paper settings");
         }
 
         // ---------- StoreMultiCurrency ----------

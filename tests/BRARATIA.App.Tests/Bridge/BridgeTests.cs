@@ -22,27 +22,6 @@ public class BridgeTests
     private static Task<T> Db<T>(TestApp app, Func<BraratiaDbContext, Task<T>> read)
         => app.InScopeAsync(sp => read(sp.GetRequiredService<BraratiaDbContext>()));
 
-    /// <summary>
-    /// What a synced till holds beyond DevSeed: this till bound to device DEV01 of store BWP, the
-    /// store's number formats and its payment methods (CASH has the Cash function).
-    /// </summary>
-    private static Task SetUpTillAsync(TestApp app) => app.InScopeAsync(async sp =>
-    {
-        await sp.GetRequiredService<ILocalSettingsService>().SetAsync(LocalSettingsKeys.PosDeviceId, "DEV01");
-        var db = sp.GetRequiredService<BraratiaDbContext>();
-        db.PosDevices.Add(new PosDevice { DeviceId = "DEV01", DeviceName = "Till 1", StoreId = "BWP" });
-        var store = await db.Stores.SingleAsync(s => s.Id == "BWP");
-        store.TillShiftNoFormat = "S-{STORE}-";
-        store.TillTransactionNoFormat = "T-{DEVICE}-";
-        store.TillReceiptNoFormat = "R-{DEVICE}-";
-        store.TillSequenceLength = 5;
-        store.MaxNumberLength = 20;
-        db.StorePaymentMethods.AddRange(
-            new StorePaymentMethod { StoreId = "BWP", PaymentMethodCode = "CASH", Description = "Cash", DefaultFunction = "Cash", CountingRequired = true },
-            new StorePaymentMethod { StoreId = "BWP", PaymentMethodCode = "CARD", Description = "Card", DefaultFunction = "Card" });
-        await db.SaveChangesAsync();
-    });
-
     [Fact]
     public async Task Ringing_up_finds_the_seeded_item_by_barcode_and_resolves_its_line()
     {
@@ -93,7 +72,6 @@ public class BridgeTests
     public async Task CompleteSale_writes_the_sale_with_its_cash_drawer_row_and_replies_with_its_number()
     {
         await using var app = await TestApp.StartAsync();
-        await SetUpTillAsync(app);
         var bridge = BridgeOf(app);
         var shiftId = Json(await bridge.OpenShiftAsync(1, "BWP", "0", printStartingReceipt: false)).GetProperty("shiftId").GetString()!;
 
@@ -120,7 +98,6 @@ public class BridgeTests
     public async Task Tenders_of_the_current_store_cash_code_and_denominations_of_a_code_sent_in_any_case()
     {
         await using var app = await TestApp.StartAsync();
-        await SetUpTillAsync(app);
         await app.InScopeAsync(async sp =>
         {
             var db = sp.GetRequiredService<BraratiaDbContext>();
@@ -138,7 +115,7 @@ public class BridgeTests
         Assert.Equal(new[] { 10m, 1000m }, quick);
         var methods = Json(await bridge.GetPaymentMethodsForStore("bwp")).EnumerateArray()
             .Select(m => m.GetProperty("code").GetString()).ToList();
-        Assert.Equal(new[] { "CARD", "CASH" }, methods);
+        Assert.Equal(new[] { "CARD", "CASH", "MULTI CURRENCY" }, methods);
     }
 
     [Fact]
@@ -181,13 +158,12 @@ public class BridgeTests
     public async Task Shift_opens_with_its_starting_amount_and_closes_on_the_counted_cash()
     {
         await using var app = await TestApp.StartAsync();
-        await SetUpTillAsync(app);
         var bridge = BridgeOf(app);
 
         var opened = Json(await bridge.OpenShiftAsync(1, "BWP", "150.50", printStartingReceipt: false));
         Assert.True(opened.GetProperty("success").GetBoolean());
         var shiftId = opened.GetProperty("shiftId").GetString();
-        Assert.Equal("S-BWP-00001", shiftId);
+        Assert.Equal("S-DEV01-00001", shiftId);
         var open = Json(await bridge.GetOpenShiftAsync(1));
         Assert.True(open.GetProperty("hasOpenShift").GetBoolean());
         Assert.Equal(150.50m, open.GetProperty("startingAmount").GetDecimal());
@@ -269,7 +245,6 @@ public class BridgeTests
     public async Task A_tender_of_a_store_that_does_not_exist_is_refused_with_the_full_amount_due()
     {
         await using var app = await TestApp.StartAsync();
-        await SetUpTillAsync(app);
 
         var reply = Json(await BridgeOf(app).GetTenderDiscountAsync("cash", 100d, "nowhere"));
 

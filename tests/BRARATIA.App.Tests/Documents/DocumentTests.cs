@@ -30,16 +30,12 @@ public class DocumentTests(DocumentTests.PaperApp paper) : IClassFixture<Documen
         public async Task InitializeAsync()
         {
             App = await TestApp.StartAsync(dev: true);
-            // The paper settings arrive with the reconciliation config from the ERP; until then
-            // every document refuses to render.
+            // The paper settings arrive with the reconciliation config (DevSeed's 80 mm roll);
+            // until then every document refuses to render.
             await App.InScopeAsync(async sp =>
             {
                 var db = sp.GetRequiredService<BraratiaDbContext>();
-                var config = await db.ReconciliationConfigs.OrderBy(c => c.No).FirstOrDefaultAsync();
-                if (config is null) db.ReconciliationConfigs.Add(config = new ReconciliationConfig { No = 1 });
-                (config.ReceiptPaperWidthMm, config.ReceiptSideMarginMm, config.BarcodeQuietZoneMm) = ((decimal)PaperMm, 4, 3);
-                (config.ReceiptPrinterDpi, config.MinBarcodeBarDots) = (203, 2);
-                await db.SaveChangesAsync();
+                Assert.Equal((decimal)PaperMm, (await db.ReconciliationConfigs.SingleAsync()).ReceiptPaperWidthMm);
                 Assert.True(await ReceiptPaperSettings.ApplyAsync(db));
             });
         }

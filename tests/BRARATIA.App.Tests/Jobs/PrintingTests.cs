@@ -69,20 +69,19 @@ public class PrintingTests
             return await sp.GetRequiredService<IReceiptPrinter>().PrintAsync(tx.No);
         });
 
+        // DevSeed's paper (80 mm, the same as the document tests: the paper is one setting for the
+        // whole process) prints; a till that has not received the reconciliation config waits.
+        var config = await app.InScopeAsync(sp => sp.GetRequiredService<BraratiaDbContext>().ReconciliationConfigs.AsNoTracking().SingleAsync());
         var waiting = await PrintAsync(db =>
         {
             db.SalesProfiles.Single(p => p.Store == "BWP" && p.Drawer == "BWP").SlipPrintingMethod = "Print";
             db.RetailTransactions.Add(tx);
+            db.ReconciliationConfigs.RemoveRange(db.ReconciliationConfigs);
         });
         Assert.Contains("paper settings have not been received", waiting);
         Assert.Empty(Printed(app));
 
-        // The paper arrives with the reconciliation config (the same 80 mm as the document tests:
-        // the paper is one setting for the whole process).
-        var printed = await PrintAsync(db => db.ReconciliationConfigs.Add(new ReconciliationConfig
-        {
-            No = 1, ReceiptPaperWidthMm = 80, ReceiptSideMarginMm = 4, BarcodeQuietZoneMm = 3, ReceiptPrinterDpi = 203, MinBarcodeBarDots = 2,
-        }));
+        var printed = await PrintAsync(db => db.ReconciliationConfigs.Add(config));
         Assert.Null(printed);
         var page = File.ReadAllBytes(Assert.Single(Printed(app)));
         var width = (page[16] << 24) | (page[17] << 16) | (page[18] << 8) | page[19];

@@ -16,29 +16,9 @@ public class PosJobTests
     private const string Store = "BWP";
     private const int Staff = 1;
 
-    /// <summary>What the store sync gives a till before it can number documents and take cash.</summary>
-    private static async Task PrepareTillAsync(TestApp app) => await app.InScopeAsync(async sp =>
-    {
-        await sp.GetRequiredService<ILocalSettingsService>().SetAsync("pos.deviceId", "POS1");
-        var db = sp.GetRequiredService<BraratiaDbContext>();
-        var store = await db.Stores.SingleAsync(s => s.Id == Store);
-        store.TillReceiptNoFormat = "R{STORE}";
-        store.TillReturnReceiptNoFormat = "RR{STORE}";
-        store.TillTransactionNoFormat = "T{STORE}";
-        store.TillShiftNoFormat = "S{STORE}";
-        store.TillSuspendNoFormat = "H{STORE}";
-        store.TillSequenceLength = 5;
-        store.MaxNumberLength = 20;
-        db.StorePaymentMethods.Add(new StorePaymentMethod
-        {
-            StoreId = Store, PaymentMethodCode = "CASH", Description = "Cash", DefaultFunction = "Cash", AllowReturn = true,
-        });
-        await db.SaveChangesAsync();
-    });
-
     private static Task<CompleteSaleResult> SellAsync(IServiceProvider sp, string shiftId, decimal qty) =>
         sp.GetRequiredService<ISaleCompletionService>().CompleteSaleAsync(new CompleteSaleRequest(
-            Staff, Store, shiftId, "POS1",
+            Staff, Store, shiftId, "DEV01",
             [new CompleteSaleLineDto("SNK-001", "Lays Classic Salted", "PCS", qty, 100m, 0m, 0m, null, null, 0m)],
             [new CompleteSalePaymentDto("CASH", qty * 100m, qty * 100m, 0m)],
             0m, 0m, null, null, DrawerId: "BWP"));
@@ -47,7 +27,6 @@ public class PosJobTests
     public async Task CompletedSale_IsStoredWithLinesPaymentsAndDrawerEntry()
     {
         await using var app = await TestApp.StartAsync();
-        await PrepareTillAsync(app);
 
         var sale = await app.InScopeAsync(sp => SellAsync(sp, "SH1", 2m));
 
@@ -70,10 +49,9 @@ public class PosJobTests
     public async Task SuspendedSale_IsListed_AndExpiresPastItsExpiry()
     {
         await using var app = await TestApp.StartAsync();
-        await PrepareTillAsync(app);
 
         var suspended = await app.InScopeAsync(sp => sp.GetRequiredService<ISuspendService>().SuspendAsync(new SuspendRequest(
-            Staff, Store, "POS1", null, null, 0m, 0m, null, null,
+            Staff, Store, "DEV01", null, null, 0m, 0m, null, null,
             [new SuspendLineDto("SNK-001", "Lays Classic Salted", "PCS", 3m, 100m, 0m, 0m, 0m, null, null)])));
         Assert.True(suspended.Success, suspended.ErrorReason);
 
@@ -101,11 +79,10 @@ public class PosJobTests
     public async Task ReturnOfPartOfASale_RefundsItsShare_AndLeavesTheRestReturnable()
     {
         await using var app = await TestApp.StartAsync();
-        await PrepareTillAsync(app);
         var sale = await app.InScopeAsync(sp => SellAsync(sp, "SH1", 3m));
 
         var returned = await app.InScopeAsync(sp => sp.GetRequiredService<IReturnsService>().CompleteReturnAsync(
-            new CompleteReturnRequest(sale.TransactionNo!, Staff, Store, "SH1", "POS1", 0, "DAMAGED",
+            new CompleteReturnRequest(sale.TransactionNo!, Staff, Store, "SH1", "DEV01", 0, "DAMAGED",
                 [new ReturnLineDto(1, 1m, null)], [new RefundTenderDto("CASH", 100m)], false, "BWP")));
 
         Assert.True(returned.Success, returned.ErrorReason);
@@ -126,7 +103,6 @@ public class PosJobTests
     public async Task CloseShift_ComputesTheExpectedCash()
     {
         await using var app = await TestApp.StartAsync();
-        await PrepareTillAsync(app);
         var shift = await app.InScopeAsync(sp => sp.GetRequiredService<IShiftService>().OpenShiftAsync(Staff, Store, 500m, printStartingReceipt: false));
         await app.InScopeAsync(sp => SellAsync(sp, shift.ShiftId, 2m));
 
@@ -142,9 +118,8 @@ public class PosJobTests
     public async Task LayawaySale_IsListedAsAPendingOrder_ThatTakesNoPaymentUntilItReachesTheErp()
     {
         await using var app = await TestApp.StartAsync();
-        await PrepareTillAsync(app);
         var sale = await app.InScopeAsync(sp => sp.GetRequiredService<ISaleCompletionService>().CompleteSaleAsync(new CompleteSaleRequest(
-            Staff, Store, "SH1", "POS1",
+            Staff, Store, "SH1", "DEV01",
             [new CompleteSaleLineDto("SNK-001", "Lays Classic Salted", "PCS", 4m, 100m, 0m, 0m, null, null, 0m)],
             [new CompleteSalePaymentDto("CASH", 100m, 100m, 0m)],
             0m, 0m, null, null, CustomerNo: "C1", CustomerName: "Amna", DrawerId: "BWP", IsLayaway: true, DepositAmount: 100m)));
