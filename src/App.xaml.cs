@@ -48,7 +48,7 @@ public partial class App : Application
         await configService.LoadAsync();
 
         // Per-environment install root (prod / dev). Read once at startup — the user restarts to switch,
-        // which the environment switcher (admin utility) hands off. Under that root: config.json,
+        // which the environment switcher (admin utility) hands off. Under that root:
         // LocalSettings.json, Working.db, sync_state.db, Brand\, DeliveryNotes\, Logs\.
         var appRoot = configService.LocalAppRoot;
         // Only the last path segment is used, so the single-instance gate and the environment slot

@@ -103,8 +103,9 @@ public sealed class ConfigService : IConfigService
     }
 
     /// <summary>
-    /// Pre-04b flat layout (config.json and changelog.compact.json in the shared root; the store
-    /// files and braratia.db in the roaming BRARATIA folder) into this environment's root.
+    /// Pre-04b flat layout (changelog.compact.json in the shared root; the store files and
+    /// braratia.db in the roaming BRARATIA folder) into this environment's root. config.json stays
+    /// in the shared root, where <see cref="ConfigFilePath"/> reads it.
     /// </summary>
     public Task MigrateLegacyLayoutAsync()
     {
@@ -112,7 +113,6 @@ public sealed class ConfigService : IConfigService
             Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), AppDataLayout.RootFolderName);
         string[] sources =
         [
-            Path.Combine(_sharedRoot, DefaultConfigFileName),
             Path.Combine(_sharedRoot, "changelog.compact.json"),
             Path.Combine(roaming, "LocalSettings.json"),
             Path.Combine(roaming, "Working.db"),
@@ -128,11 +128,11 @@ public sealed class ConfigService : IConfigService
                     continue;
                 Directory.CreateDirectory(LocalAppRoot);
                 File.Copy(source, destination);
-                _logger.LogInformation("Moved legacy {Source} to {Destination}", source, destination);
+                _logger.LogInformation("Copied legacy {Source} to {Destination}", source, destination);
             }
             catch (Exception ex)
             {
-                _logger.LogWarning(ex, "Legacy file {Source} was not moved", source);
+                _logger.LogWarning(ex, "Legacy file {Source} was not copied", source);
             }
         }
         return Task.CompletedTask;

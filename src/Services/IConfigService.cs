@@ -21,9 +21,10 @@ namespace BRARATIA.App.Services
 
         /// <summary>
         /// One-time legacy migration into the environment folder (DEV_BUILD_PLAN §20):
-        /// config.json + Roaming store files + Roaming braratia.db + changelog.compact.json
-        /// → %ProgramData%\BRARATIA\&lt;env&gt;\. Per-file, skip-if-destination-exists, non-throwing;
-        /// source files are left in place. Runs before the shared data sources register.
+        /// Roaming store files + Roaming braratia.db + changelog.compact.json
+        /// → %ProgramData%\BRARATIA\&lt;env&gt;\ (config.json stays in the shared root, where it is read).
+        /// Per-file, skip-if-destination-exists, non-throwing; source files are left in place.
+        /// Runs before the shared data sources register.
         /// </summary>
         Task MigrateLegacyLayoutAsync();
 

@@ -67,18 +67,21 @@ public class ConfigServiceTests : IDisposable
     }
 
     [Fact]
-    public async Task Legacy_migration_copies_what_is_missing_and_keeps_an_existing_destination()
+    public async Task Legacy_migration_copies_what_is_missing_keeps_an_existing_destination_and_leaves_the_live_config()
     {
         var config = await TestApp.NewConfigServiceAsync(_root, dev: true);
+        var changelog = Path.Combine(config.LocalAppRoot, "changelog.compact.json");
         await File.WriteAllTextAsync(Path.Combine(_root, "changelog.compact.json"), "legacy changelog");
-        await File.WriteAllTextAsync(Path.Combine(_root, "config.json"), "legacy config");
-        Directory.CreateDirectory(config.LocalAppRoot);
-        await File.WriteAllTextAsync(Path.Combine(config.LocalAppRoot, "config.json"), "current config");
+        await File.WriteAllTextAsync(config.ConfigFilePath, "live config");
 
         await config.MigrateLegacyLayoutAsync();
+        Assert.Equal("legacy changelog", await File.ReadAllTextAsync(changelog));
+        // The till reads config.json in the shared root only: a copy in the environment root would go stale.
+        Assert.False(File.Exists(Path.Combine(config.LocalAppRoot, "config.json")));
 
-        Assert.Equal("legacy changelog", await File.ReadAllTextAsync(Path.Combine(config.LocalAppRoot, "changelog.compact.json")));
-        Assert.Equal("current config", await File.ReadAllTextAsync(Path.Combine(config.LocalAppRoot, "config.json")));
+        await File.WriteAllTextAsync(changelog, "current changelog");
+        await config.MigrateLegacyLayoutAsync();
+        Assert.Equal("current changelog", await File.ReadAllTextAsync(changelog));
         Assert.True(File.Exists(Path.Combine(_root, "changelog.compact.json")));
     }
 }
