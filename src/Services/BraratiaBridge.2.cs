@@ -366,7 +366,7 @@ public partial class BraratiaBridge
     {
         try
         {
-            var amount = decimal.Parse(startingAmountStr, CultureInfo.InvariantCulture);
+            var amount = decimal.Parse(startingAmountStr, NumberStyles.AllowDecimalPoint | NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture);
 
             using var scope = _scopeFactory.CreateScope();
             var gate = scope.ServiceProvider.GetRequiredService<IStartupGateService>();
@@ -406,7 +406,7 @@ public partial class BraratiaBridge
         {
             // Invariant-culture parse, as in OpenShiftAsync; a comma decimal separator makes the
             // parse fail and the exception text is returned.
-            var amount = decimal.Parse(amountStr, CultureInfo.InvariantCulture);
+            var amount = decimal.Parse(amountStr, NumberStyles.AllowDecimalPoint | NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture);
 
             using var scope = _scopeFactory.CreateScope();
             var shiftService = scope.ServiceProvider.GetRequiredService<IShiftService>();
@@ -437,7 +437,7 @@ public partial class BraratiaBridge
     {
         try
         {
-            var amount = decimal.Parse(amountStr, CultureInfo.InvariantCulture);
+            var amount = decimal.Parse(amountStr, NumberStyles.AllowDecimalPoint | NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture);
 
             using var scope = _scopeFactory.CreateScope();
             var shiftService = scope.ServiceProvider.GetRequiredService<IShiftService>();

@@ -403,11 +403,15 @@ public partial class BraratiaBridge
                     gateMs,
                     localCommitMs,
                     sw.ElapsedMilliseconds);
+                // The receipt prints once the sale is saved; its message (null when it went out)
+                // comes back beside the completed sale, which a print failure never undoes.
+                var warning = await scope.ServiceProvider.GetRequiredService<IReceiptPrinter>().PrintAsync(result.TransactionNo!);
                 return JsonSerializer.Serialize(new
                 {
                     success = true,
                     transactionNo = result.TransactionNo,
-                    idempotencyKey = result.IdempotencyKey
+                    idempotencyKey = result.IdempotencyKey,
+                    warning
                 }, JsonOptions);
             }
             return JsonSerializer.Serialize(new { success = false, error = result.ErrorReason }, JsonOptions);
@@ -432,6 +436,55 @@ public partial class BraratiaBridge
             }
             catch { }
         });
+    }
+
+    /// <summary>Find the original sale of a return by its receipt number.</summary>
+    public async Task<string> LookupOriginalSaleAsync(string receiptNo, string storeId)
+    {
+        try
+        {
+            using var scope = _scopeFactory.CreateScope();
+            var result = await scope.ServiceProvider.GetRequiredService<IReturnsService>().LookupOriginalSaleAsync(receiptNo, storeId);
+            return JsonSerializer.Serialize(result, JsonOptions);
+        }
+        catch (Exception ex) { return JsonSerializer.Serialize(new { success = false, error = ex.Message }, JsonOptions); }
+    }
+
+    /// <summary>The original sale's lines with the quantity still returnable.</summary>
+    public async Task<string> GetReturnableLinesAsync(string originalReceiptNo)
+    {
+        try
+        {
+            using var scope = _scopeFactory.CreateScope();
+            var lines = await scope.ServiceProvider.GetRequiredService<IReturnsService>().GetReturnableLinesAsync(originalReceiptNo);
+            return JsonSerializer.Serialize(lines, JsonOptions);
+        }
+        catch (Exception ex) { return JsonSerializer.Serialize(new { success = false, error = ex.Message }, JsonOptions); }
+    }
+
+    public async Task<string> CompleteReturnAsync(string requestJson)
+    {
+        try
+        {
+            var request = JsonSerializer.Deserialize<CompleteReturnRequest>(requestJson, JsonOptions);
+            if (request == null) return JsonSerializer.Serialize(new { success = false, error = "Invalid request" }, JsonOptions);
+            using var scope = _scopeFactory.CreateScope();
+            var result = await scope.ServiceProvider.GetRequiredService<IReturnsService>().CompleteReturnAsync(request);
+            return JsonSerializer.Serialize(result, JsonOptions);
+        }
+        catch (Exception ex) { return JsonSerializer.Serialize(new { success = false, error = ex.Message }, JsonOptions); }
+    }
+
+    /// <summary>The store's return period and maximum, and what was already returned of the original sale.</summary>
+    public async Task<string> GetReturnParametersAsync(string storeId, string? originalReceiptNo = null)
+    {
+        try
+        {
+            using var scope = _scopeFactory.CreateScope();
+            var parameters = await scope.ServiceProvider.GetRequiredService<IReturnsService>().GetReturnParametersAsync(storeId, originalReceiptNo);
+            return JsonSerializer.Serialize(parameters, JsonOptions);
+        }
+        catch (Exception ex) { return JsonSerializer.Serialize(new { success = false, error = ex.Message }, JsonOptions); }
     }
 
     public async Task<string> RecordVoidedTransactionAsync(string requestJson)

@@ -84,6 +84,33 @@ namespace BRARATIA.App.Services
             return await scope.ServiceProvider.GetRequiredService<ISuspendService>().DeleteAsync(suspendId);
         }
 
+        /// <summary>Hold the current sale as a suspended sale.</summary>
+        public async Task<string> SuspendSaleAsync(string requestJson)
+        {
+            try
+            {
+                var request = JsonSerializer.Deserialize<SuspendRequest>(requestJson, JsonOptions);
+                if (request == null) return JsonSerializer.Serialize(new { success = false, error = "Invalid request" }, JsonOptions);
+                using var scope = _scopeFactory.CreateScope();
+                var result = await scope.ServiceProvider.GetRequiredService<ISuspendService>().SuspendAsync(request);
+                return JsonSerializer.Serialize(result, JsonOptions);
+            }
+            catch (Exception ex) { return JsonSerializer.Serialize(new { success = false, error = ex.Message }, JsonOptions); }
+        }
+
+        /// <summary>Bring a suspended sale back onto the till with its lines; success is false when
+        /// it is no longer there to recall (already recalled, or claimed by another till).</summary>
+        public async Task<string> RecallSuspendedSaleAsync(string suspendId, int recallingStaffId)
+        {
+            try
+            {
+                using var scope = _scopeFactory.CreateScope();
+                var sale = await scope.ServiceProvider.GetRequiredService<ISuspendService>().RecallAsync(suspendId, recallingStaffId);
+                return JsonSerializer.Serialize(new { success = sale != null, sale }, JsonOptions);
+            }
+            catch (Exception ex) { return JsonSerializer.Serialize(new { success = false, error = ex.Message }, JsonOptions); }
+        }
+
         public async Task<string> GetActiveSuspendedTransactionsAsync(string storeId, int? staffId = null)
         {
             using var scope = _scopeFactory.CreateScope();

@@ -259,7 +259,7 @@ public static class DrawerHistoryMerger
         PaymentKind = paymentKind,
         Description = IsDrop(e.DocumentType) ? DropDescription(e.Comment, e.Description, NameOf(names, e.PaymentMethod)) : e.Description,
         PaymentMethod = e.PaymentMethod,
-        Amount = (double)Math.Round(e.Amount, MidpointRounding.AwayFromZero),
+        Amount = (double)Math.Round(e.Amount, 2, MidpointRounding.AwayFromZero),
         PostingDate = e.PostingDate,
         PostingTime = e.PostingTime,
         StaffId = e.StaffId.ToString(),
@@ -280,7 +280,7 @@ public static class DrawerHistoryMerger
             ? ExpectedCashCalculator.OrderPaymentDescription(orderType, d.DocumentNo)
             : OnlineDescription(d, names),
         PaymentMethod = d.PaymentMethod,
-        Amount = (double)Math.Round(d.Amount, MidpointRounding.AwayFromZero),
+        Amount = (double)Math.Round(d.Amount, 2, MidpointRounding.AwayFromZero),
         PostingDate = d.PostingDate,
         PostingTime = d.PostingTime,
         StaffId = d.StaffId.ToString(),

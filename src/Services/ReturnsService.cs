@@ -379,7 +379,7 @@ public class ReturnsService : IReturnsService
                 Description = "Return " + receiptNo,
                 PaymentMethod = t.PaymentMethodCode,
                 CurrencyCode = t.PaymentCurrency ?? string.Empty,
-                Amount = -Math.Round(Math.Abs(t.Amount), MidpointRounding.AwayFromZero),
+                Amount = -Math.Round(Math.Abs(t.Amount), 2, MidpointRounding.AwayFromZero),
                 PostingDate = now.ToString("yyyy-MM-dd"),
                 PostingTime = now.ToString("HH:mm:ss"),
                 StaffId = request.StaffId,

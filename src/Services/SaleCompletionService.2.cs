@@ -402,8 +402,8 @@ public class SaleCompletionService : ISaleCompletionService
                     PaymentMethod = p.PaymentMethodCode,
                     CurrencyCode = p.ForeignCurrency ?? string.Empty,
                     Amount = isReturn
-                        ? -Math.Round(Math.Abs(p.AmountApplied), MidpointRounding.AwayFromZero)
-                        : Math.Round(p.AmountApplied, MidpointRounding.AwayFromZero),
+                        ? -Math.Round(Math.Abs(p.AmountApplied), 2, MidpointRounding.AwayFromZero)
+                        : Math.Round(p.AmountApplied, 2, MidpointRounding.AwayFromZero),
                     PostingDate = now.ToString("yyyy-MM-dd"),
                     PostingTime = now.ToString("HH:mm:ss"),
                     StaffId = request.StaffId,

@@ -57,7 +57,10 @@ public class SalesUploadSyncer : IEntitySyncer
                 .Include(t => t.Lines)
                 .Include(t => t.Payments)
                 .Where(t => t.BcSyncedAt == null && t.BcUploadFailedAt == null
-                            && t.DocumentType == DocumentType.Sale
+                            && (t.DocumentType == DocumentType.Sale
+                                || t.DocumentType == DocumentType.Return
+                                || t.DocumentType == DocumentType.CustomerOrder
+                                || t.DocumentType == DocumentType.Layaway)
                             && t.PosStatus == PosStatus.Completed
                             // Only sales whose shift already has a BC shift number can be sent.
                             && db.Shifts.Any(s => s.ShiftId == t.ShiftId && s.BcShiftCode != null))
@@ -66,7 +69,9 @@ public class SalesUploadSyncer : IEntitySyncer
             // Sales whose shift has no BC shift number yet stay in the queue.
             var awaitingShiftNo = await db.RetailTransactions
                 .CountAsync(t => t.BcSyncedAt == null && t.BcUploadFailedAt == null
-                                 && t.DocumentType == DocumentType.Sale
+                                 && (t.DocumentType == DocumentType.Sale || t.DocumentType == DocumentType.Return
+                                     || t.DocumentType == DocumentType.CustomerOrder
+                                     || t.DocumentType == DocumentType.Layaway)
                                  && t.PosStatus == PosStatus.Completed
                                  && !db.Shifts.Any(s => s.ShiftId == t.ShiftId && s.BcShiftCode != null), ct);
 
