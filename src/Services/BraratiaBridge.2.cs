@@ -257,6 +257,40 @@ public partial class BraratiaBridge
         }
     }
 
+    /// <summary>
+    /// Records an "Add to Drawer", "Removed from Drawer", "Safe Drop" or "Bank Drop" on an open
+    /// shift. The amount is parsed as in OpenShiftAsync, and the entry passes the same startup gate
+    /// (the licence) as opening the shift.
+    /// </summary>
+    public async Task<string> PostDrawerEntryAsync(string shiftId, string type, string amountStr, string? reasonCode = null, string? comment = null)
+    {
+        try
+        {
+            var amount = decimal.Parse(amountStr, CultureInfo.InvariantCulture);
+
+            using var scope = _scopeFactory.CreateScope();
+            var readiness = await scope.ServiceProvider.GetRequiredService<IStartupGateService>().EvaluateAsync();
+            if (!readiness.Ready)
+            {
+                return System.Text.Json.JsonSerializer.Serialize(new { success = false, errorText = readiness.Reason }, JsonOptions);
+            }
+
+            var shiftService = scope.ServiceProvider.GetRequiredService<IShiftService>();
+            var entry = await shiftService.RecordDrawerEntryAsync(shiftId, type, amount, reasonCode ?? string.Empty, comment ?? string.Empty);
+            return System.Text.Json.JsonSerializer.Serialize(new
+            {
+                success = true,
+                entryId = entry.Id,
+                reference = entry.Comment,
+                warning = shiftService.LastDrawerEntryWarning
+            }, JsonOptions);
+        }
+        catch (Exception ex)
+        {
+            return System.Text.Json.JsonSerializer.Serialize(new { success = false, errorText = ex.Message }, JsonOptions);
+        }
+    }
+
     public async Task<string> Ping()
     {
         await Task.CompletedTask;

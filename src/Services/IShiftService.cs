@@ -51,6 +51,18 @@ public interface IShiftService
     Task<RecordClosingAmountResult> RecordStartingAmountAsync(string shiftId, decimal amount);
 
     /// <summary>
+    /// Records cash put into or taken out of the drawer of an open shift — "Add to Drawer",
+    /// "Removed from Drawer", "Safe Drop" or "Bank Drop" — as the starting amount is recorded: a
+    /// cash drawer entry, pushed at once and otherwise left to the drawer drain, and its slip.
+    /// A drop takes its number from the store's till drop series, which is its reference.
+    /// </summary>
+    Task<LocalDrawerEntry> RecordDrawerEntryAsync(string shiftId, string documentType, decimal amount,
+        string reasonCode = "", string comment = "", bool printSlip = true);
+
+    /// <summary>The delivery warning of the last drawer entry, else null.</summary>
+    string? LastDrawerEntryWarning { get; }
+
+    /// <summary>
     /// Runs one shift transition locally — the till's side of <c>POSSessionMgmt.OnStatusChanged</c>.
     /// A closing count must be recorded before the shift can move to Closing or Closed. The shift
     /// card uploads in the control-plane batch; the BC guards stop anything the till cannot see.

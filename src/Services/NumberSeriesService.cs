@@ -125,6 +125,8 @@ public class NumberSeriesService : INumberSeriesService
                 s.TillTransactionNoFormat,
                 s.TillShiftNoFormat,
                 s.TillSuspendNoFormat,
+                s.TillSafeDropNoFormat,
+                s.TillBankDropNoFormat,
                 s.TillSequenceLength,
                 s.MaxNumberLength
             })
@@ -139,6 +141,8 @@ public class NumberSeriesService : INumberSeriesService
             NumberCounterType.Transaction => series.TillTransactionNoFormat,
             NumberCounterType.Shift => series.TillShiftNoFormat,
             NumberCounterType.Suspend => series.TillSuspendNoFormat,
+            NumberCounterType.SafeDrop => series.TillSafeDropNoFormat,
+            NumberCounterType.BankDrop => series.TillBankDropNoFormat,
             _ => null
         };
         if (string.IsNullOrWhiteSpace(format))

@@ -324,6 +324,121 @@ public class ShiftService : IShiftService
         return RecordClosingAmountResult.Ok(shift);
     }
 
+    public string? LastDrawerEntryWarning { get; private set; }
+
+    public async Task<LocalDrawerEntry> RecordDrawerEntryAsync(string shiftId, string documentType, decimal amount,
+        string reasonCode = "", string comment = "", bool printSlip = true)
+    {
+        LastDrawerEntryWarning = null;
+
+        // Only the drops have a number series; the drawer movements have none.
+        TillSeriesAction? series = documentType switch
+        {
+            ExpectedCashCalculator.AddToDrawerType or ExpectedCashCalculator.RemovedFromDrawerType => null,
+            ExpectedCashCalculator.SafeDropType => TillSeriesAction.SafeDrop,
+            ExpectedCashCalculator.BankDropType => TillSeriesAction.BankDrop,
+            _ => throw new InvalidOperationException($"{documentType} is not a drawer entry.")
+        };
+        if (amount <= 0)
+            throw new InvalidOperationException($"{documentType} amount must be greater than 0.");
+
+        var shift = await _db.Shifts.AsNoTracking().FirstOrDefaultAsync(s => s.ShiftId == shiftId)
+            ?? throw new InvalidOperationException("Shift not found");
+        if (shift.Status != ShiftStatus.Open)
+            throw new InvalidOperationException($"Cannot record {documentType} on a shift that is not open");
+
+        var staff = await _db.Staff.AsNoTracking().FirstAsync(s => s.Id == shift.StaffId);
+        var store = await _db.Stores.AsNoTracking().FirstAsync(s => s.Id == shift.StoreId);
+        string? documentNo = null;
+        if (series is { } action)
+        {
+            // A blank drop series is refused before a number is reserved, as income and expense are.
+            var blocked = TillReadinessService.SeriesBlock(store, store.Id, action);
+            if (blocked != null)
+                throw new InvalidOperationException(blocked);
+            documentNo = await _numbers.ReserveNextAsync(
+                action == TillSeriesAction.SafeDrop ? NumberCounterType.SafeDrop : NumberCounterType.BankDrop, store.Id);
+        }
+
+        var cashCode = await ResolveCashCodeAsync(store.Id);
+        var now = DateTime.Now;
+        var entry = new LocalDrawerEntry
+        {
+            ShiftNo = shift.ShiftId,
+            DrawerId = staff.Drawer,
+            DocumentType = documentType,
+            Description = string.IsNullOrWhiteSpace(comment) ? documentType : comment,
+            PaymentMethod = cashCode,
+            // Only an addition puts cash in; removals and drops are stored as negative amounts.
+            Amount = documentType == ExpectedCashCalculator.AddToDrawerType ? amount : -amount,
+            PostingDate = now.ToString("yyyy-MM-dd"),
+            PostingTime = now.ToString("HH:mm:ss"),
+            StaffId = staff.Id,
+            StoreId = store.Id,
+            ReasonCode = reasonCode,
+            // A drop's number is its reference, which the history, the upload and the slip show.
+            Comment = documentNo ?? comment,
+            SyncedToBC = false,
+            IdempotencyKey = Guid.NewGuid().ToString(),
+            CreatedAt = DateTime.UtcNow
+        };
+        _db.LocalDrawerEntries.Add(entry);
+        await _db.SaveChangesAsync();
+
+        try
+        {
+            // Pushed at once as the starting amount is; an entry not delivered stays for the drawer drain.
+            using var scope = _serviceProvider.CreateScope();
+            var subject = series == null ? "drawer entry" : "drop";
+            var outcome = series == null
+                ? await scope.ServiceProvider.GetRequiredService<IDrawerEntryPushService>().TryPushAsync(entry)
+                : await scope.ServiceProvider.GetRequiredService<ICashDropPushService>().TryPushAsync(entry);
+            if (!outcome.Success && !outcome.Waiting && outcome.Undelivered)
+                LastDrawerEntryWarning = BcOperatorReason.SavedOnTillUndelivered(subject, outcome.Reason);
+            else if (!outcome.Success && !outcome.Waiting && !string.IsNullOrWhiteSpace(outcome.Reason))
+                LastDrawerEntryWarning = BcOperatorReason.SavedOnTillRefused(subject, outcome.Reason);
+        }
+        catch
+        {
+            // The entry is recorded; a failed push must never undo that.
+        }
+
+        if (!printSlip)
+            return entry;
+        if (series != null)
+        {
+            await _receiptPrinter.PrintCashDropAsync(new Reports.CashDropReport
+            {
+                DropType = series == TillSeriesAction.SafeDrop ? "Safe" : "Bank",
+                ShiftNo = shift.BcShiftCode ?? shift.ShiftId,
+                RegisterNo = shift.DeviceId ?? string.Empty,
+                StaffName = staff.Name,
+                StaffId = staff.Id,
+                PaymentMethod = cashCode,
+                StoreName = store.Name,
+                StoreId = store.Id,
+                Amount = amount,
+                Reference = documentNo!,
+                RecordedAt = now
+            });
+            return entry;
+        }
+
+        if (documentType == ExpectedCashCalculator.AddToDrawerType)
+            await _receiptPrinter.PrintAddToDrawerAsync(new Reports.AddToDrawerReport
+            {
+                Amount = amount, RecordedAt = now, StaffName = staff.Name, StoreName = store.Name, StoreId = store.Id,
+                ReasonDescription = reasonCode, PaymentMethod = cashCode, ReasonCode = reasonCode, Comments = comment
+            }, staff.Id);
+        else
+            await _receiptPrinter.PrintRemoveFromDrawerAsync(new Reports.RemoveFromDrawerReport
+            {
+                Amount = amount, RecordedAt = now, StaffName = staff.Name, StoreName = store.Name, StoreId = store.Id,
+                ReasonDescription = reasonCode, PaymentMethod = cashCode, ReasonCode = reasonCode, Comments = comment
+            }, staff.Id);
+        return entry;
+    }
+
     /// <summary>
     /// Single entry point for all shift state transitions. Checks that the shift exists
     /// and is not closed, applies the transition's target status and persists.

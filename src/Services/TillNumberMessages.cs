@@ -25,6 +25,8 @@ internal static class TillNumberMessages
         NumberCounterType.Transaction   => "Till Transaction No. Format",
         NumberCounterType.Shift         => "Till Shift No. Format",
         NumberCounterType.Suspend       => "Till Suspend No. Format",
+        NumberCounterType.SafeDrop      => TillReadinessMessages.TillSafeDropNoFormatCaption,
+        NumberCounterType.BankDrop      => TillReadinessMessages.TillBankDropNoFormatCaption,
         _                               => type.ToString()
     };
 

@@ -17,7 +17,7 @@ public enum StaffRole { Cashier, Manager, Admin }
 /// <summary>
 /// One counter kind per numbered document or record the till issues.
 /// </summary>
-public enum NumberCounterType { Receipt, Shift, Transaction, ReturnReceipt, Suspend }
+public enum NumberCounterType { Receipt, Shift, Transaction, ReturnReceipt, Suspend, SafeDrop, BankDrop }
 
 public enum ReasonType
 {
