@@ -266,7 +266,7 @@ public partial class BraratiaBridge
     {
         try
         {
-            var amount = decimal.Parse(amountStr, CultureInfo.InvariantCulture);
+            var amount = decimal.Parse(amountStr, NumberStyles.AllowDecimalPoint | NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture);
 
             using var scope = _scopeFactory.CreateScope();
             var readiness = await scope.ServiceProvider.GetRequiredService<IStartupGateService>().EvaluateAsync();
