@@ -231,9 +231,17 @@ public partial class BcApiClient
         return node;
     }
 
-    /// <summary>The caller's JSON object; an empty text is an empty object.</summary>
-    private static JsonObject ObjectOf(string jsonText) =>
-        string.IsNullOrWhiteSpace(jsonText) ? new JsonObject() : JsonNode.Parse(jsonText)!.AsObject();
+    /// <summary>
+    /// The caller's JSON object; an empty text is an empty object, and a bare array (the lines of a
+    /// ship or invoice request) becomes the object's <c>lines</c>.
+    /// </summary>
+    private static JsonObject ObjectOf(string jsonText) => string.IsNullOrWhiteSpace(jsonText)
+        ? new JsonObject()
+        : JsonNode.Parse(jsonText) switch
+        {
+            JsonArray lines => new JsonObject { ["lines"] = lines },
+            var node => node!.AsObject(),
+        };
 
     private async Task<BcApiResult<T>> PostActionAsync<T>(string companyId, string action, object payload, CancellationToken ct)
     {

@@ -36,7 +36,7 @@ public class CustomerPushService : ICustomerPushService
     /// Marker for a staged customer update; TryPushAsync matches PendingOperation against it
     /// exactly, so a row holding any other value is never pushed.
     /// </summary>
-    private const string UpdateOperation = "Update";
+    public const string UpdateOperation = "Update";
 
     private readonly BraratiaDbContext _db;
     private readonly IBcApiClient _api;

@@ -293,7 +293,7 @@ public sealed partial class ErpServer
         return new JsonObject
         {
             ["customerNo"] = ErpData.Text(row, "customerNo"), ["code"] = ErpData.Text(row, "code"), ["systemId"] = ErpData.Text(row, "systemId"),
-            ["duplicate"] = duplicate, ["status"] = "queued", ["reason"] = null,
+            ["duplicate"] = duplicate, ["status"] = Ok, ["reason"] = null,
         };
     }
 
@@ -317,7 +317,11 @@ public sealed partial class ErpServer
         return OrderWithLines(header);
     }
 
-    /// <summary>Header fields and lines (by lineNo, new lines numbered on) of an order.</summary>
+    /// <summary>
+    /// Header fields and lines (by lineNo, new lines numbered on) of an order, then its amounts:
+    /// each line's quantity times its unit price (prices include VAT, as the items hold them), the
+    /// order's total and the balance still due after its prepayments.
+    /// </summary>
     private void MergeOrder(JsonObject order, JsonObject q)
     {
         var no = ErpData.Text(order, "salesOrderNo");
@@ -339,6 +343,17 @@ public sealed partial class ErpServer
                 Data.Touch(known);
             }
         }
+        decimal total = 0;
+        foreach (var line in Data.Set("posCustomerOrderLines").Where(l => ErpData.Text(l, "salesOrderNo") == no))
+        {
+            var amount = Math.Round(ErpData.Number(line, "quantity") * ErpData.Number(line, "unitPrice"), 2);
+            line["lineAmount"] = amount;
+            line["amountIncludingVAT"] = amount;
+            line["unitPriceInclVAT"] = ErpData.Number(line, "unitPrice");
+            total += amount;
+        }
+        order["amountIncludingVAT"] = total;
+        order["balanceDue"] = total - ErpData.Number(order, "prepaymentAmountInvoiced");
         Data.Touch(order);
     }
 
@@ -356,38 +371,73 @@ public sealed partial class ErpServer
     {
         var copy = ErpData.Parse(order.ToJsonString());
         copy["lines"] = Copies("posCustomerOrderLines", l => ErpData.Text(l, "salesOrderNo") == ErpData.Text(order, "salesOrderNo"));
+        copy["invoices"] = Copies("posCustomerOrderInvoices", i => ErpData.Text(i, "salesOrderNo") == ErpData.Text(order, "salesOrderNo"));
         return copy;
     }
 
+    /// <summary>
+    /// Ships and/or invoices the lines' qtyToShip / qtyToInvoice (never past the quantity, nor
+    /// invoicing past what is shipped); what is invoiced is posted as one open invoice of its amount.
+    /// </summary>
     private JsonNode PostOrderLines(JsonObject q, bool ship, bool invoice) => Order(q, order =>
     {
         var no = ErpData.Text(order, "salesOrderNo");
+        decimal invoiced = 0;
         foreach (var posted in q["lines"] as JsonArray ?? [])
         {
             var p = (JsonObject)posted!;
             var line = Data.Set("posCustomerOrderLines").FirstOrDefault(l => ErpData.Text(l, "salesOrderNo") == no && ErpData.Number(l, "lineNo") == ErpData.Number(p, "lineNo"));
             if (line is null) continue;
-            var qty = ErpData.Number(p, "quantity") is var n and > 0 ? n : ErpData.Number(line, "quantity") - ErpData.Number(line, ship ? "qtyShipped" : "qtyInvoiced");
-            if (ship) line["qtyShipped"] = Math.Min(ErpData.Number(line, "quantity"), ErpData.Number(line, "qtyShipped") + qty);
-            if (invoice) line["qtyInvoiced"] = Math.Min(ErpData.Number(line, "qtyShipped"), ErpData.Number(line, "qtyInvoiced") + qty);
+            var quantity = ErpData.Number(line, "quantity");
+            if (ship) line["qtyShipped"] = Math.Min(quantity, ErpData.Number(line, "qtyShipped") + ErpData.Number(p, "qtyToShip"));
+            if (invoice)
+            {
+                var before = ErpData.Number(line, "qtyInvoiced");
+                line["qtyInvoiced"] = Math.Min(ErpData.Number(line, "qtyShipped"), before + ErpData.Number(p, "qtyToInvoice"));
+                if (quantity > 0) invoiced += (ErpData.Number(line, "qtyInvoiced") - before) * ErpData.Number(line, "amountIncludingVAT") / quantity;
+            }
             Data.Touch(line);
+        }
+        if (invoiced > 0)
+        {
+            invoiced = Math.Round(invoiced, 2);
+            Data.Insert("posCustomerOrderInvoices", new JsonObject
+            {
+                ["invoiceNo"] = Data.NextNo("posCustomerOrderInvoices", "invoiceNo", "SI"), ["salesOrderNo"] = no,
+                ["customerNo"] = ErpData.Text(order, "customerNo"), ["customerName"] = ErpData.Text(order, "customerName"),
+                ["storeId"] = ErpData.Text(order, "storeId"), ["postingDate"] = DateTime.UtcNow.ToString("yyyy-MM-dd"),
+                ["invoiceAmount"] = invoiced, ["amountRemaining"] = invoiced, ["isOpen"] = true, ["pendingPaymentAmount"] = 0,
+            });
         }
         var lines = Data.Set("posCustomerOrderLines").Where(l => ErpData.Text(l, "salesOrderNo") == no).ToList();
         if (lines.Count > 0 && lines.All(l => ErpData.Number(l, "qtyInvoiced") >= ErpData.Number(l, "quantity"))) order["fulfillmentStatus"] = "Invoiced";
         else if (lines.Count > 0 && lines.All(l => ErpData.Number(l, "qtyShipped") >= ErpData.Number(l, "quantity"))) order["fulfillmentStatus"] = "Shipped";
     });
 
-    /// <summary>An installment on an order or a payment on an invoice, stored with a payment id of its own.</summary>
+    /// <summary>
+    /// An installment on an order or a payment on an invoice, stored with a payment id of its own;
+    /// it lowers what is still due on the order (the answer carries the order's new amounts) or on
+    /// the invoice.
+    /// </summary>
     private JsonNode OrderPayment(JsonObject q)
     {
         var row = ErpData.Parse(q.ToJsonString());
         row["paymentId"] = Guid.NewGuid().ToString();
+        var answer = ErpData.Parse(Data.Insert("posCustomerOrderPayments", row).ToJsonString());
         if (Data.Find("posCustomerOrderHeaders", "salesOrderNo", ErpData.Text(q, "orderNo")) is { } order)
         {
             order["prepaymentAmountInvoiced"] = ErpData.Number(order, "prepaymentAmountInvoiced") + ErpData.Number(q, "amount");
             order["balanceDue"] = ErpData.Number(order, "amountIncludingVAT") - ErpData.Number(order, "prepaymentAmountInvoiced");
+            answer["prepaymentAmountInvoiced"] = order["prepaymentAmountInvoiced"]!.DeepClone();
+            answer["balanceDue"] = order["balanceDue"]!.DeepClone();
             Data.Touch(order);
         }
-        return ErpData.Parse(Data.Insert("posCustomerOrderPayments", row).ToJsonString());
+        if (Data.Find("posCustomerOrderInvoices", "invoiceNo", ErpData.Text(q, "invoiceNo")) is { } invoice)
+        {
+            invoice["amountRemaining"] = ErpData.Number(invoice, "amountRemaining") - ErpData.Number(q, "amount");
+            invoice["isOpen"] = ErpData.Number(invoice, "amountRemaining") > 0;
+            Data.Touch(invoice);
+        }
+        return answer;
     }
 }

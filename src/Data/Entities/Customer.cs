@@ -42,7 +42,7 @@ public class Customer : ISyncEntity
     public decimal BalanceLcy { get; set; }
     /// <summary>
     /// Last write operation queued for this customer on the BC server.
-    /// "Insert" | "Update" | null. Set by WritePendingCustomerToBcAsync so
+    /// "Create" | "Update" | null. Set by WritePendingCustomerToBcAsync so
     /// all subsequent local edits are upserted (via BC Batch-file approach).
     /// </summary>
     public string? PendingOperation { get; set; }

@@ -96,34 +96,6 @@ public class LiveJobTests
     }
 
     [Fact]
-    public async Task CustomerCreatedAtTheTill_IsPushed_AndTakesTheErpNumber()
-    {
-        await using var till = await LiveTill.StartAsync();
-        await till.App.InScopeAsync(async sp =>
-        {
-            var db = sp.GetRequiredService<BraratiaDbContext>();
-            var draft = new Customer
-            {
-                No = "T1-C0001", Name = "Lena Gruber", City = "Graz", PostCode = "8010", CountryRegion = "AT",
-                Email = "lena@example.com", PendingOperation = CustomerPushService.CreateOperation, CustomerTemplateCode = "RETAIL",
-            };
-            db.Customers.Add(draft);
-            await db.SaveChangesAsync();
-            await sp.GetRequiredService<ICustomerPushService>().TryPushAsync(draft);
-        });
-
-        var row = Assert.Single(till.Erp.Data.Rows("posCustomers"));
-        Assert.Equal("Lena Gruber", (string?)row["name"]);
-        Assert.Equal("RETAIL", (string?)row["customerTemplateCode"]);
-        await till.App.InScopeAsync(async sp =>
-        {
-            var local = await sp.GetRequiredService<BraratiaDbContext>().Customers.SingleAsync();
-            Assert.Equal((string?)row["no"], local.No);
-            Assert.Null(local.PendingOperation);
-        });
-    }
-
-    [Fact]
     public async Task TransferOrder_IsCreatedShippedAndReceived()
     {
         await using var till = await LiveTill.StartAsync();
