@@ -532,6 +532,80 @@ public partial class BraratiaBridge
     }
 
     /// <summary>
+    /// Connects the till to Business Central, the counterpart of <see cref="DisconnectFromBcAsync"/>:
+    /// moves onto <paramref name="environmentName"/> when it is another environment, saves the tenant
+    /// and environment into the config, signs in interactively, then records the sign-in, probes the
+    /// connection and returns the signed-in user with the companies to choose from
+    /// (<see cref="SetSelectedCompanyAsync"/>). A refusal comes back as success=false with one of the
+    /// error codes below; a failed sign-in or any other failure with its message.
+    /// </summary>
+    public async Task<string> ConnectToBcAsync(string tenantId, string environmentName)
+    {
+        try
+        {
+            if (string.IsNullOrWhiteSpace(tenantId))
+                return JsonSerializer.Serialize(new { success = false, error = TenantRequiredError }, JsonOptions);
+            // Only a GUID pins sign-in to one tenant (BcAuthService), so nothing else is taken.
+            if (!ConfigService.IsGuid(tenantId))
+                return JsonSerializer.Serialize(new { success = false, error = InvalidTenantError }, JsonOptions);
+
+            using (var switchScope = _scopeFactory.CreateScope())
+            {
+                var environments = switchScope.ServiceProvider.GetRequiredService<IEnvironmentSwitchService>();
+                if (environments.IsSwitch(environmentName))
+                {
+                    // The slot is claimed first, so a refused switch leaves this environment untouched.
+                    if (!environments.TryClaim(environmentName))
+                        return JsonSerializer.Serialize(new { success = false, error = EnvironmentInUseError }, JsonOptions);
+                    try
+                    {
+                        await environments.ActivateAsync(environmentName);
+                    }
+                    catch (Exception ex)
+                    {
+                        return JsonSerializer.Serialize(new { success = false, error = EnvironmentSwitchFailedError, message = ex.Message }, JsonOptions);
+                    }
+                }
+            }
+
+            var current = _configService.GetCurrentOrDefault();
+            // Saved before the sign-in, which builds its authority from the configured tenant.
+            await _configService.SaveAsync(current with
+            {
+                AzureAd = current.AzureAd with { TenantId = tenantId },
+                BusinessCentral = current.BusinessCentral with { EnvironmentName = environmentName }
+            });
+            var signIn = await _authService.InteractiveSignInAsync();
+            if (!signIn.Success)
+                return JsonSerializer.Serialize(new { success = false, message = signIn.ErrorMessage }, JsonOptions);
+
+            // Resolved after a switch, so the settings land in the new environment's database.
+            using var scope = _scopeFactory.CreateScope();
+            var settings = scope.ServiceProvider.GetRequiredService<ILocalSettingsService>();
+            var user = signIn.User!;
+            await settings.SetAsync(LocalSettingsKeys.BcTenantId, tenantId);
+            await settings.SetAsync(LocalSettingsKeys.BcSignedInUserEmail, user.UserEmail);
+            await settings.SetAsync(LocalSettingsKeys.BcSignedInUserName, user.DisplayName);
+            await settings.SetAsync(LocalSettingsKeys.BcLastConnectedAt, DateTime.UtcNow.ToString("O"));
+            // Probed now, so Sync now is not answered "Offline" until the next poll.
+            await _connectivity.CheckNowAsync();
+
+            var companies = await scope.ServiceProvider.GetRequiredService<IBcApiClient>().GetCompaniesAsync();
+            return JsonSerializer.Serialize(new
+            {
+                success = companies.Success,
+                message = companies.ErrorMessage,
+                user = new { email = user.UserEmail, name = user.DisplayName },
+                companies = (companies.Data ?? []).Select(c => new { id = c.Id, name = c.Name, displayName = c.DisplayName })
+            }, JsonOptions);
+        }
+        catch (Exception ex)
+        {
+            return JsonSerializer.Serialize(new { success = false, message = ex.Message }, JsonOptions);
+        }
+    }
+
+    /// <summary>
     /// The close-shift reconciliation settings of a store: the day-end rules, the discrepancy
     /// reasons and the payment methods to count, as <see cref="GetReconciliationContextAsync"/>
     /// reads them.

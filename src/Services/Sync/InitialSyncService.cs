@@ -133,6 +133,9 @@ public sealed class InitialSyncService : IInitialSyncService
             // The data is cleared before the flag is reset. If the clear throws, the flag is left
             // as it was and the method returns false.
             var synced = await ClearSyncedDataAsync(db, ct);
+            // The lists' sync states go too: a list whose first download is still recorded is
+            // skipped by the next run as already done.
+            await db.SyncStates.ExecuteDeleteAsync(ct);
 
             // Everything left over is "not yet downloaded": the next run performs the initial sync again.
             await settings.SetBoolAsync("bc.firstSyncComplete", false);
