@@ -8,7 +8,7 @@ namespace BRARATIA.App.Tests.ErpClient;
 
 /// <summary>
 /// The transport rules every online job rests on, through BcApiClient's own seams
-/// (HttpClientOverride, ThrottleDelay). Static seams: the class runs as one collection.
+/// (HttpClientOverride, ThrottleDelay). Static seams: the class runs as one collection, alone.
 /// </summary>
 [Collection(nameof(BcApiClientTests))]
 public sealed class BcApiClientTests : IDisposable
@@ -178,3 +178,7 @@ public sealed class BcApiClientTests : IDisposable
         public string ConfigFilePath => Path.Combine(Path.GetTempPath(), "config.json");
     }
 }
+
+/// <summary>The seams are static, so every other BcApiClient (the Live tests') would take them: run alone.</summary>
+[CollectionDefinition(nameof(BcApiClientTests), DisableParallelization = true)]
+public sealed class BcApiClientTestsCollection;
