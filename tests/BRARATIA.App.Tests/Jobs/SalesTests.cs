@@ -42,11 +42,12 @@ public class SalesTests
     public async Task A_cash_sale_writes_its_drawer_row_to_the_cent_and_its_receipt_opens_as_a_PDF()
     {
         await using var app = await TestApp.StartAsync();
-        // A number too long for the paper's barcode prints as text (the barcode's imaging is WPF's).
+        // A number too long for the paper's barcode prints as text (the barcode's imaging is WPF's);
+        // a receipt number of its own, as the receipt PDFs of every till in this run share one folder.
         await Db(app, db =>
         {
             var store = db.Stores.Single(s => s.Id == "BWP");
-            (store.TillTransactionNoFormat, store.MaxNumberLength) = ("BWP-{DEVICE}-TX-2026-12-13-", 30);
+            (store.TillTransactionNoFormat, store.TillReceiptNoFormat, store.MaxNumberLength) = ("BWP-{DEVICE}-TX-2026-12-13-", "RS-{DEVICE}-", 30);
             return db.SaveChangesAsync();
         });
 
@@ -59,7 +60,7 @@ public class SalesTests
         // DevSeed's sales profile prints slips as "PDF": the device is handed the receipt's PDF to open.
         var pdf = Assert.Single(Directory.GetFiles(Path.Combine(app.Printer.Folder, "opened"), "*.pdf"));
         var text = Process.Start(new ProcessStartInfo("pdftotext", ["-layout", pdf, "-"]) { RedirectStandardOutput = true })!.StandardOutput.ReadToEnd();
-        Assert.Contains("R-DEV01-00001", text);
+        Assert.Contains("RS-DEV01-00001", text);
         Assert.Contains("280.80", text);
     }
 
