@@ -69,7 +69,7 @@ public class DrawerTests
         var noSeries = Json(await bridge.PostDrawerEntryAsync(shiftId, "Bank Drop", "10"));
 
         Assert.Equal("Add to Drawer amount must be greater than 0.", negative.GetProperty("errorText").GetString());
-        // The neighbours' parse refuses an empty amount with its own text (issue #15 may reword it).
+        // The neighbours' parse refuses an empty amount with its own text.
         Assert.False(string.IsNullOrEmpty(empty.GetProperty("errorText").GetString()));
         Assert.Contains("Bank Drop No.", noSeries.GetProperty("errorText").GetString());
         Assert.All([negative, empty, noSeries], r => Assert.False(r.GetProperty("success").GetBoolean()));

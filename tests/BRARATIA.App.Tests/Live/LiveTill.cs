@@ -58,10 +58,13 @@ internal sealed class LiveTill : IAsyncDisposable
 
     public T Get<T>() where T : notnull => App.Services.GetRequiredService<T>();
 
-    /// <summary>Waits until <paramref name="done"/> holds, up to 20 s.</summary>
+    /// <summary>
+    /// Waits until <paramref name="done"/> holds, up to 60 s: a drain's run pulls every due list
+    /// (the master data in pages of two) before it uploads, which takes long while the whole suite runs.
+    /// </summary>
     public static async Task<bool> EventuallyAsync(Func<Task<bool>> done)
     {
-        for (var waited = 0; waited < 20_000; waited += 100)
+        for (var waited = 0; waited < 60_000; waited += 100)
         {
             if (await done()) return true;
             await Task.Delay(100);
