@@ -189,7 +189,7 @@ public class DocumentTests(DocumentTests.PaperApp paper) : IClassFixture<Documen
         Directory.Exists(_app.Printer.Folder) ? Directory.GetFiles(_app.Printer.Folder, "*", SearchOption.AllDirectories) : [];
 
     /// <summary>The PDF's text with runs of white space made single spaces; the file is removed after reading.</summary>
-    private static string PdfText(string path)
+    internal static string PdfText(string path)
     {
         try
         {

@@ -1,7 +1,7 @@
-using System.Diagnostics;
 using System.Text.Json;
 using BRARATIA.App.Data;
 using BRARATIA.App.Services;
+using BRARATIA.App.Tests.Documents;
 using BRARATIA.App.Tests.Live;
 using BRARATIA.App.Tests.Support;
 using Microsoft.EntityFrameworkCore;
@@ -42,7 +42,7 @@ public class DrawerTests
 
         var pdf = Assert.Single(Directory.GetFiles(Path.Combine(app.Printer.Folder, "opened"), slip + "*.pdf"));
         File.Delete(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "BRARATIA", Path.GetFileName(pdf)));
-        var text = PdfText(pdf);
+        var text = DocumentTests.PdfText(pdf);
         Assert.All(printed.Split('|'), printedText => Assert.Contains(printedText, text));
 
         var history = Json(await bridge.GetDrawerHistoryAsync("BWP", shiftId, "BWP")).EnumerateArray();
@@ -95,14 +95,5 @@ public class DrawerTests
             ((string?)row["clientKey"], (string?)row["documentType"], row["amount"]!.GetValue<decimal>(), (string?)row["shiftNo"]));
         await till.App.InScopeAsync(async sp =>
             Assert.True((await sp.GetRequiredService<BraratiaDbContext>().LocalDrawerEntries.SingleAsync()).SyncedToBC));
-    }
-
-    /// <summary>The PDF's text with runs of white space made single spaces.</summary>
-    private static string PdfText(string path)
-    {
-        using var process = Process.Start(new ProcessStartInfo("pdftotext", [path, "-"]) { RedirectStandardOutput = true })!;
-        var text = process.StandardOutput.ReadToEnd();
-        process.WaitForExit();
-        return System.Text.RegularExpressions.Regex.Replace(text, @"\s+", " ");
     }
 }

@@ -1,8 +1,8 @@
-using System.Diagnostics;
 using System.Text.Json;
 using BRARATIA.App.Data;
 using BRARATIA.App.Data.Entities;
 using BRARATIA.App.Services;
+using BRARATIA.App.Tests.Documents;
 using BRARATIA.App.Tests.Live;
 using BRARATIA.App.Tests.Support;
 using Microsoft.EntityFrameworkCore;
@@ -59,7 +59,7 @@ public class SalesTests
         Assert.Equal(280.80m, drawer.Amount);
         // DevSeed's sales profile prints slips as "PDF": the device is handed the receipt's PDF to open.
         var pdf = Assert.Single(Directory.GetFiles(Path.Combine(app.Printer.Folder, "opened"), "*.pdf"));
-        var text = Process.Start(new ProcessStartInfo("pdftotext", ["-layout", pdf, "-"]) { RedirectStandardOutput = true })!.StandardOutput.ReadToEnd();
+        var text = DocumentTests.PdfText(pdf);
         Assert.Contains("RS-DEV01-00001", text);
         Assert.Contains("280.80", text);
     }
