@@ -470,7 +470,11 @@ public partial class BraratiaBridge
             if (request == null) return JsonSerializer.Serialize(new { success = false, error = "Invalid request" }, JsonOptions);
             using var scope = _scopeFactory.CreateScope();
             var result = await scope.ServiceProvider.GetRequiredService<IReturnsService>().CompleteReturnAsync(request);
-            return JsonSerializer.Serialize(result, JsonOptions);
+            if (!result.Success) return JsonSerializer.Serialize(result, JsonOptions);
+            // The return receipt prints once the return is saved; its message (null when it went
+            // out) comes back beside the result, which a print failure never undoes.
+            var warning = await scope.ServiceProvider.GetRequiredService<IReceiptPrinter>().PrintAsync(result.ReturnTransactionNo!);
+            return JsonSerializer.Serialize(new { result.Success, result.ReturnTransactionNo, result.ReceiptNo, result.IdempotencyKey, result.ErrorReason, warning }, JsonOptions);
         }
         catch (Exception ex) { return JsonSerializer.Serialize(new { success = false, error = ex.Message }, JsonOptions); }
     }

@@ -92,12 +92,19 @@ public class SalesTests
     }
 
     [Fact]
-    public async Task Part_of_a_sale_is_returned_in_cash_and_more_than_is_left_is_refused()
+    public async Task Part_of_a_sale_is_returned_in_cash_with_its_receipt_and_more_than_is_left_is_refused()
     {
         await using var app = await TestApp.StartAsync();
+        // Numbers too long for a barcode, and receipt numbers of its own, as in the cash sale's test.
+        await Db(app, db =>
+        {
+            var store = db.Stores.Single(s => s.Id == "BWP");
+            (store.TillTransactionNoFormat, store.TillReceiptNoFormat, store.TillReturnReceiptNoFormat, store.MaxNumberLength) = ("BWP-{DEVICE}-TX-2026-12-13-", "RT-{DEVICE}-", "RRT-{DEVICE}-", 30);
+            return db.SaveChangesAsync();
+        });
         var bridge = BridgeOf(app);
         var (shiftId, sale) = await SellAsync(bridge);
-        var receiptNo = "R-DEV01-00001";
+        var receiptNo = "RT-DEV01-00001";
         string Return(decimal quantity, decimal refund) => JsonSerializer.Serialize(new
         {
             originalReceiptNo = receiptNo, staffId = 1, storeId = "BWP", shiftId, deviceId = "DEV01", drawerId = "BWP",
@@ -113,6 +120,11 @@ public class SalesTests
         var returned = Json(await bridge.CompleteReturnAsync(Return(1m, 140.40m)));
 
         Assert.True(returned.GetProperty("success").GetBoolean(), returned.ToString());
+        Assert.Equal(JsonValueKind.Null, returned.GetProperty("warning").ValueKind);
+        var text = DocumentTests.PdfText(Path.Combine(app.Printer.Folder, "opened", returned.GetProperty("receiptNo").GetString() + ".pdf"));
+        Assert.StartsWith("Return Receipt RRT-DEV01-00001", text);
+        Assert.Contains("Coca Cola 1.5L 1 PCS", text);
+        Assert.Contains("Refund Amount 140.40", text);
         var drawer = await Db(app, db => db.LocalDrawerEntries.SingleAsync(e => e.DocumentType == "Return"));
         Assert.Equal(-140.40m, drawer.Amount);
         Assert.Equal(140.40m, Json(await bridge.GetReturnParametersAsync("BWP", receiptNo)).GetProperty("alreadyReturnedAmount").GetDecimal());
