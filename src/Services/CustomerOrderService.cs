@@ -230,8 +230,8 @@ public partial class CustomerOrderService : ICustomerOrderService
     }
 
     /// <summary>
-    /// The order's invoices that still have an amount to pay, after asking Business Central for the
-    /// current state of the open ones.
+    /// The order's invoices that still have an amount to pay, after bringing the order's invoices
+    /// from Business Central, so one just posted can be paid at once.
     /// </summary>
     public async Task<string> GetOpenInvoicesForOrderAsync(string orderNo, CancellationToken ct = default)
     {
@@ -239,11 +239,13 @@ public partial class CustomerOrderService : ICustomerOrderService
         {
             try
             {
-                await CustomerOrderInvoiceCache.RecheckOpenForOrderAsync(_db, _apiClient, await GetCompanyIdAsync(), orderNo, ct);
+                var invoices = await _apiClient.GetDeltaAsync<Sync.CustomerOrderInvoiceDto>(await GetCompanyIdAsync(),
+                    CustomerOrderInvoiceCache.EntitySet, null!, 0, $"salesOrderNo eq '{orderNo.Replace("'", "''")}'", ct);
+                await CustomerOrderInvoiceCache.UpsertAsync(_db, invoices.Items, ct);
             }
             catch (Exception ex)
             {
-                _logger.LogWarning(ex, "Could not recheck the open invoices of order {OrderNo}", orderNo);
+                _logger.LogWarning(ex, "Could not bring the invoices of order {OrderNo}", orderNo);
             }
 
             var header = await _db.CustomerOrderHeaders.AsNoTracking().Include(h => h.Lines)

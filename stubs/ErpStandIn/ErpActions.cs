@@ -376,48 +376,60 @@ public sealed partial class ErpServer
     }
 
     /// <summary>
-    /// Ships and/or invoices the lines' qtyToShip / qtyToInvoice (never past the quantity, nor
-    /// invoicing past what is shipped); what is invoiced is posted as one open invoice of its amount.
+    /// Ships and/or invoices the lines' qtyToShip / qtyToInvoice; a quantity to ship above what is
+    /// outstanding, or to invoice above what is shipped and not invoiced, refuses the whole posting.
+    /// What is invoiced is posted as one invoice of its amount less the prepayment not yet deducted.
     /// </summary>
     private JsonNode PostOrderLines(JsonObject q, bool ship, bool invoice) => Order(q, order =>
     {
         var no = ErpData.Text(order, "salesOrderNo");
-        decimal invoiced = 0;
+        var postings = new List<(JsonObject Line, decimal Ship, decimal Invoice)>();
         foreach (var posted in q["lines"] as JsonArray ?? [])
         {
             var p = (JsonObject)posted!;
             var line = Data.Set("posCustomerOrderLines").FirstOrDefault(l => ErpData.Text(l, "salesOrderNo") == no && ErpData.Number(l, "lineNo") == ErpData.Number(p, "lineNo"));
             if (line is null) continue;
-            var quantity = ErpData.Number(line, "quantity");
-            if (ship) line["qtyShipped"] = Math.Min(quantity, ErpData.Number(line, "qtyShipped") + ErpData.Number(p, "qtyToShip"));
-            if (invoice)
-            {
-                var before = ErpData.Number(line, "qtyInvoiced");
-                line["qtyInvoiced"] = Math.Min(ErpData.Number(line, "qtyShipped"), before + ErpData.Number(p, "qtyToInvoice"));
-                if (quantity > 0) invoiced += (ErpData.Number(line, "qtyInvoiced") - before) * ErpData.Number(line, "amountIncludingVAT") / quantity;
-            }
+            var toShip = ship ? ErpData.Number(p, "qtyToShip") : 0;
+            var toInvoice = invoice ? ErpData.Number(p, "qtyToInvoice") : 0;
+            var shipLeft = ErpData.Number(line, "quantity") - ErpData.Number(line, "qtyShipped");
+            var invoiceLeft = ErpData.Number(line, "qtyShipped") + toShip - ErpData.Number(line, "qtyInvoiced");
+            if (toShip > shipLeft) throw new ErpRefusal($"You cannot ship more than {shipLeft} units.");
+            if (toInvoice > invoiceLeft) throw new ErpRefusal($"You cannot invoice more than {invoiceLeft} units.");
+            postings.Add((line, toShip, toInvoice));
+        }
+        decimal invoiced = 0;
+        foreach (var (line, toShip, toInvoice) in postings)
+        {
+            line["qtyShipped"] = ErpData.Number(line, "qtyShipped") + toShip;
+            line["qtyInvoiced"] = ErpData.Number(line, "qtyInvoiced") + toInvoice;
+            if (ErpData.Number(line, "quantity") > 0) invoiced += toInvoice * ErpData.Number(line, "amountIncludingVAT") / ErpData.Number(line, "quantity");
             Data.Touch(line);
         }
         if (invoiced > 0)
         {
             invoiced = Math.Round(invoiced, 2);
-            Data.Insert("posCustomerOrderInvoices", new JsonObject
-            {
-                ["invoiceNo"] = Data.NextNo("posCustomerOrderInvoices", "invoiceNo", "SI"), ["salesOrderNo"] = no,
-                ["customerNo"] = ErpData.Text(order, "customerNo"), ["customerName"] = ErpData.Text(order, "customerName"),
-                ["storeId"] = ErpData.Text(order, "storeId"), ["postingDate"] = DateTime.UtcNow.ToString("yyyy-MM-dd"),
-                ["invoiceAmount"] = invoiced, ["amountRemaining"] = invoiced, ["isOpen"] = true, ["pendingPaymentAmount"] = 0,
-            });
+            var deduct = Math.Min(invoiced, ErpData.Number(order, "prepaymentAmountInvoiced") - ErpData.Number(order, "prepaymentAmountDeducted"));
+            order["prepaymentAmountDeducted"] = ErpData.Number(order, "prepaymentAmountDeducted") + deduct;
+            PostInvoice(order, invoiced - deduct, invoiced - deduct);
         }
         var lines = Data.Set("posCustomerOrderLines").Where(l => ErpData.Text(l, "salesOrderNo") == no).ToList();
         if (lines.Count > 0 && lines.All(l => ErpData.Number(l, "qtyInvoiced") >= ErpData.Number(l, "quantity"))) order["fulfillmentStatus"] = "Invoiced";
         else if (lines.Count > 0 && lines.All(l => ErpData.Number(l, "qtyShipped") >= ErpData.Number(l, "quantity"))) order["fulfillmentStatus"] = "Shipped";
     });
 
+    /// <summary>Posts an invoice of the order for <paramref name="amount"/>, of which <paramref name="remaining"/> is left to pay.</summary>
+    private void PostInvoice(JsonObject order, decimal amount, decimal remaining) => Data.Insert("posCustomerOrderInvoices", new JsonObject
+    {
+        ["invoiceNo"] = Data.NextNo("posCustomerOrderInvoices", "invoiceNo", "SI"), ["salesOrderNo"] = ErpData.Text(order, "salesOrderNo"),
+        ["customerNo"] = ErpData.Text(order, "customerNo"), ["customerName"] = ErpData.Text(order, "customerName"),
+        ["storeId"] = ErpData.Text(order, "storeId"), ["postingDate"] = DateTime.UtcNow.ToString("yyyy-MM-dd"),
+        ["invoiceAmount"] = amount, ["amountRemaining"] = remaining, ["isOpen"] = remaining > 0, ["pendingPaymentAmount"] = 0,
+    });
+
     /// <summary>
     /// An installment on an order or a payment on an invoice, stored with a payment id of its own;
     /// it lowers what is still due on the order (the answer carries the order's new amounts) or on
-    /// the invoice.
+    /// the invoice. An installment is posted as a prepayment invoice of the order, paid at once.
     /// </summary>
     private JsonNode OrderPayment(JsonObject q)
     {
@@ -430,6 +442,7 @@ public sealed partial class ErpServer
             order["balanceDue"] = ErpData.Number(order, "amountIncludingVAT") - ErpData.Number(order, "prepaymentAmountInvoiced");
             answer["prepaymentAmountInvoiced"] = order["prepaymentAmountInvoiced"]!.DeepClone();
             answer["balanceDue"] = order["balanceDue"]!.DeepClone();
+            PostInvoice(order, ErpData.Number(q, "amount"), 0);
             Data.Touch(order);
         }
         if (Data.Find("posCustomerOrderInvoices", "invoiceNo", ErpData.Text(q, "invoiceNo")) is { } invoice)

@@ -19,7 +19,7 @@ public class CustomerOrderTests
     });
 
     [Fact]
-    public async Task CustomerOrder_IsCreatedListedDetailedPaidPartShippedAndInvoiced_ItsInvoicePaid_AndAnotherCancelled()
+    public async Task CustomerOrder_IsCreatedListedDetailedPartShippedAndInvoiced_PaidOnItsInvoiceAndInstallment_OverShippingRefused_AndAnotherCancelled()
     {
         await using var till = await LiveTill.StartAsync();
         var bridge = till.Get<BraratiaBridge>();
@@ -41,32 +41,38 @@ public class CustomerOrderTests
         Assert.Equal("GRAZ", details.GetProperty("pickupLocation").GetString());
         var (bike, lamp) = (details.GetProperty("lines")[0].GetProperty("lineNo").GetInt32(), details.GetProperty("lines")[1].GetProperty("lineNo").GetInt32());
 
-        // An installment lands in the ERP; a payment above what is then due is refused with the till's own text.
-        Assert.Equal(324m, Json(await bridge.PostInstallmentAsync(no, 100m, paymentMethodCode: "CASH")).GetProperty("balanceDue").GetDecimal());
-        Assert.Equal(324m, till.Erp.Data.Rows("posCustomerOrderHeaders").Single()["balanceDue"]!.GetValue<decimal>());
-        Assert.Equal(string.Format(CultureInfo.InvariantCulture, OrderPaymentRules.OrderOverpaid, "500.00", "324.00", no),
-            Json(await bridge.RefuseOrderPaymentAsync("Installment", no, 500m)).GetProperty("error").GetString());
-
-        // The bike and one of the two lamps are shipped, then the bike is invoiced.
-        Assert.Equal("PARTIALLY SHIPPED", Json(await bridge.ShipOrderLinesAsync(no,
-            $$"""[{"lineNo":{{bike}},"qtyToShip":1},{"lineNo":{{lamp}},"qtyToShip":1}]""")).GetProperty("status").GetString());
-        Assert.Equal("PARTIALLY INVOICED", Json(await bridge.InvoiceOrderLinesAsync(no,
-            $$"""[{"lineNo":{{bike}},"qtyToInvoice":1}]""")).GetProperty("status").GetString());
-        Assert.Equal([(1m, 1m), (1m, 0m)], till.Erp.Data.Rows("posCustomerOrderLines")
-            .Select(l => (ErpData.Number(l, "qtyShipped"), ErpData.Number(l, "qtyInvoiced"))));
-
-        // The order opened again shows what is shipped and brings its invoice; part of that is paid, which lands in the ERP.
-        details = Json(await bridge.GetCustomerOrderDetailsAsync(no));
-        Assert.Equal("PARTIALLY INVOICED", details.GetProperty("status").GetString());
-        Assert.Equal([(1m, 1m), (2m, 1m)], details.GetProperty("lines").EnumerateArray()
-            .Select(l => (l.GetProperty("quantity").GetDecimal(), l.GetProperty("qtyShipped").GetDecimal())));
+        // One lamp is shipped and invoiced; its invoice is listed to pay straight away.
+        Assert.Equal("PARTIALLY SHIPPED", Json(await bridge.ShipOrderLinesAsync(no, $$"""[{"lineNo":{{lamp}},"qtyToShip":1}]""")).GetProperty("status").GetString());
+        Assert.Equal("PARTIALLY INVOICED", Json(await bridge.InvoiceOrderLinesAsync(no, $$"""[{"lineNo":{{lamp}},"qtyToInvoice":1}]""")).GetProperty("status").GetString());
         var invoice = Assert.Single(Json(await bridge.GetOpenInvoicesForOrderAsync(no)).EnumerateArray());
         var invoiceNo = invoice.GetProperty("invoiceNo").GetString();
-        Assert.Equal(379m, invoice.GetProperty("remaining").GetDecimal());
-        Json(await bridge.PayCustomerOrderInvoiceAsync(JsonSerializer.Serialize(new { invoiceNo, amount = 79m, paymentMethodCode = "CASH", storeId = "S1", staffId = 7 })));
-        Assert.Equal(300m, Assert.Single(till.Erp.Data.Rows("posCustomerOrderInvoices"))["amountRemaining"]!.GetValue<decimal>());
-        Assert.Equal([(no, 100m), (invoiceNo, 79m)], till.Erp.Data.Rows("posCustomerOrderPayments")
+        Assert.Equal(22.5m, invoice.GetProperty("remaining").GetDecimal());
+
+        // An installment and part of the invoice are paid, which lands in the ERP; the order opened again counts both,
+        // and a payment above what is then due is refused with the till's own text.
+        Assert.Equal(324m, Json(await bridge.PostInstallmentAsync(no, 100m, paymentMethodCode: "CASH")).GetProperty("balanceDue").GetDecimal());
+        Json(await bridge.PayCustomerOrderInvoiceAsync(JsonSerializer.Serialize(new { invoiceNo, amount = 10m, paymentMethodCode = "CASH", storeId = "S1", staffId = 7 })));
+        Assert.Equal([(no, 100m), (invoiceNo, 10m)], till.Erp.Data.Rows("posCustomerOrderPayments")
             .Select(p => ((string?)p["orderNo"] ?? (string?)p["invoiceNo"], p["amount"]!.GetValue<decimal>())));
+        details = Json(await bridge.GetCustomerOrderDetailsAsync(no));
+        Assert.Equal((110m, 314m), (details.GetProperty("paid").GetDecimal(), details.GetProperty("balance").GetDecimal()));
+        Assert.Equal(string.Format(CultureInfo.InvariantCulture, OrderPaymentRules.OrderOverpaid, "400.00", "314.00", no),
+            Json(await bridge.RefuseOrderPaymentAsync("Installment", no, 400m)).GetProperty("error").GetString());
+
+        // Five lamps when one is left to ship are refused with the ERP's text; the bike and that lamp are then shipped
+        // and invoiced, and what is left to pay on the order's invoices is what was not paid.
+        var refused = Json(await bridge.ShipOrderLinesAsync(no, $$"""[{"lineNo":{{lamp}},"qtyToShip":5}]"""));
+        Assert.Equal((false, "You cannot ship more than 1 units."), (refused.GetProperty("success").GetBoolean(), refused.GetProperty("message").GetString()));
+        Assert.Equal("PARTIALLY INVOICED", Json(await bridge.ShipOrderLinesAsync(no,
+            $$"""[{"lineNo":{{bike}},"qtyToShip":1},{"lineNo":{{lamp}},"qtyToShip":1}]""")).GetProperty("status").GetString());
+        Assert.Equal("INVOICED", Json(await bridge.InvoiceOrderLinesAsync(no,
+            $$"""[{"lineNo":{{bike}},"qtyToInvoice":1},{"lineNo":{{lamp}},"qtyToInvoice":1}]""")).GetProperty("status").GetString());
+        Assert.Equal([(1m, 1m), (2m, 2m)], till.Erp.Data.Rows("posCustomerOrderLines")
+            .Select(l => (ErpData.Number(l, "qtyShipped"), ErpData.Number(l, "qtyInvoiced"))));
+        details = Json(await bridge.GetCustomerOrderDetailsAsync(no));
+        Assert.Equal([(1m, 1m), (2m, 2m)], details.GetProperty("lines").EnumerateArray()
+            .Select(l => (l.GetProperty("quantity").GetDecimal(), l.GetProperty("qtyShipped").GetDecimal())));
+        Assert.Equal((314m, 314m), (details.GetProperty("balance").GetDecimal(), details.GetProperty("openBalance").GetDecimal()));
 
         var other = Json(await bridge.CreateCustomerOrderAsync(Order(new { itemNo = "1002", description = "Bell", quantity = 1m, unitPrice = 6.5m })))
             .GetProperty("salesOrderNo").GetString();
