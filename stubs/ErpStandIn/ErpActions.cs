@@ -393,8 +393,8 @@ public sealed partial class ErpServer
             var toInvoice = invoice ? ErpData.Number(p, "qtyToInvoice") : 0;
             var shipLeft = ErpData.Number(line, "quantity") - ErpData.Number(line, "qtyShipped");
             var invoiceLeft = ErpData.Number(line, "qtyShipped") + toShip - ErpData.Number(line, "qtyInvoiced");
-            if (toShip > shipLeft) throw new ErpRefusal($"You cannot ship more than {shipLeft} units.");
-            if (toInvoice > invoiceLeft) throw new ErpRefusal($"You cannot invoice more than {invoiceLeft} units.");
+            if (toShip > shipLeft) throw new ErpRefusal($"Line {ErpData.Number(line, "lineNo")}: only {shipLeft} left to ship.");
+            if (toInvoice > invoiceLeft) throw new ErpRefusal($"Line {ErpData.Number(line, "lineNo")}: only {invoiceLeft} shipped and not invoiced.");
             postings.Add((line, toShip, toInvoice));
         }
         decimal invoiced = 0;

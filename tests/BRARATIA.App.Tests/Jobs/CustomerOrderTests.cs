@@ -62,7 +62,7 @@ public class CustomerOrderTests
         // Five lamps when one is left to ship are refused with the ERP's text; the bike and that lamp are then shipped
         // and invoiced, and what is left to pay on the order's invoices is what was not paid.
         var refused = Json(await bridge.ShipOrderLinesAsync(no, $$"""[{"lineNo":{{lamp}},"qtyToShip":5}]"""));
-        Assert.Equal((false, "You cannot ship more than 1 units."), (refused.GetProperty("success").GetBoolean(), refused.GetProperty("message").GetString()));
+        Assert.Equal((false, $"Line {lamp}: only 1 left to ship."), (refused.GetProperty("success").GetBoolean(), refused.GetProperty("message").GetString()));
         Assert.Equal("PARTIALLY INVOICED", Json(await bridge.ShipOrderLinesAsync(no,
             $$"""[{"lineNo":{{bike}},"qtyToShip":1},{"lineNo":{{lamp}},"qtyToShip":1}]""")).GetProperty("status").GetString());
         Assert.Equal("INVOICED", Json(await bridge.InvoiceOrderLinesAsync(no,
