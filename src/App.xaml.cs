@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows;
 using BRARATIA.App.Configuration;
 using BRARATIA.App.Data;
@@ -226,15 +227,15 @@ public partial class App : Application
     }
 
     /// <summary>
-    /// async void, so WPF does not wait past the first await. The guard and slot disposals and the
-    /// log flush happen only after StopAsync completes. If StopAsync throws, those later steps are
+    /// Synchronous, so WPF waits for the host to stop before the process ends. The guard and slot
+    /// disposals and the log flush happen only after StopAsync completes. If StopAsync throws, those later steps are
     /// skipped.
     /// </summary>
-    protected override async void OnExit(ExitEventArgs e)
+    protected override void OnExit(ExitEventArgs e)
     {
         if (_host is not null)
         {
-            await _host.StopAsync();
+            Task.Run(() => _host.StopAsync()).GetAwaiter().GetResult();
             _host.Dispose();
         }
         // Non-null only if startup failed between Acquire and the hand-off into the slot.
