@@ -130,15 +130,6 @@ namespace BRARATIA.App.Data.Migrations
                 name: "ShiftReconciliationLines");
 
             migrationBuilder.DropTable(
-                name: "StoreFulfillmentLocations");
-
-            migrationBuilder.DropTable(
-                name: "TransferOrderLines");
-
-            migrationBuilder.DropTable(
-                name: "TransferOrders");
-
-            migrationBuilder.DropTable(
                 name: "ShiftReconciliations");
 
             migrationBuilder.DropColumn(
