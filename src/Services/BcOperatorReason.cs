@@ -112,13 +112,19 @@ public static class BcOperatorReason
     /// <summary>
     /// The single decision on whether Business Central gave the call a verdict.
     /// </summary>
-    public static bool IsVerdict<T>(BcApiResult<T> result) => result.Success;
+    public static bool IsVerdict<T>(BcApiResult<T> result) => result.Success || IsHttpVerdict(result);
 
     /// <summary>
     /// True when the refusal is an HTTP 400.
     /// </summary>
     public static bool IsHttpVerdict<T>(BcApiResult<T> result) =>
         result.StatusCode is 400;
+
+    /// <summary>
+    /// BC's own sentence when the refusal is an HTTP 400 that carries one; otherwise null.
+    /// </summary>
+    public static string? HttpVerdictReason<T>(BcApiResult<T> result) =>
+        IsHttpVerdict(result) && HttpVerdictText(result.ErrorMessage) is { Length: > 0 } text ? text : null;
 
     /// <summary>
     /// The plain sentence carried by a BC-verdict refusal, taken from the response text

@@ -150,7 +150,8 @@ public class CashDropPushService : ICashDropPushService
             }
             // A refusal without a reason is logged and shown with fixed text, so the operator
             // never sees a blank message.
-            var reason = string.IsNullOrWhiteSpace(result.Data?.Reason) ? UnknownReason : result.Data!.Reason!;
+            var reason = BcOperatorReason.HttpVerdictReason(result)
+                ?? (string.IsNullOrWhiteSpace(result.Data?.Reason) ? UnknownReason : result.Data!.Reason!);
             _logger.LogWarning("Cash Drop push refused for {Id}: {Reason}", entry.Id, reason);
 
             // A BC configuration rejection is recorded as a failed attempt

@@ -142,13 +142,14 @@ public class DrawerEntryPushService : IDrawerEntryPushService
             {
                 _logger.LogWarning("Drawer entry push undelivered for {Id} ({Type}): HTTP {Status} {Detail}",
                     entry.Id, entry.DocumentType, result.StatusCode, result.ErrorMessage);
-                // No BC verdict (transport or HTTP failure) is non-retryable here but flagged as a
-                // failed attempt, and the cashier sees the access text.
+                // No BC verdict (transport failure or an HTTP error other than 400) is non-retryable
+                // here but flagged as a failed attempt, and the cashier sees the access text.
                 return new DrawerEntryPushOutcome(false, false, BcOperatorReason.AccessText(result), true);
             }
 
             // A verdict without a reason still gives the cashier something to read.
-            var reason = string.IsNullOrWhiteSpace(result.Data?.Reason) ? UnknownReason : result.Data.Reason!;
+            var reason = BcOperatorReason.HttpVerdictReason(result)
+                ?? (string.IsNullOrWhiteSpace(result.Data?.Reason) ? UnknownReason : result.Data.Reason!);
             _logger.LogWarning("Drawer entry push refused for {Id} ({Type}): {Reason}", entry.Id, entry.DocumentType, reason);
             return new DrawerEntryPushOutcome(false, false, reason, false);
         }

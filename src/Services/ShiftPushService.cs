@@ -173,9 +173,10 @@ public class ShiftPushService : IShiftPushService
                     BcOperatorReason.For(result, BcOperatorReason.Unavailable(BcOperatorReason.ShiftSubject(transition))));
             }
 
-            // Falls back to the status text, then a fixed message, so the operator always sees a
-            // reason.
-            var reason = result.Data?.Reason ?? result.Data?.Status ?? UnknownReason;
+            // An HTTP 400 gives BC's own sentence; otherwise falls back to the status text, then a
+            // fixed message, so the operator always sees a reason.
+            var reason = BcOperatorReason.HttpVerdictReason(result)
+                ?? result.Data?.Reason ?? result.Data?.Status ?? UnknownReason;
 
             _logger.LogWarning(
                 "Shift-transition push rejected for {BcShiftCode} ({Transition}): status={Status} reason={Reason}",

@@ -66,7 +66,8 @@ public class SuspendPushService : ISuspendPushService
             return new PushSuspendOutcome(false, null, false, BcOperatorReason.AccessText(result), true);
         }
 
-        var reason = string.IsNullOrWhiteSpace(result.Data?.Reason) ? UnknownReason : result.Data!.Reason;
+        var reason = BcOperatorReason.HttpVerdictReason(result)
+            ?? (string.IsNullOrWhiteSpace(result.Data?.Reason) ? UnknownReason : result.Data!.Reason);
         _logger.LogWarning("Suspend push refused for {SuspendId}: {Reason}", suspendedSale.SuspendId, reason);
         return new PushSuspendOutcome(false, null, false, reason, false);
     }
