@@ -272,13 +272,9 @@ public partial class BraratiaBridge
 
             // An outgoing transfer whose lines are fully shipped is hidden from the shipping store.
             var candidateNos = candidateOrders.Select(o => o.No).ToList();
-            // One representative line per distinct item, variant and unit of measure.
-            var allLines = (await db.TransferOrderLines
-                    .Where(l => candidateNos.Contains(l.DocumentNo))
-                    .ToListAsync())
-                .GroupBy(l => new { l.DocumentNo, l.ItemNo, l.VariantCode, l.UnitOfMeasureCode })
-                .Select(g => g.OrderBy(l => l.LineNo).First())
-                .ToList();
+            var allLines = await db.TransferOrderLines
+                .Where(l => candidateNos.Contains(l.DocumentNo))
+                .ToListAsync();
             // The dictionary is case-insensitive, so a lookup by order number still matches when
             // the line's document number differs from the order's number only in case.
             var fullyShippedByDoc = allLines
