@@ -278,10 +278,11 @@ public static class CustomerOrderPending
             // split order can share its number with the projected order.
             var saved = db.CustomerOrderHeaders.Local
                 .FirstOrDefault(h => h.SalesOrderNo == orderNo && !ReferenceEquals(h, row));
-            // Falls back to the database only when no tracked header matches; the query still sees
-            // the row being resolved unless it was tracked under another number.
-            saved ??= await db.CustomerOrderHeaders
-                .FirstOrDefaultAsync(h => h.SalesOrderNo == orderNo, ct);
+            // Falls back to the database only when no tracked header matches; the row being
+            // resolved is excluded here as well.
+            saved ??= (await db.CustomerOrderHeaders
+                .Where(h => h.SalesOrderNo == orderNo).ToListAsync(ct))
+                .FirstOrDefault(h => !ReferenceEquals(h, row));
             // Without a Posted status and without a projected order row, nothing shows the order
             // system has taken the receipt, so the local row stays.
             if (!posted && saved is null)
