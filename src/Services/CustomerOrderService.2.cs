@@ -80,6 +80,7 @@ public partial class CustomerOrderService : ICustomerOrderService
                 payment.IsSynced = true;
                 payment.SyncError = null;
                 sent++;
+                await _db.SaveChangesAsync(CancellationToken.None);
                 await TrackOrderPaymentAsync(res.Data, payment.PaymentKind, documentNo, payment.Amount, ct);
             }
             else
@@ -315,6 +316,9 @@ public partial class CustomerOrderService : ICustomerOrderService
         string? shortStock = null;
         // Tells the catch block whether there is a local record to undo.
         var applied = false;
+        var posted = false;
+        var msg = recordedMessage;
+        var salesOrderNo = orderNo;
         try
         {
             var offline = await RefuseUnsyncedOrderAsync(orderNo, ct);
@@ -384,8 +388,7 @@ public partial class CustomerOrderService : ICustomerOrderService
                 return JsonSerializer.Serialize(new { success = false, message = friendly }, JsonOptions);
             }
 
-            var msg = recordedMessage;
-            var salesOrderNo = orderNo;
+            posted = true;
             try
             {
                 // A body that fails to parse keeps the default message and order number; the
@@ -419,7 +422,7 @@ public partial class CustomerOrderService : ICustomerOrderService
         }
         catch (Exception ex)
         {
-            if (applied)
+            if (applied && !posted)
             {
                 // Uses CancellationToken.None so a cancelled request still reverses the local
                 // stock.
@@ -438,6 +441,12 @@ public partial class CustomerOrderService : ICustomerOrderService
                 }
             }
             _logger.LogError(ex, "{Action} for order {OrderNo} exception", action, orderNo);
+            if (posted)
+            {
+                return JsonSerializer.Serialize(
+                    new { success = true, salesOrderNo, status = (string?)null, offline = true, message = msg },
+                    JsonOptions);
+            }
             return JsonSerializer.Serialize(new { success = false, message = ex.Message }, JsonOptions);
         }
     }
