@@ -214,6 +214,8 @@ public class CustomerPushService : ICustomerPushService
         {
             // BC assigned the real No. Re-key the record
             // under the assigned No, and carry reference rows across.
+            // Both saves share one transaction, so a failed second save leaves the temp row in place.
+            await using var transaction = await _db.Database.BeginTransactionAsync(ct);
             var stale = await _db.Customers.FindAsync([oldNo], ct);
             if (stale is not null) _db.Customers.Remove(stale);
             // No is the primary key, so the old row must be deleted and saved before a row with
@@ -250,9 +252,12 @@ public class CustomerPushService : ICustomerPushService
                 address.CustomerNo = newNo;
 
             await _db.SaveChangesAsync(ct);
+            await transaction.CommitAsync(ct);
         }
         else
         {
+            var trackedRow = await _db.Customers.FindAsync([oldNo], ct);
+            if (trackedRow is not null) trackedRow.PendingOperation = null;
             customer.PendingOperation = null;
             await _db.SaveChangesAsync(ct);
         }
