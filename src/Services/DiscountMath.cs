@@ -80,7 +80,7 @@ public static class DiscountMath
 
     /// <summary>
     /// Splits a positive currency total across the unlocked lines in proportion to their
-    /// weights, rounding each share to cents; the line with the largest weight takes the
+    /// weights, flooring each share to whole cents; the line with the largest weight takes the
     /// remainder so the allocations sum back to the rounded total.
     /// </summary>
     public static double[] ApportionToLargest(double total, IReadOnlyList<(double Weight, bool Locked)> lines)
@@ -113,7 +113,7 @@ public static class DiscountMath
         {
             if (lines[i].Locked || i == largest)
                 continue;
-            allocations[i] = RoundToCents(roundedTotal * Math.Max(lines[i].Weight, 0d) / weightSum);
+            allocations[i] = Math.Floor(Math.Round(roundedTotal * 100d) * Math.Max(lines[i].Weight, 0d) / weightSum) / 100d;
             assigned += allocations[i];
         }
         // The largest line absorbs all rounding drift, so the shares sum exactly to roundedTotal:
