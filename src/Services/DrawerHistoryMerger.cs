@@ -68,7 +68,7 @@ public static class DrawerHistoryMerger
                 // A till row counts as a match when it is in the same shift and is a sale or
                 // return whose description is the built text, the transaction number, the receipt
                 // number, or any text containing the document number.
-                var alreadyOnLedger = result.Any(e =>
+                var alreadyOnLedger = localEntries.Any(e =>
                     e.ShiftNo == tx.ShiftId &&
                     IsSaleOrReturn(e.DocumentType) &&
                     (e.Description == desc || e.Description == tx.No || e.Description == tx.ReceiptNo ||
