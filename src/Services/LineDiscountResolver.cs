@@ -113,9 +113,9 @@ public class LineDiscountResolver : ILineDiscountResolver
         {
             // Calendar-date comparison.
             var s = (d.Startdate ?? DateTime.MinValue).Date;
-            // A missing end date becomes MinValue, so a Standard offer with no end date is never
+            // A missing end date becomes MaxValue, so a Standard offer with no end date stays
             // active.
-            var e = (d.Enddate ?? DateTime.MinValue).Date;
+            var e = (d.Enddate ?? DateTime.MaxValue).Date;
             return s <= today && e >= today;
         }
         if (d.DateValidationType == "Advanced")
@@ -139,7 +139,7 @@ public class LineDiscountResolver : ILineDiscountResolver
             // window.
             if (!ok) return false;
             var s = (d.StartingDate ?? DateTime.MinValue).Date;
-            var e = (d.ExpirationDate ?? DateTime.MinValue).Date;
+            var e = (d.ExpirationDate ?? DateTime.MaxValue).Date;
             if (!(s <= today && e >= today)) return false;
             return TimeWindowOk(vp, now.TimeOfDay);
         }
@@ -230,7 +230,8 @@ public class LineDiscountResolver : ILineDiscountResolver
                     if (qty < (decimal)disc.MinimumQuantity) return true; // eligible but zero amount
                     // Absolute-amount qty discount, converted to a % of the
                     // price of the minimum quantity.
-                    pct = Math.Round((decimal)disc.DiscountValue / (unitPrice * (decimal)disc.MinimumQuantity) * 100m, 2, MidpointRounding.AwayFromZero);
+                    var minQtyBase = unitPrice * (decimal)disc.MinimumQuantity;
+                    pct = minQtyBase == 0m ? 0m : Math.Round((decimal)disc.DiscountValue / minQtyBase * 100m, 2, MidpointRounding.AwayFromZero);
                     amount = (decimal)disc.DiscountValue;
                     return true;
                 }
@@ -256,9 +257,8 @@ public class LineDiscountResolver : ILineDiscountResolver
                 }
                 else if (tier.CalculationType == "Amount Off")
                 {
-                    // Example: 10 off a line of 80 gives 12.50%. A line total of 0 with a tier at
-                    // Amount ≤ 0 throws DivideByZeroException.
-                    pct = Math.Round((tier.DiscountValue / lineBase) * 100m, 2, MidpointRounding.AwayFromZero);
+                    // Example: 10 off a line of 80 gives 12.50%. A line total of 0 gives 0%.
+                    pct = lineBase == 0m ? 0m : Math.Round((tier.DiscountValue / lineBase) * 100m, 2, MidpointRounding.AwayFromZero);
                     amount = tier.DiscountValue;
                 }
                 // A tier with any other calculation type matches with zero values.
