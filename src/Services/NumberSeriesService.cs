@@ -97,7 +97,7 @@ public class NumberSeriesService : INumberSeriesService
     private async Task<long> ReconcileLastValueAsync(NumberCounter? counter, NumberCounterType type, string deviceId, string prefix, CancellationToken ct)
     {
         if (counter is null)
-            return await SeedLastValueAsync(type, deviceId, ct);
+            return await SeedLastValueAsync(type, deviceId, ct, prefix);
 
         // A changed prefix means the old range is no longer valid; restart from the DB maximum.
         var maxForType = await SeedLastValueAsync(type, deviceId, ct, prefix);
@@ -211,7 +211,7 @@ public class NumberSeriesService : INumberSeriesService
         long max = 0;
         foreach (var number in numbers)
         {
-            var trailing = TrailingSequence(number);
+            var trailing = TrailingSequence(!string.IsNullOrWhiteSpace(prefixFilter) ? number[prefixFilter.Length..] : number);
             if (trailing > max) max = trailing;
         }
         return max;
