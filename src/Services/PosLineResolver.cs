@@ -107,7 +107,7 @@ public class PosLineResolver : IPosLineResolver
                         (string.IsNullOrEmpty(x.Status) || x.Status == "Active" || x.Status == "Active_x0020_") &&
                         ((string.IsNullOrEmpty(variantToken) || variantToken == NoVariant)
                             ? (string.IsNullOrEmpty(x.VariantCode) || x.VariantCode == NoVariant)
-                            : x.VariantCode == variantToken) &&
+                            : (x.VariantCode == variantToken || string.IsNullOrEmpty(x.VariantCode) || x.VariantCode == NoVariant)) &&
                         x.MinimumQuantity <= qty &&
                         (x.StartingDate == null || x.StartingDate == DateTime.MinValue || x.StartingDate <= today) &&
                         (x.EndingDate == null || x.EndingDate == DateTime.MinValue || x.EndingDate >= today))
