@@ -59,9 +59,9 @@ public sealed class ReceiptStatusWatchService : BackgroundService
                 string companyId = await settings.GetAsync("bc.selectedCompanyId") ?? string.Empty;
                 await ReceiptStatusWatch.CheckAsync(db, api, _bus, companyId, stoppingToken);
             }
-            catch (OperationCanceledException)
+            catch (OperationCanceledException) when (stoppingToken.IsCancellationRequested)
             {
-                // Only cancellation leaves the loop; every other exception is logged and the next
+                // Only stopping-token cancellation leaves the loop; every other exception is logged and the next
                 // interval runs.
                 break;
             }
