@@ -48,6 +48,7 @@ public class ShipToSyncDrainService : BackgroundService
             _ = DrainAsync(stoppingToken);
         }
 
+        TimeSpan? lastDelay = null;
         while (!stoppingToken.IsCancellationRequested)
         {
             TimeSpan delay;
@@ -55,6 +56,7 @@ public class ShipToSyncDrainService : BackgroundService
             {
                 delay = await CurrentIntervalAsync(stoppingToken);
                 await Task.Delay(delay, stoppingToken);
+                lastDelay = delay;
             }
             catch (OperationCanceledException)
             {
@@ -62,10 +64,17 @@ public class ShipToSyncDrainService : BackgroundService
             }
             catch (Exception ex)
             {
-                _logger.LogWarning(ex, "Ship-to drain could not read the poll interval; retrying on reconnect.");
-                // Any failure reading the interval ends the polling loop for good; after that only
-                // connectivity transitions trigger drains.
-                return;
+                // A failure reading the interval keeps polling on the last known cadence, or on the
+                // bootstrap one when none has been read yet.
+                _logger.LogWarning(ex, "Ship-to drain could not read the poll interval; using the previous interval.");
+                try
+                {
+                    await Task.Delay(lastDelay ?? ControlPlaneSyncService.BootstrapPollInterval, stoppingToken);
+                }
+                catch (OperationCanceledException)
+                {
+                    return;
+                }
             }
 
             if (_connectivity.IsOnline)

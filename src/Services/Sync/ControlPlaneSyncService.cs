@@ -14,7 +14,7 @@ namespace BRARATIA.App.Services.Sync;
 public sealed class ControlPlaneSyncService : IControlPlaneSyncService
 {
     /// <summary>The poll interval used until a probe has cached BC's own cadence.</summary>
-    private static readonly TimeSpan BootstrapPollInterval = TimeSpan.FromSeconds(60);
+    internal static readonly TimeSpan BootstrapPollInterval = TimeSpan.FromSeconds(60);
 
     // The session record's closed set of values.
     private const string OnCompleteCadence = "OnComplete";
