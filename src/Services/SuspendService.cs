@@ -146,21 +146,10 @@ namespace BRARATIA.App.Services
             }
 
             // Transaction discount
-            var linesTotalInclTax = lines.Sum(l =>
-            {
-                // Despite the variable's name, this sum is excl. tax: base quantity times price,
-                // less the line discount, with no tax added. A transaction percentage is therefore
-                // taken from the net-of-tax total and then subtracted from a total that includes
-                // tax.
-                var qty = l.Quantity * l.QtyPerUom;
-                var excl = qty * (l.UomPriceBasis ?? l.UnitPriceExclTax);
-                var disc = l.LineDiscountPct > 0 ? excl * (l.LineDiscountPct / 100m) : l.LineDiscountAmount;
-                return excl - disc;
-            });
             // As with lines, a percentage wins over a fixed amount. For example, a 10% discount on
             // 100.00 gives 10.00.
             var txDiscount = request.TransactionDiscountPct > 0
-                ? linesTotalInclTax * (request.TransactionDiscountPct / 100m)
+                ? totalAmountInclTax * (request.TransactionDiscountPct / 100m)
                 : request.TransactionDiscountAmount;
 
             // The total can go below zero if the fixed transaction discount is larger than the
@@ -395,7 +384,7 @@ namespace BRARATIA.App.Services
 
                     // Only show remote suspends created today
                     if (createdUtc.AddHours(24) <= nowUtc ||
-                        createdUtc.Date < nowUtc.Date ||             // Created yesterday or earlier (UTC)
+                        createdUtc < todayLocalStartUtc ||           // Created before today's local start
                         createdUtc.ToLocalTime().Date < DateTime.Today) // Created yesterday or earlier (local time)
                         continue;
 
@@ -900,7 +889,7 @@ namespace BRARATIA.App.Services
                     // The date filter matches GetStoreSuspendsAsync, but this method never deletes
                     // local rows that are missing remotely. It only adds rows.
                     if (createdUtc.AddHours(24) <= nowUtc ||
-                        createdUtc.Date < nowUtc.Date ||             // Created yesterday or earlier (UTC)
+                        createdUtc < todayLocalStartUtc ||           // Created before today's local start
                         createdUtc.ToLocalTime().Date < DateTime.Today) // Created yesterday or earlier (local time)
                         continue;
 
