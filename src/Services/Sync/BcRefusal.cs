@@ -44,7 +44,9 @@ public static class BcRefusal
         try
         {
             using var doc = JsonDocument.Parse(body);
-            if (doc.RootElement.TryGetProperty("error", out var error) &&
+            if (doc.RootElement.ValueKind == JsonValueKind.Object &&
+                doc.RootElement.TryGetProperty("error", out var error) &&
+                error.ValueKind == JsonValueKind.Object &&
                 error.TryGetProperty("message", out var message) &&
                 message.ValueKind == JsonValueKind.String)
             {
