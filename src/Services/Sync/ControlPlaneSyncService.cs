@@ -185,7 +185,9 @@ public sealed class ControlPlaneSyncService : IControlPlaneSyncService
             {
                 // Only schedules that actually put lines into this run get their clock reset. A
                 // due schedule whose jobs had no enabled entities keeps its old time.
-                if (planned.Any(p => string.Equals(p.JobCode, schedule.Code, StringComparison.OrdinalIgnoreCase)))
+                if (planned.Any(p => plan.Jobs.Any(j =>
+                        string.Equals(j.ScheduleCode, schedule.Code, StringComparison.OrdinalIgnoreCase) &&
+                        string.Equals(j.Code, p.JobCode, StringComparison.OrdinalIgnoreCase))))
                 {
                     _lastRunBySchedule[schedule.Code] = DateTime.UtcNow;
                 }
