@@ -147,10 +147,22 @@ public abstract class PullSyncerBase<TDto, TEntity> : IInitialDownloadTracking, 
             catch (HttpRequestException ex) when (IsFilterRejection(ex, extraFilter))
             {
                 logger.LogWarning("Delta pull '{Entity}': BC rejected the filter '{Filter}'; retrying unfiltered", EntityName, extraFilter);
-                // With scopeUsed null, the empty scope is stored at the end, so the next run sees
-                // a scope change and restarts from the beginning.
+                // With scopeUsed null, the empty scope is stored at the end. The next run then sees a
+                // scope change, but when BC rejects the filter again it lands here and carries on
+                // from the cursor and resume link of the unfiltered run before it.
                 scopeUsed = null;
-                page = await api.GetDeltaAsync<TDto>(ctx.CompanyId, ApiEntitySet, cursor, ctx.BatchSize, null, ct);
+                midDrain = settings is not null && string.IsNullOrEmpty(priorScope) ? await settings.GetAsync(resumeLinkKey) : null;
+                if (!string.IsNullOrEmpty(midDrain))
+                {
+                    drainStarted = PullCursor.Parse(await settings!.GetAsync(resumeStartKey)) ?? drainStarted;
+                    maxSeen = PullCursor.Parse(await settings!.GetAsync(resumeMaxKey));
+                    page = await api.GetDeltaNextAsync<TDto>(midDrain, ctx.BatchSize, ct);
+                }
+                else
+                {
+                    if (settings is not null && string.IsNullOrEmpty(priorScope)) cursor = state.LastCursor;
+                    page = await api.GetDeltaAsync<TDto>(ctx.CompanyId, ApiEntitySet, cursor, ctx.BatchSize, null, ct);
+                }
             }
             }
 
