@@ -263,9 +263,10 @@ public class ReturnWindowBackfillSyncer : IStoreScopedSyncer, IEntitySyncer, ILo
 
                 // Presence, not a pending/posted state check: matched by
                 // SystemId, BC receipt number, receipt number or transaction number.
+                var bcNo = BcNumberOf(dto);
                 if (!await db.RetailTransactions.AnyAsync(
                         t => t.SystemId == dto.SystemId
-                            || (!string.IsNullOrEmpty(t.BcReceiptNo) && t.BcReceiptNo == dto.ReceiptNo)
+                            || (!string.IsNullOrEmpty(t.BcReceiptNo) && t.BcReceiptNo == bcNo)
                             || (!string.IsNullOrEmpty(t.ReceiptNo) && t.ReceiptNo == dto.ReceiptNo)
                             || t.No == dto.No,
                         ct)
