@@ -108,6 +108,12 @@ internal static class TillReadinessMessages
         => "Store " + store +
            " has no payment method with Default Function Cash. Set one on Store Payment Methods in Business Central.";
 
+    /// <summary>
+    /// This takes no arguments because the till may not be bound to any POS device yet.
+    /// </summary>
+    public static string DeviceNotConfigured()
+        => "This till isn't bound to a POS device, or its POS device hasn't been received from Business Central. Check the device on POS Devices in Business Central, then choose Check again.";
+
     public static string DeviceHasNoStore(string device)
         => "POS device " + device +
            " has no store. Set its store on POS Devices in Business Central.";

@@ -135,6 +135,8 @@ public sealed class TillReadinessService : ITillReadinessService
     {
         if (device == null)
         {
+            blocking.Add(new ReadinessItem("DeviceNotConfigured", TillReadinessMessages.DeviceNotConfigured()));
+
             return null;
         }
 
