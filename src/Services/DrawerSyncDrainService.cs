@@ -50,7 +50,7 @@ public class DrawerSyncDrainService : BackgroundService
         if (_connectivity.IsOnline)
             _ = DrainAsync(stoppingToken);
 
-        var interval = await CurrentIntervalAsync(stoppingToken);
+        var interval = await CurrentIntervalAsync(ControlPlaneSyncService.BootstrapPollInterval, stoppingToken);
         _logger.LogInformation("Drawer drain timer started; retrying queued entries every {Seconds}s per BC.",
             interval.TotalSeconds);
 
@@ -65,7 +65,7 @@ public class DrawerSyncDrainService : BackgroundService
                 await DrainAsync(stoppingToken);
 
             // Re-read after every pass so a BC-driven change applies on the next cycle.
-            var next = await CurrentIntervalAsync(stoppingToken);
+            var next = await CurrentIntervalAsync(interval, stoppingToken);
             if (next != interval)
             {
                 _logger.LogInformation("Drawer drain interval changed by BC: {Old}s -> {New}s.",
@@ -75,12 +75,21 @@ public class DrawerSyncDrainService : BackgroundService
         }
     }
 
-    private async Task<TimeSpan> CurrentIntervalAsync(CancellationToken ct)
+    private async Task<TimeSpan> CurrentIntervalAsync(TimeSpan fallback, CancellationToken ct)
     {
-        // Transient scope to read the singleton control plane's BC-delivered value.
-        using var scope = _scopeFactory.CreateScope();
-        // A fresh scope per read keeps scoped dependencies from living as long as this singleton.
-        return await scope.ServiceProvider.GetRequiredService<IControlPlaneSyncService>().GetPollIntervalAsync(ct);
+        try
+        {
+            // Transient scope to read the singleton control plane's BC-delivered value.
+            using var scope = _scopeFactory.CreateScope();
+            // A fresh scope per read keeps scoped dependencies from living as long as this singleton.
+            return await scope.ServiceProvider.GetRequiredService<IControlPlaneSyncService>().GetPollIntervalAsync(ct);
+        }
+        catch (Exception ex) when (ex is not OperationCanceledException)
+        {
+            // A failed read keeps the timer running on the interval it had.
+            _logger.LogWarning(ex, "Drawer drain could not read the poll interval; keeping {Seconds}s.", fallback.TotalSeconds);
+            return fallback;
+        }
     }
 
     private void OnConnectivityChanged(BcConnectionStatus status)
