@@ -1,6 +1,8 @@
 using System.Text.Json;
+using System.Text.Json.Nodes;
 using BRARATIA.App.Data;
 using BRARATIA.App.Services;
+using BRARATIA.App.Services.Sync;
 using BRARATIA.App.Tests.Documents;
 using BRARATIA.App.Tests.Live;
 using BRARATIA.App.Tests.Support;
@@ -95,5 +97,27 @@ public class DrawerTests
             ((string?)row["clientKey"], (string?)row["documentType"], row["amount"]!.GetValue<decimal>(), (string?)row["shiftNo"]));
         await till.App.InScopeAsync(async sp =>
             Assert.True((await sp.GetRequiredService<BraratiaDbContext>().LocalDrawerEntries.SingleAsync()).SyncedToBC));
+    }
+
+    [Fact]
+    public async Task A_shift_restored_from_the_erp_counts_every_cash_leg_of_its_sales_in_the_expected_cash()
+    {
+        await using var till = await LiveTill.StartAsync(firstDownload: false);
+        var erp = till.Erp.Data;
+        erp.Insert("syncJobEntities", new JsonObject { ["jobCode"] = "MASTER", ["endpoint"] = "posShifts", ["sequence"] = 90, ["enabled"] = true });
+        erp.Insert("posShifts", new JsonObject { ["shiftNo"] = "SH000009", ["storeCode"] = "S1", ["deviceId"] = "T1", ["staffId"] = 7, ["status"] = "Open", ["openedAt"] = DateTime.UtcNow.AddHours(-1).ToString("O") });
+        // A shift lost in a reset comes back through the shift download, its sale (paid in two cash
+        // legs) through the sales export, which the stand-in serves once the set exists.
+        erp.Set("posSalesExport");
+        erp.Insert("posRetailTransactions", (JsonObject)JsonNode.Parse($$"""
+            {"no": "T1-T0009", "receiptNo": "T1-R0009", "documentType": "Sale", "storeId": "S1", "shiftId": "SH000009", "deviceId": "T1",
+             "postingDate": "{{DateTime.UtcNow:yyyy-MM-dd}}", "postingTime": "10:00:00", "posStatus": "Paid", "amountInclTax": 30,
+             "payments": [{"lineNo": 1, "paymentMethodCode": "CASH", "amountApplied": 10}, {"lineNo": 2, "paymentMethodCode": "CASH", "amountApplied": 20}]}
+            """)!);
+
+        await till.Get<IInitialSyncService>().RunAsync();
+
+        var x = await till.App.InScopeAsync(sp => sp.GetRequiredService<IXReportService>().BuildAsync("SH000009"));
+        Assert.Equal(30m, x.ExpectedCash);
     }
 }
