@@ -46,6 +46,24 @@ public class PosJobTests
     }
 
     [Fact]
+    public async Task SalesNumbered_RightAfterADeviceCodeEndingInDigits_FollowOnByOne()
+    {
+        await using var app = await TestApp.StartAsync();
+        // No separator between the device code DEV01 and the sequence.
+        await app.InScopeAsync(async sp =>
+        {
+            var db = sp.GetRequiredService<BraratiaDbContext>();
+            (await db.Stores.SingleAsync(s => s.Id == Store)).TillTransactionNoFormat = "T{DEVICE}";
+            await db.SaveChangesAsync();
+        });
+
+        var first = await app.InScopeAsync(sp => SellAsync(sp, "SH1", 1m));
+        var second = await app.InScopeAsync(sp => SellAsync(sp, "SH1", 1m));
+
+        Assert.Equal(("TDEV0100001", "TDEV0100002"), (first.TransactionNo, second.TransactionNo));
+    }
+
+    [Fact]
     public async Task SuspendedSale_IsListed_AndExpiresPastItsExpiry()
     {
         await using var app = await TestApp.StartAsync();
