@@ -1,8 +1,12 @@
 using System.Globalization;
 using System.Text.Json;
+using System.Text.Json.Nodes;
+using BRARATIA.App.Data;
 using BRARATIA.App.Services;
 using BRARATIA.App.Tests.Live;
 using ErpStandIn;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
 namespace BRARATIA.App.Tests.Jobs;
@@ -78,5 +82,32 @@ public class CustomerOrderTests
             .GetProperty("salesOrderNo").GetString();
         Json(await bridge.CancelCustomerOrderAsync(other!));
         Assert.Equal("Cancelled", (string?)till.Erp.Data.Rows("posCustomerOrderHeaders").Single(h => (string?)h["salesOrderNo"] == other)["fulfillmentStatus"]);
+    }
+
+    [Fact]
+    public async Task CustomerOrderSale_TheErpKeepsTheTillsNumber_StaysOnTheTillAfterTheSync()
+    {
+        await using var till = await LiveTill.StartAsync();
+        var (no, receiptNo) = await till.App.InScopeAsync(async sp =>
+        {
+            var shift = await sp.GetRequiredService<IShiftService>().OpenShiftAsync(7, "S1", 100m, printStartingReceipt: false);
+            var sale = await sp.GetRequiredService<ISaleCompletionService>().CompleteSaleAsync(new CompleteSaleRequest(
+                7, "S1", shift.ShiftId, LiveTill.DeviceId,
+                [new CompleteSaleLineDto("1001", "Bicycle lamp", "PCS", 1m, 18.75m, 0m, 0m, null, null, 20m)],
+                [new CompleteSalePaymentDto("CASH", 22.5m, 22.5m, 0m)],
+                0m, 0m, null, null, CustomerNo: "C00010", CustomerName: "Lena Gruber", DrawerId: "D1", IsCustomerOrder: true));
+            var tx = await sp.GetRequiredService<BraratiaDbContext>().RetailTransactions.SingleAsync(t => t.No == sale.TransactionNo);
+            await sp.GetRequiredService<ITransactionPushService>().TryPushAsync(tx);
+            return (tx.No, tx.BcReceiptNo);
+        });
+        // The ERP makes the order from the receipt under the till's own number.
+        till.Erp.Data.Insert("posCustomerOrderHeaders", new JsonObject
+        {
+            ["salesOrderNo"] = no, ["posReceiptNo"] = receiptNo, ["storeId"] = "S1", ["customerNo"] = "C00010", ["fulfillmentStatus"] = "Open",
+        });
+
+        Assert.True(Json(await till.Get<BraratiaBridge>().SyncCustomerOrdersFromBcAsync("S1")).GetProperty("success").GetBoolean());
+        await till.App.InScopeAsync(async sp => Assert.Equal("OPEN",
+            (await sp.GetRequiredService<BraratiaDbContext>().CustomerOrderHeaders.SingleOrDefaultAsync(h => h.SalesOrderNo == no))?.FulfillmentStatus));
     }
 }
