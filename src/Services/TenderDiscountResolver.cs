@@ -105,10 +105,10 @@ public sealed class TenderDiscountResolver : ITenderDiscountResolver
     {
         if (d.DateValidationType == "Standard")
         {
-            // A missing start or end date falls back to the minimum date, so a missing end date
-            // makes the discount never active.
+            // A missing start date falls back to the minimum date and a missing end date to the
+            // maximum, so a discount with no end date stays active.
             var s = (d.Startdate ?? DateTime.MinValue).Date;
-            var e = (d.Enddate   ?? DateTime.MinValue).Date;
+            var e = (d.Enddate   ?? DateTime.MaxValue).Date;
             return s <= today && e >= today;
         }
 
@@ -145,7 +145,7 @@ public sealed class TenderDiscountResolver : ITenderDiscountResolver
         // Period-based discounts also need StartingDate and ExpirationDate to span today, and the
         // Standard dates are not used.
         var s2 = (d.StartingDate   ?? DateTime.MinValue).Date;
-        var e2 = (d.ExpirationDate ?? DateTime.MinValue).Date;
+        var e2 = (d.ExpirationDate ?? DateTime.MaxValue).Date;
         return s2 <= today && e2 >= today;
     }
 
