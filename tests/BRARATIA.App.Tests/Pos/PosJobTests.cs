@@ -64,6 +64,23 @@ public class PosJobTests
     }
 
     [Fact]
+    public async Task StoreFundedTenderDiscount_OfTwoCentsOverFourEqualLines_GivesNoLineANegativeShare()
+    {
+        await using var app = await TestApp.StartAsync();
+        var line = new CompleteSaleLineDto("SNK-001", "Lays Classic Salted", "PCS", 1m, 100m, 0m, 0m, null, null, 0m);
+
+        var sale = await app.InScopeAsync(sp => sp.GetRequiredService<ISaleCompletionService>().CompleteSaleAsync(new CompleteSaleRequest(
+            Staff, Store, "SH1", "DEV01", [line, line, line, line],
+            [new CompleteSalePaymentDto("CARD", 399.98m, 399.98m, 0m, TenderDiscount: 0.02m, StoreFundedDiscount: 0.02m)],
+            0m, 0m, null, null, DrawerId: "BWP")));
+
+        Assert.True(sale.Success, sale.ErrorReason);
+        var amounts = await app.InScopeAsync(sp => sp.GetRequiredService<BraratiaDbContext>().RetailTransactionLines
+            .Where(l => l.TransactionNo == sale.TransactionNo).OrderBy(l => l.LineNo).Select(l => l.LineAmountInclTax).ToListAsync());
+        Assert.Equal([99.98m, 100m, 100m, 100m], amounts);
+    }
+
+    [Fact]
     public async Task SuspendedSale_IsListed_AndExpiresPastItsExpiry()
     {
         await using var app = await TestApp.StartAsync();
