@@ -81,6 +81,22 @@ public class PosJobTests
     }
 
     [Fact]
+    public async Task VariantLine_TakesItsItemsAllCustomersPrice_NotTheItemCardPrice()
+    {
+        await using var app = await TestApp.StartAsync();
+
+        var line = await app.InScopeAsync(async sp =>
+        {
+            var db = sp.GetRequiredService<BraratiaDbContext>();
+            db.Prices.Add(new Price { PriceListCode = "RETAIL", LineNo = 10000, PriceType = "Sale", AssetType = "Item", AssetNo = "HSL-005", SourceType = "All Customers", UnitPrice = 650m, Status = "Active" });
+            await db.SaveChangesAsync();
+            return await sp.GetRequiredService<IPosLineResolver>().ResolveAsync("HSL-005", "500G", Store, null, 1m);
+        });
+
+        Assert.Equal(650m, line.UnitPriceExclTax);
+    }
+
+    [Fact]
     public async Task SuspendedSale_IsListed_AndExpiresPastItsExpiry()
     {
         await using var app = await TestApp.StartAsync();
