@@ -97,6 +97,31 @@ public class PosJobTests
     }
 
     [Fact]
+    public async Task LineAndTenderDiscounts_WithNoEndDate_Apply()
+    {
+        await using var app = await TestApp.StartAsync();
+
+        var (lineDiscount, tenderDiscount) = await app.InScopeAsync(async sp =>
+        {
+            var db = sp.GetRequiredService<BraratiaDbContext>();
+            var since = DateTime.Today.AddDays(-7);
+            db.PriceGroupStores.Add(new PriceGroupStore { PriceGroup = "ALL", StoreId = Store });
+            db.PriceGroupDiscounts.AddRange(new PriceGroupDiscount { PriceGroup = "ALL", DiscountName = "LINE10" },
+                new PriceGroupDiscount { PriceGroup = "ALL", DiscountName = "CASH5" });
+            db.Discounts.AddRange(
+                new Discount { Name = "LINE10", Discount2Type = "Simple Discount", Status = "Enabled", DateValidationType = "Standard", Startdate = since, PercentageOff = 10m },
+                new Discount { Name = "CASH5", Discount2Type = "Channel Tender Discount", Status = "Enabled", DateValidationType = "Standard", Startdate = since, Percentageooff = 5m, PaymentMethod = "CASH" });
+            db.DiscountLinesparts.Add(new DiscountLinespart { Discount2Type = "Simple Discount", DiscountName = "LINE10", Itemno = "SNK-001", Code = "NA", LineType = "Included" });
+            await db.SaveChangesAsync();
+            return (await sp.GetRequiredService<ILineDiscountResolver>().ResolveAsync("SNK-001", null, 1m, 100m, Store),
+                await sp.GetRequiredService<ITenderDiscountResolver>().ResolveAsync(Store, "CASH", 100m));
+        });
+
+        Assert.Equal((10m, 10m), (lineDiscount.Pct, lineDiscount.Amount));
+        Assert.Equal(5m, tenderDiscount.Amount);
+    }
+
+    [Fact]
     public async Task SuspendedSale_IsListed_AndExpiresPastItsExpiry()
     {
         await using var app = await TestApp.StartAsync();
