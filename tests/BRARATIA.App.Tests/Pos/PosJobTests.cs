@@ -152,6 +152,20 @@ public class PosJobTests
     }
 
     [Fact]
+    public async Task SuspendedSale_TakesAPercentTransactionDiscountFromTheTotalInclTax()
+    {
+        await using var app = await TestApp.StartAsync();
+
+        var suspended = await app.InScopeAsync(sp => sp.GetRequiredService<ISuspendService>().SuspendAsync(new SuspendRequest(
+            Staff, Store, "DEV01", null, null, 10m, 0m, "BULK_PURCHASE", null,
+            [new SuspendLineDto("SNK-001", "Lays Classic Salted", "PCS", 1m, 100m, 17m, 0m, 0m, null, null)])));
+
+        Assert.True(suspended.Success, suspended.ErrorReason);
+        var stored = await app.InScopeAsync(sp => sp.GetRequiredService<BraratiaDbContext>().SuspendedSales.SingleAsync());
+        Assert.Equal((11.70m, 105.30m), (stored.TransactionDiscountAmount, stored.AmountInclTax));
+    }
+
+    [Fact]
     public async Task ReturnOfPartOfASale_RefundsItsShare_AndLeavesTheRestReturnable()
     {
         await using var app = await TestApp.StartAsync();
