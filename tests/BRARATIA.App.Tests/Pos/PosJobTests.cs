@@ -46,6 +46,82 @@ public class PosJobTests
     }
 
     [Fact]
+    public async Task SalesNumbered_RightAfterADeviceCodeEndingInDigits_FollowOnByOne()
+    {
+        await using var app = await TestApp.StartAsync();
+        // No separator between the device code DEV01 and the sequence.
+        await app.InScopeAsync(async sp =>
+        {
+            var db = sp.GetRequiredService<BraratiaDbContext>();
+            (await db.Stores.SingleAsync(s => s.Id == Store)).TillTransactionNoFormat = "T{DEVICE}";
+            await db.SaveChangesAsync();
+        });
+
+        var first = await app.InScopeAsync(sp => SellAsync(sp, "SH1", 1m));
+        var second = await app.InScopeAsync(sp => SellAsync(sp, "SH1", 1m));
+
+        Assert.Equal(("TDEV0100001", "TDEV0100002"), (first.TransactionNo, second.TransactionNo));
+    }
+
+    [Fact]
+    public async Task StoreFundedTenderDiscount_OfTwoCentsOverFourEqualLines_GivesNoLineANegativeShare()
+    {
+        await using var app = await TestApp.StartAsync();
+        var line = new CompleteSaleLineDto("SNK-001", "Lays Classic Salted", "PCS", 1m, 100m, 0m, 0m, null, null, 0m);
+
+        var sale = await app.InScopeAsync(sp => sp.GetRequiredService<ISaleCompletionService>().CompleteSaleAsync(new CompleteSaleRequest(
+            Staff, Store, "SH1", "DEV01", [line, line, line, line],
+            [new CompleteSalePaymentDto("CARD", 399.98m, 399.98m, 0m, TenderDiscount: 0.02m, StoreFundedDiscount: 0.02m)],
+            0m, 0m, null, null, DrawerId: "BWP")));
+
+        Assert.True(sale.Success, sale.ErrorReason);
+        var amounts = await app.InScopeAsync(sp => sp.GetRequiredService<BraratiaDbContext>().RetailTransactionLines
+            .Where(l => l.TransactionNo == sale.TransactionNo).OrderBy(l => l.LineNo).Select(l => l.LineAmountInclTax).ToListAsync());
+        Assert.Equal([99.98m, 100m, 100m, 100m], amounts);
+    }
+
+    [Fact]
+    public async Task VariantLine_TakesItsItemsAllCustomersPrice_NotTheItemCardPrice()
+    {
+        await using var app = await TestApp.StartAsync();
+
+        var line = await app.InScopeAsync(async sp =>
+        {
+            var db = sp.GetRequiredService<BraratiaDbContext>();
+            db.Prices.Add(new Price { PriceListCode = "RETAIL", LineNo = 10000, PriceType = "Sale", AssetType = "Item", AssetNo = "HSL-005", SourceType = "All Customers", UnitPrice = 650m, Status = "Active" });
+            await db.SaveChangesAsync();
+            return await sp.GetRequiredService<IPosLineResolver>().ResolveAsync("HSL-005", "500G", Store, null, 1m);
+        });
+
+        Assert.Equal(650m, line.UnitPriceExclTax);
+    }
+
+    [Fact]
+    public async Task LineAndTenderDiscounts_WithNoEndDate_Apply()
+    {
+        await using var app = await TestApp.StartAsync();
+
+        var (lineDiscount, tenderDiscount) = await app.InScopeAsync(async sp =>
+        {
+            var db = sp.GetRequiredService<BraratiaDbContext>();
+            var since = DateTime.Today.AddDays(-7);
+            db.PriceGroupStores.Add(new PriceGroupStore { PriceGroup = "ALL", StoreId = Store });
+            db.PriceGroupDiscounts.AddRange(new PriceGroupDiscount { PriceGroup = "ALL", DiscountName = "LINE10" },
+                new PriceGroupDiscount { PriceGroup = "ALL", DiscountName = "CASH5" });
+            db.Discounts.AddRange(
+                new Discount { Name = "LINE10", Discount2Type = "Simple Discount", Status = "Enabled", DateValidationType = "Standard", Startdate = since, PercentageOff = 10m },
+                new Discount { Name = "CASH5", Discount2Type = "Channel Tender Discount", Status = "Enabled", DateValidationType = "Standard", Startdate = since, Percentageooff = 5m, PaymentMethod = "CASH" });
+            db.DiscountLinesparts.Add(new DiscountLinespart { Discount2Type = "Simple Discount", DiscountName = "LINE10", Itemno = "SNK-001", Code = "NA", LineType = "Included" });
+            await db.SaveChangesAsync();
+            return (await sp.GetRequiredService<ILineDiscountResolver>().ResolveAsync("SNK-001", null, 1m, 100m, Store),
+                await sp.GetRequiredService<ITenderDiscountResolver>().ResolveAsync(Store, "CASH", 100m));
+        });
+
+        Assert.Equal((10m, 10m), (lineDiscount.Pct, lineDiscount.Amount));
+        Assert.Equal(5m, tenderDiscount.Amount);
+    }
+
+    [Fact]
     public async Task SuspendedSale_IsListed_AndExpiresPastItsExpiry()
     {
         await using var app = await TestApp.StartAsync();
@@ -73,6 +149,20 @@ public class PosJobTests
             Assert.Equal(SuspendStatus.Expired, (await sp.GetRequiredService<BraratiaDbContext>().SuspendedSales.SingleAsync()).Status);
             Assert.Empty((await sp.GetRequiredService<ISuspendService>().GetStoreSuspendsAsync(Store)).Suspends);
         });
+    }
+
+    [Fact]
+    public async Task SuspendedSale_TakesAPercentTransactionDiscountFromTheTotalInclTax()
+    {
+        await using var app = await TestApp.StartAsync();
+
+        var suspended = await app.InScopeAsync(sp => sp.GetRequiredService<ISuspendService>().SuspendAsync(new SuspendRequest(
+            Staff, Store, "DEV01", null, null, 10m, 0m, "BULK_PURCHASE", null,
+            [new SuspendLineDto("SNK-001", "Lays Classic Salted", "PCS", 1m, 100m, 17m, 0m, 0m, null, null)])));
+
+        Assert.True(suspended.Success, suspended.ErrorReason);
+        var stored = await app.InScopeAsync(sp => sp.GetRequiredService<BraratiaDbContext>().SuspendedSales.SingleAsync());
+        Assert.Equal((11.70m, 105.30m), (stored.TransactionDiscountAmount, stored.AmountInclTax));
     }
 
     [Fact]
