@@ -1,8 +1,0 @@
-using Microsoft.EntityFrameworkCore.Migrations;
-
-namespace BRARATIA.App.Data.Migrations
-{
-    public partial class AddLicenceToken : Migration
-    {
-    }
-}
