@@ -25,7 +25,7 @@ public class OperatorAuthService : IOperatorAuthService
         if (staff is null)
             return await RefuseAsync(staffId, LoginFailureReason.NotFound);
 
-        if (staff.Status != 0)
+        if (staff.Status != StaffStatus.Active)
             return await RefuseAsync(staffId, LoginFailureReason.Blocked);
 
         if (staff.Password != password)

@@ -87,7 +87,7 @@ public class OperatorListingService : IOperatorListingService
     private async Task<IReadOnlyList<OperatorListItem>> ActiveStaffAsync(
         string? storeId, string? signedInEmail, CancellationToken ct)
     {
-        var staffQuery = _db.Staff.Where(s => s.Status == 0);
+        var staffQuery = _db.Staff.Where(s => s.Status == StaffStatus.Active);
         if (storeId is not null)
             staffQuery = staffQuery.Where(s => s.Store == storeId);
 

@@ -11,7 +11,6 @@ public sealed class TillReadinessService : ITillReadinessService
 
     private const string GuestMarker = "#EXT#";
     private const int FailedStatus = 2;
-    private const int ActiveStatus = 0;
 
     private readonly BraratiaDbContext _db;
     private readonly IConfigService _config;
@@ -291,7 +290,7 @@ public sealed class TillReadinessService : ITillReadinessService
 
             bool usable = true;
 
-            if (s.Status != ActiveStatus)
+            if (s.Status != StaffStatus.Active)
             {
                 perLink.Add(new ReadinessItem("LinkedStaffBlocked",
                     TillReadinessMessages.LinkedStaffBlocked(s.Name, s.Id, link.UserId)));
@@ -335,7 +334,7 @@ public sealed class TillReadinessService : ITillReadinessService
     {
         bool anyone = await _db.Staff
             .AsNoTracking()
-            .AnyAsync(s => s.Store == store.Id && s.Status == ActiveStatus && s.Password != string.Empty, ct);
+            .AnyAsync(s => s.Store == store.Id && s.Status == StaffStatus.Active && s.Password != string.Empty, ct);
 
         if (!anyone)
         {
