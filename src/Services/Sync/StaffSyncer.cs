@@ -34,7 +34,7 @@ public sealed class StaffSyncer : PullSyncerBase<StaffDto, Staff>, IRequiredForS
     {
         e.Name = dto.Name ?? string.Empty;
         e.Password = dto.Password ?? string.Empty;
-        e.Status = !dto.Status ? 1 : 0;  // entity field is 1 = active
+        e.Status = !dto.Status ? 1 : 0;  // entity field is 0 = active
         e.Store = dto.Store ?? string.Empty;
         e.SalesProfile = dto.SalesProfile ?? string.Empty;
         e.Drawer = dto.Drawer ?? string.Empty;
