@@ -1,6 +1,7 @@
 using System.Text.RegularExpressions;
 using BRARATIA.App.Data;
 using BRARATIA.App.Data.Entities;
+using BRARATIA.App.Services.Sync;
 using Microsoft.EntityFrameworkCore;
 
 namespace BRARATIA.App.Services;
@@ -10,7 +11,6 @@ public sealed class TillReadinessService : ITillReadinessService
     private static readonly Regex WordBoundary = new("(?<=[a-z0-9])(?=[A-Z])", RegexOptions.Compiled);
 
     private const string GuestMarker = "#EXT#";
-    private const int FailedStatus = 2;
 
     private readonly BraratiaDbContext _db;
     private readonly IConfigService _config;
@@ -168,7 +168,7 @@ public sealed class TillReadinessService : ITillReadinessService
         // reason is not reported here.
         var failed = await _db.SyncStates
             .AsNoTracking()
-            .Where(s => s.Status == FailedStatus && s.BcRefusal != null && s.BcRefusal != string.Empty)
+            .Where(s => s.Status == SyncStatus.Failed && s.BcRefusal != null && s.BcRefusal != string.Empty)
             .OrderBy(s => s.EntityName)
             .Select(s => new { s.EntityName, s.BcRefusal })
             .ToListAsync(ct);
