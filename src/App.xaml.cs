@@ -20,7 +20,7 @@ public partial class App : Application
 {
     private IHost? _host;
 
-    // Multi-instance scoping (plan 04b): this instance's guard (first-instance owner, or held until
+    // Multi-instance scoping: this instance's guard (first-instance owner, or held until
     // the environment-probe duplicate check clears) and its claimed environment slot. Both are
     // released on shutdown. Null under unit tests, which never run OnStartup.
     private SingleInstanceGuard? _singleInstanceGuard;
@@ -58,7 +58,7 @@ public partial class App : Application
         var envKey = Path.GetFileName(appRoot);
 
         // Gate FIRST (before any lock): if another instance already holds this environment, hand off to
-        // it (focus) and exit — never prompt for the operator's password (plan 04b §Single-instance).
+        // it (focus) and exit — never prompt for the operator's password.
         _singleInstanceGuard = SingleInstanceGuard.Acquire(envKey);
         // A second instance must not take the database or logging locks, so it returns before
         // MigrateLegacyLayoutAsync or the log configuration runs. Shutdown() here leaves exit code
@@ -89,7 +89,7 @@ public partial class App : Application
         // DatabaseBootstrapper below.
         var dbFactory = new EnvironmentDbContextFactory(dbPath);
 
-        // Multi-instance scoping (plan 04b): second line of defence correlating each open data file
+        // Multi-instance scoping: second line of defence correlating each open data file
         // with this instance's claimed environment slot. Acquired immediately so the bootstrap and
         // everything after it run with the slot already claimed.
         var instanceSlot = new EnvironmentInstanceSlot(_singleInstanceGuard!, envKey);
@@ -110,8 +110,8 @@ public partial class App : Application
             })
             .Build();
 
-        // Bootstrap before host start so the first request sees a current schema
-        // (plan 03): detect on-disk schema vs migrations; back up + migrate if behind.
+        // Bootstrap before host start so the first request sees a current schema:
+        // detect on-disk schema vs migrations; back up + migrate if behind.
         var bootstrapper = new DatabaseBootstrapper(
             dbPath, dbFactory.ActiveOptions,
             _host.Services.GetRequiredService<ILoggerFactory>().CreateLogger<DatabaseBootstrapper>(),
@@ -166,7 +166,7 @@ public partial class App : Application
         }
 
         // Startup hygiene: prove MSAL can silent-refresh (operator just logs in), then make sure this
-        // device's `Devices` identity row exists (plan 04 H1) — a no-op once cached and approved.
+        // device's `Devices` identity row exists — a no-op once cached and approved.
         if (!configService.IsDevMode)
         {
             var silentAuth = await _host.Services.GetRequiredService<IBcAuthService>().TrySilentSignInAsync();

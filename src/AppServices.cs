@@ -30,7 +30,7 @@ public static class AppServices
         services.AddSingleton<IEnvironmentLogging, AppLogging>();
         // The "active environment changed?" detector — polls the live environment signal
         // (LocalSettings + the config git branch) and raises EnvironmentChanged so the top
-        // shell can move the operator to the Environment Network page. Plan 04b §Network.
+        // shell can move the operator to the Environment Network page.
         services.AddSingleton<IEnvironmentSwitchService, EnvironmentSwitchService>();
         services.AddSingleton<IUiPreferencesStore, UiPreferencesStore>();
         services.AddScoped<IOperatorAuthService, OperatorAuthService>();
@@ -56,7 +56,7 @@ public static class AppServices
         services.AddScoped<IPosSettingsService, PosSettingsService>();
         services.AddScoped<IReasonService, ReasonService>();
         services.AddScoped<IStockAvailabilityService, StockAvailabilityService>();
-        // Synced settings the runtime holds in memory (04a §3) get a coherent
+        // Synced settings the runtime holds in memory get a coherent
         // post-sync refresh, hooked into each download syncer's fetch goodbye.
         services.AddScoped<IReconciliationSettingsRefresher, ReconciliationSettingsRefresher>();
         services.AddScoped<ISaleCompletionService, SaleCompletionService>();
@@ -165,15 +165,15 @@ public static class AppServices
         // the shell's Logout button, and every page Resolve one shared instance.
         services.AddSingleton<IUiMessageBus, UiMessageBus>();
 
-        // Operator + device identity (plan 04 Group H). Scoped: resolves the operator's BC SDP
+        // Operator + device identity. Scoped: resolves the operator's BC SDP
         // id as of now (carried on every uploaded row), resolves this device's Devices code from
-        // the OS hostname, and lists BC's PosUsers — each reads BRARATIA-owned data (H2 / GH4).
+        // the OS hostname, and lists BC's PosUsers — each reads BRARATIA-owned data.
         services.AddScoped<IUserIdentityResolver, UserIdentityResolver>();
         services.AddScoped<IDeviceResolutionService, DeviceResolutionService>();
         services.AddScoped<IOperatorListingService, OperatorListingService>();
-        // Startup till-readiness gate (shift opening to work — plan 08-open-shift-till-readiness).
+        // Startup till-readiness gate (shift opening to work).
         services.AddScoped<ITillReadinessService, TillReadinessService>();
-        // Group G3/G4: the open-shift manager-approve gate (POS_ALLOW_DIFFERENT_*) and the
+        // The open-shift manager-approve gate (POS_ALLOW_DIFFERENT_*) and the
         // shift-close gates (level + trading denominations).
         services.AddScoped<IManagerOverrideService, ManagerOverrideService>();
 

@@ -5,7 +5,7 @@ namespace BRARATIA.App.Services;
 
 /// <summary>
 /// BC refused the action itself — a permission or licence check failed by
-/// BCProApiHelper.VerifyPermission (#2747.15). Distinct from an infrastructure failure on the
+/// BCProApiHelper.VerifyPermission. Distinct from an infrastructure failure on the
 /// same types (offline, 5xx, token-cache error): this one carries a <see cref="ReferenceId"/>
 /// and a pinned message, so every surface renders it the same way instead of leaking the raw
 /// back-office text. A subclass of HttpRequestException so every existing catch site keeps
@@ -24,7 +24,7 @@ public sealed class BcAccessDeniedException : HttpRequestException
     public BcAccessDenialKind Kind { get; }
 }
 
-/// <summary>The 401/403 triage rules the BC-side calls follow (#2747.15).</summary>
+/// <summary>The 401/403 triage rules the BC-side calls follow.</summary>
 public static class BcAccessDenied
 {
     // Crockford-ish alphabet: no 0/O or 1/I — the reference is read over the phone.

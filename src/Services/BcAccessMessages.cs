@@ -1,7 +1,7 @@
 namespace BRARATIA.App.Services;
 
 /// <summary>
-/// The pinned, device-safe texts surfaces render for a refused action (#2747.15). Exactly two
+/// The pinned, device-safe texts surfaces render for a refused action. Exactly two
 /// texts — data minimization: no licence-module names, no plan/tier details, no extension
 /// identifier, no back-office URL.
 /// </summary>

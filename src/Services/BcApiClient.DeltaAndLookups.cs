@@ -279,7 +279,7 @@ public partial class BcApiClient : IBcApiClient
 
             // Signed in but the account can't use this API: no permission set, or the API
 
-            // service isn't registered for that company in BC (SOLRELIA-11). Must NOT fall
+            // service isn't registered for that company in BC. Must NOT fall
 
             // through to the generic HttpRequestException → Offline handler below — the BC
 

@@ -457,7 +457,7 @@ public partial class BcApiClient : IBcApiClient
         }
     }
 
-    // ---- Phase 4.1 — POS->BC reporting sync ----
+    // ---- POS->BC reporting sync ----
 
     public Task<BcApiResult<IReadOnlyList<BcSyncJobDto>>> GetSyncJobsAsync(
         string companyId, CancellationToken ct = default)

@@ -4,7 +4,7 @@ using BRARATIA.App.Data.Entities;
 namespace BRARATIA.App.Services;
 
 /// <summary>
-/// Phase 3 — qty actually shipped/invoiced (from fetchOrder) is split into what is already posted to
+/// Qty actually shipped/invoiced (from fetchOrder) is split into what is already posted to
 /// Sales (qtyShipped/qtyInvoiced) and what is still held in open System Sales Invoices (qtyShipPending/
 /// qtyInvoicePending). PENDING is not posted yet — do not add it to QtyToShip/QtyToInvoice remaining.
 /// </summary>

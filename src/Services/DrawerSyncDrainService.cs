@@ -12,7 +12,7 @@ namespace BRARATIA.App.Services;
 /// Queue+drain: when the back-office comes back online, retry every queued-but-unsynced drawer
 /// movement and every failed order — a timer covers the case where BC is up but we weren't
 /// notified, and the Online transition pokes it immediately. This is how a Cash Drop queued
-/// under the old per-operation model finally reaches BC once #2568.0 is live,
+/// under the old per-operation model finally reaches BC once multi-stage cash drops are live,
 /// and how an order that previously hit the row-lock wall retries once that leaf is fixed.
 ///
 /// The push services are idempotent (anything already stamped is a no-op), so overlapping runs
@@ -107,9 +107,8 @@ public class DrawerSyncDrainService : BackgroundService
                                           e.DocumentType == "Closing Amount"))
             .OrderBy(e => e.CreatedAt);
 
-    // _Stage= is dead since #2568.0 (multi-stage cash drops): REDUCE -> "Safe Drop", CLOSE ->
-    // "Bank Drop", never _Stage=REDUCE. Matching it left completed drops permanently un-synced
-    // (#2868.3).
+    // _Stage= is dead since multi-stage cash drops: REDUCE -> "Safe Drop", CLOSE ->
+    // "Bank Drop", never _Stage=REDUCE. Matching it left completed drops permanently un-synced.
     internal static IQueryable<LocalDrawerEntry> PendingDrops(BraratiaDbContext db) =>
         db.LocalDrawerEntries
             .Where(e => !e.SyncedToBC && e.UploadFailedAt == null
@@ -148,7 +147,7 @@ public class DrawerSyncDrainService : BackgroundService
                 _logger.LogInformation("Cash Drop drain processed {Count} unsynced entry(ies).", pendingDrops.Count);
 
             // A payment junction-push that hit the 20-minute cross-table lock wait stops trying
-            // and waits for this drain (#2868.4).
+            // and waits for this drain.
             var paymentsSent = await scope.ServiceProvider.GetRequiredService<ICustomerOrderService>().SendWaitingPaymentsAsync(ct);
             if (paymentsSent > 0)
                 _logger.LogInformation("Order payment drain sent {Count} payment(s) that were waiting for their shift.", paymentsSent);

@@ -57,7 +57,7 @@ namespace BRARATIA.App.Services
             string companyId, string storeId,
             System.Threading.CancellationToken ct = default);
 
-        // ─── Returns lookup (WK015+) ─────────────────────────────────────────
+        // ─── Returns lookup ─────────────────────────────────────────
 
         /// <summary>
         /// Lookup BC retail transaction headers whose receipt_Document_No
@@ -93,7 +93,7 @@ namespace BRARATIA.App.Services
             DateTime fromUtc, DateTime toUtc,
             System.Threading.CancellationToken ct = default);
 
-        // ─── Manager override (WK016) ────────────────────────────────────────
+        // ─── Manager override ────────────────────────────────────────
 
         /// <summary>
         /// Verify a Manager PIN for a Manager-Override operation. BC checks
@@ -305,13 +305,13 @@ namespace BRARATIA.App.Services
         /// <summary>
         /// GET ADMIN?operation=getDistributionSchedules. Read-only list of BC·PoS Distribution
         /// Schedule rows for the device's company, ordered by priority asc. The caller
-        /// caches the result; runtime consumption (per-item pick) ships in SP-26.
+        /// caches the result; runtime consumption (per-item pick) ships later.
         /// </summary>
         Task<BcApiResult<IReadOnlyList<BcDistributionScheduleDto>>> GetDistributionSchedulesAsync(
             string companyId, System.Threading.CancellationToken ct = default);
 
         /// <summary>
-        /// GET ADMIN?operation=checkPosAccess. Drives the §13 Step 6 decommissioned-device
+        /// GET ADMIN?operation=checkPosAccess. Drives the decommissioned-device
         /// gate: true keeps running, false hard-locks. The actual role check is server-side;
         /// this just probes.
         /// </summary>

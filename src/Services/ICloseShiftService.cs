@@ -1,7 +1,7 @@
 namespace BRARATIA.App.Services
 {
     /// <summary>
-    /// Closes the operator's active shift atomically (BE023):
+    /// Closes the operator's active shift atomically:
     ///   1. Captures cash count on TillCount (Category="ClockOut").
     ///   2. Flips Operator_Log IsOnClocking=false + stamps ClockOut_Time.
     ///   3. Flips Shift.State=Closed + stamps ClockOutUtc.

@@ -20,7 +20,7 @@ namespace BRARATIA.App.Services
         Task SaveAsync(BraratiaConfig config);
 
         /// <summary>
-        /// One-time legacy migration into the environment folder (DEV_BUILD_PLAN §20):
+        /// One-time legacy migration into the environment folder:
         /// Roaming store files + Roaming braratia.db + changelog.compact.json
         /// → %ProgramData%\BRARATIA\&lt;env&gt;\ (config.json stays in the shared root, where it is read).
         /// Per-file, skip-if-destination-exists, non-throwing; source files are left in place.

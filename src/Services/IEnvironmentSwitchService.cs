@@ -4,7 +4,7 @@ namespace BRARATIA.App.Services
 {
     /// <summary>
     /// Switches the running install between BC environments (e.g. live ↔ dev) — a switch-to-slot,
-    /// not switch-to-app (<c>DESIGN.md</c> §16 decision 3; <c>DEV_BUILD_PLAN.md</c> §22). Because
+    /// not switch-to-app (<c>DESIGN.md</c> §16 decision 3). Because
     /// the config, appsettings and POS data are all keyed by BC environment name, changing which
     /// environment the install points at already changes the config root, the store list, every
     /// BC API URL/tenant and the MSAL authority — so a switch re-points those rather than

@@ -13,7 +13,7 @@ namespace BRARATIA.App.Services
     {
         /// <summary>
         /// Active reasons for a purpose, visible at <paramref name="storeId"/>: every company line
-        /// (Store_ID empty — any store) plus that store's own lines (Resolution #2 — visibility, not an
+        /// (Store_ID empty — any store) plus that store's own lines (visibility, not an
         /// exception path). <paramref name="storeId"/> null/empty → company lines only. Ordered by
         /// Priority then Description. Company rows are tagged from the Valrodor-side pull at the upper
         /// bound, store rows after them — so a store line that shadows a company code of the same Reason

@@ -4,7 +4,7 @@ namespace BRARATIA.App.Services
     /// Attempt to push one Shift row to Business Central via POST ADMIN
     /// operation=openShift. Best-effort — network failures and
     /// BC-side rejections leave the row in its original queued state for
-    /// the next FlushQueuedAsync tick (DEV_BUILD_PLAN §16). Single-flight
+    /// the next FlushQueuedAsync tick. Single-flight
     /// per process is enforced inside the method.
     /// </summary>
     public interface IShiftPushService

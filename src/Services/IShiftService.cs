@@ -190,7 +190,7 @@ public interface ISuspendService
     Task<int> ExpireOldSuspendsAsync();
 
     /// <summary>
-    /// Cancels a suspend outright — the recall picker's destructive action (PS §7.9 / #131). Only
+    /// Cancels a suspend outright — the recall picker's destructive action (PS §7.9). Only
     /// while the suspend is still active: once resumed or expired the till never cancels. The
     /// undecremented-stock promise is kept by construction — suspend reserved no stock and stamped no
     /// document number, so cancelling frees nothing — the note goes with the suspend, and a small push
@@ -204,14 +204,14 @@ public interface ISuspendService
     Task DeleteAllActiveAsync(string storeId, int? staffId = null);
 
     /// <summary>
-    /// Every active suspend of the store as a POS.042 transport DTO (S449-04) — the zero-sale-line
+    /// Every active suspend of the store as a POS.042 transport DTO — the zero-sale-line
     /// shell rows the recall picker keeps in memory but must also reach the status-write surface, so
-    /// the count the delete-all dialog quotes is the count the action actually deletes (#130 / #131).
+    /// the count the delete-all dialog quotes is the count the action actually deletes.
     /// </summary>
     Task<List<SuspendedTransactionDto>> GetActiveTransactionsAsync(string storeId, int? staffId = null);
 
     /// <summary>
-    /// BC-faithful single-suspend delete (POS.042 Suspended Transaction page action "Delete", S449-04):
+    /// BC-faithful single-suspend delete (POS.042 Suspended Transaction page action "Delete"):
     /// hard-removes the suspend and its held rows locally first (an unmatched local sale upload is
     /// detached with it), then enqueues a small push candidate carrying the deleting marker, and records
     /// server-side tombstones that retire the shell's remaining lines before any line this install

@@ -22,7 +22,7 @@ public class ReconciliationLineInput
 /// Pulls the POS retail parameters (withdrawal cap, reconciliation-store flags) right before
 /// the close-shift reconciliation reference data is assembled, so the close handler reads
 /// fresh admin-controlled values — not whatever was pulled at startup or yesterday (BC
-/// controls the parameters; G12 variance rules come from BC config). Runs the small,
+/// controls the parameters; variance rules come from BC config). Runs the small,
 /// independent POS reference entities rather than the full catalog plan: only these two
 /// values feed the close handler, and they are safe to refresh concurrently with whatever
 /// is on screen.

@@ -1,6 +1,6 @@
 namespace BRARATIA.App.Services;
 
-/// <summary>FEAT-87: result of resolving tender (channel) discounts for one payment line.</summary>
+/// <summary>Result of resolving tender (channel) discounts for one payment line.</summary>
 public readonly record struct ResolvedTenderDiscount(
     decimal Amount,
     decimal Percentage,

@@ -6,7 +6,7 @@ using Microsoft.Extensions.Logging;
 namespace BRARATIA.App.Services;
 
 /// <summary>
-/// Resolves active tender discounts for one payment line by price group (FEAT-87).
+/// Resolves active tender discounts for one payment line by price group.
 /// </summary>
 public sealed class TenderDiscountResolver : ITenderDiscountResolver
 {

@@ -1,7 +1,7 @@
 namespace BRARATIA.App.Data.Entities;
 
 // ---------------------------------------------------------------------------
-// Phase 2 entities — BC OData sync pattern
+// Entities — BC OData sync pattern
 // Each entity maps to a BC Sales Order (CustomerOrder card).
 // ZALDAREX* fields mirror the custom BC fields added via AL extension.
 // ---------------------------------------------------------------------------
