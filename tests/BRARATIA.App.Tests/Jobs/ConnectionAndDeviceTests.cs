@@ -9,7 +9,7 @@ using Xunit;
 namespace BRARATIA.App.Tests.Jobs;
 
 /// <summary>
-/// The ERP connection (job 2) and the device setup (job 3), as the setup screen drives them through
+/// The ERP connection and the device setup, as the setup screen drives them through
 /// BraratiaBridge, on a Live till against the ERP stand-in with the sign-in stand-in signed in.
 /// </summary>
 public class ConnectionAndDeviceTests

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace BRARATIA.App.Tests.Jobs;
 
-/// <summary>Customer orders (job 11) through the bridge on a Live till against the ERP stand-in.</summary>
+/// <summary>Customer orders through the bridge on a Live till against the ERP stand-in.</summary>
 public class CustomerOrderTests
 {
     private static JsonElement Json(string reply) => JsonDocument.Parse(reply).RootElement;

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace BRARATIA.App.Tests.Jobs;
 
-/// <summary>Customers (job 10) through the bridge on a Live till against the ERP stand-in.</summary>
+/// <summary>Customers through the bridge on a Live till against the ERP stand-in.</summary>
 public class CustomerTests
 {
     private static JsonElement Json(string reply) => JsonDocument.Parse(reply).RootElement;

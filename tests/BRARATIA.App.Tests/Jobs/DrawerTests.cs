@@ -13,7 +13,7 @@ using Xunit;
 namespace BRARATIA.App.Tests.Jobs;
 
 /// <summary>
-/// Job 13's cash movements at the till through the bridge: add to drawer, remove from drawer and
+/// The cash movements at the till through the bridge: add to drawer, remove from drawer and
 /// the drops, each written, printed (DevSeed's profiles open slips as PDFs, which the folder device
 /// copies to its "opened" folder), shown in the drawer history and counted in the X report; and
 /// their refusals, in Dev and behind the licence in Live.

@@ -7,7 +7,7 @@ using Xunit;
 namespace BRARATIA.App.Tests.Jobs;
 
 /// <summary>
-/// Connecting a till to the ERP (job 2) as the setup page drives it through BraratiaBridge: connect
+/// Connecting a till to the ERP as the setup page drives it through BraratiaBridge: connect
 /// with a tenant, choose a company, Sync now, choose a device, Sync now; on a Live till against the
 /// ERP stand-in with the sign-in stand-in.
 /// </summary>

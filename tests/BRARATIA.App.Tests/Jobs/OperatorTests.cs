@@ -11,7 +11,7 @@ using Xunit;
 namespace BRARATIA.App.Tests.Jobs;
 
 /// <summary>
-/// Job 4 through the bridge: who may sign in on this till, the sign-in with its refusals, the sales
+/// Operators through the bridge: who may sign in on this till, the sign-in with its refusals, the sales
 /// persons, self-approval and the manager override (offline on the till's synced staff, online
 /// decided by the ERP stand-in).
 /// </summary>

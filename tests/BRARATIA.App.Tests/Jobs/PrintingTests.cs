@@ -12,8 +12,8 @@ using Xunit;
 namespace BRARATIA.App.Tests.Jobs;
 
 /// <summary>
-/// Job 16 through the bridge and the receipt printer on the folder print device: the printer
-/// choice and its test page, the synced receipt paper, the UI preferences; and job 8's push of a
+/// Printing through the bridge and the receipt printer on the folder print device: the printer
+/// choice and its test page, the synced receipt paper, the UI preferences; and the push of a
 /// suspended sale to the ERP stand-in.
 /// </summary>
 public class PrintingTests

@@ -12,7 +12,7 @@ using Xunit;
 namespace BRARATIA.App.Tests.Jobs;
 
 /// <summary>
-/// Jobs 7 to 9 through the bridge on a Dev till: a sale with its receipt and drawer row, suspend and
+/// Sales, suspends and returns through the bridge on a Dev till: a sale with its receipt and drawer row, suspend and
 /// recall, a return of part of a sale; the amounts the bridge reads; and, in Live mode, a return and
 /// a layaway uploaded to the ERP stand-in's ingest.
 /// </summary>
