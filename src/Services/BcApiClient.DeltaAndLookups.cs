@@ -602,7 +602,7 @@ public partial class BcApiClient : IBcApiClient
 
         // Bound actions here take one string parameter named ResponsePayload, so the real
         // arguments are serialized to JSON first and then sent as a string inside that wrapper.
-        var karming = JsonSerializer.Serialize(new { receiptNo }, JsonOptions);
+        var payload = JsonSerializer.Serialize(new { receiptNo }, JsonOptions);
 
 
 
@@ -614,7 +614,7 @@ public partial class BcApiClient : IBcApiClient
 
             {
 
-                Content = new StringContent(JsonSerializer.Serialize(new { ResponsePayload = karming }, JsonOptions), Encoding.UTF8, "application/json"),
+                Content = new StringContent(JsonSerializer.Serialize(new { ResponsePayload = payload }, JsonOptions), Encoding.UTF8, "application/json"),
 
             };
 
