@@ -71,12 +71,12 @@ public class SaleCompletionService : ISaleCompletionService
         }
 
         // ----- Derive financial totals from the lines itself, NOT from the request -----
-        var amuw = request.Lines.Count;
+        var lineCount = request.Lines.Count;
         // lineExp: each line's gross amount incl. tax. ownDiscIncl: the line's own
         // discount incl. tax. A voided line contributes zero to every subtotal.
-        var lineExp = new double[amuw];
-        var ownDiscIncl = new double[amuw];
-        for (var i = 0; i < amuw; i++)
+        var lineExp = new double[lineCount];
+        var ownDiscIncl = new double[lineCount];
+        for (var i = 0; i < lineCount; i++)
         {
             var ln = request.Lines[i];
             if (ln.Voided) { lineExp[i] = 0; ownDiscIncl[i] = 0; continue; }
@@ -91,7 +91,7 @@ public class SaleCompletionService : ISaleCompletionService
         }
 
         double subtotalExInclEx = 0;
-        for (var i = 0; i < amuw; i++) subtotalExInclEx += lineExp[i] - ownDiscIncl[i];
+        for (var i = 0; i < lineCount; i++) subtotalExInclEx += lineExp[i] - ownDiscIncl[i];
         subtotalExInclEx = DiscountMath.RoundToCents(subtotalExInclEx);
 
         var txnDiscAmount = DiscountMath.RoundToCents(request.TransactionDiscountPct > 0m
@@ -109,7 +109,7 @@ public class SaleCompletionService : ISaleCompletionService
 
         double amountExclTax = 0, lineDiscountTotal = 0, taxAmount = 0, grossInclTax = 0;
         var transactionLines = new List<RetailTransactionLine>();
-        for (var i = 0; i < amuw; i++)
+        for (var i = 0; i < lineCount; i++)
         {
             var ln = request.Lines[i];
             if (ln.Voided)
