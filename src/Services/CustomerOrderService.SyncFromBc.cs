@@ -65,7 +65,7 @@ public partial class CustomerOrderService : ICustomerOrderService
                     foreach (var item in doc.RootElement.EnumerateArray())
                     {
                         // Items without a salesOrderNo are ignored and not counted in the result.
-                        var orderNo = item.TryGetProperty("salesOrderNo", out var sbc) ? sbc.GetString() ?? "" : "";
+                        var orderNo = item.TryGetProperty("salesOrderNo", out var orderNoProp) ? orderNoProp.GetString() ?? "" : "";
                         if (string.IsNullOrEmpty(orderNo)) continue;
                         syncedOrderNos.Add(orderNo);
 
