@@ -910,9 +910,9 @@ public partial class BcApiClient : IBcApiClient
 
             var envelope = JsonSerializer.Deserialize<ODataActionResult>(body, JsonOptions);
 
-            var payload1 = envelope?.Value ?? body;
+            var json = envelope?.Value ?? body;
 
-            var result = JsonSerializer.Deserialize<ManagerOverrideVerification>(payload1, JsonOptions);
+            var result = JsonSerializer.Deserialize<ManagerOverrideVerification>(json, JsonOptions);
 
             // The JSON literal "null" deserializes to null. That is reported as a failure, so a
             // caller never gets Success with null Data.

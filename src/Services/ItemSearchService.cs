@@ -120,10 +120,10 @@ public class ItemSearchService : IItemSearchService
         // unknown barcode.
         if (row?.ItemNavigation == null) return null;
 
-        var storeId2 = !string.IsNullOrWhiteSpace(storeId)
+        var resolvedStoreId = !string.IsNullOrWhiteSpace(storeId)
             ? storeId
             : await ResolveStoreIdAsync();
-        var result = await BuildResultAsync(row.ItemNavigation, customerNo, storeId2);
+        var result = await BuildResultAsync(row.ItemNavigation, customerNo, resolvedStoreId);
         // Only a barcode tied to a variant sets VariantCode; otherwise the result keeps whatever
         // value ToResult gave it.
         return string.IsNullOrEmpty(row.VariantCode) ? result : result with { VariantCode = row.VariantCode };
