@@ -81,7 +81,7 @@ public partial class CustomerOrderService : ICustomerOrderService
                         // A staffId that is present but not a number is stored as 0. A missing
                         // staffId is stored as null.
                         header.StaffId = item.TryGetProperty("staffId", out var stid)
-                            ? (int?)(stid.ValueKind == JsonValueKind.Number ? stid.GetInt32() : 0)
+                            ? (stid.ValueKind == JsonValueKind.Number ? stid.GetInt32() : 0)
                             : null;
                         header.StaffName = item.TryGetProperty("staffName", out var sname) ? sname.GetString() ?? "" : "";
                         header.CustomerNo = item.TryGetProperty("customerNo", out var cno) ? cno.GetString() ?? "" : "";

@@ -227,19 +227,19 @@ public class LineDiscountResolver : ILineDiscountResolver
                 {
                     // Returns true with zero values, which still counts as a match in
                     // ResolveAsync.
-                    if (qty < (decimal)disc.MinimumQuantity) return true; // eligible but zero amount
+                    if (qty < disc.MinimumQuantity) return true; // eligible but zero amount
                     // Absolute-amount qty discount, converted to a % of the
                     // price of the minimum quantity.
-                    var minQtyBase = unitPrice * (decimal)disc.MinimumQuantity;
-                    pct = minQtyBase == 0m ? 0m : Math.Round((decimal)disc.DiscountValue / minQtyBase * 100m, 2, MidpointRounding.AwayFromZero);
-                    amount = (decimal)disc.DiscountValue;
+                    var minQtyBase = unitPrice * disc.MinimumQuantity;
+                    pct = minQtyBase == 0m ? 0m : Math.Round(disc.DiscountValue / minQtyBase * 100m, 2, MidpointRounding.AwayFromZero);
+                    amount = disc.DiscountValue;
                     return true;
                 }
                 if (disc.CalculationTypeQuantity == "Percentage off")
                 {
-                    if (qty < (decimal)disc.MinimumQuantity) return true; // eligible but zero amount
+                    if (qty < disc.MinimumQuantity) return true; // eligible but zero amount
                     // Flat % off the whole line.
-                    pct = (decimal)disc.DiscountValue;
+                    pct = disc.DiscountValue;
                     amount = lineBase * pct / 100m;
                     return true;
                 }

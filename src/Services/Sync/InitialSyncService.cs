@@ -223,7 +223,7 @@ public sealed class InitialSyncService : IInitialSyncService
 
         var syncerByEntity = _syncers.OfType<ILocalSyncData>()
             .GroupBy(s => s.EntityName, StringComparer.OrdinalIgnoreCase)
-            .ToDictionary(g => g.Key, g => (ILocalSyncData)g.First(), StringComparer.OrdinalIgnoreCase);
+            .ToDictionary(g => g.Key, g => g.First(), StringComparer.OrdinalIgnoreCase);
 
         foreach (var row in rows)
         {

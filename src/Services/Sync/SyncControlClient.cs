@@ -113,8 +113,8 @@ public sealed class SyncControlClient : ISyncControlClient
 
         return new SyncControlPlan(
             schedules,
-            jobsResult.Data ?? (IReadOnlyList<BcSyncJobDto>)Array.Empty<BcSyncJobDto>(),
-            entitiesResult.Data ?? (IReadOnlyList<BcSyncJobEntityDto>)Array.Empty<BcSyncJobEntityDto>());
+            jobsResult.Data ?? Array.Empty<BcSyncJobDto>(),
+            entitiesResult.Data ?? Array.Empty<BcSyncJobEntityDto>());
     }
 
     public bool IsScheduleDue(BcDistributionScheduleDto schedule, DateTime? lastRunUtc, DateTime nowUtc)
