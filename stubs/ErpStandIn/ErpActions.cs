@@ -102,7 +102,7 @@ public sealed partial class ErpServer
                             && (ErpData.Number(q, "staffId") == 0 || ErpData.Number(r, "staffId") == ErpData.Number(q, "staffId"))
                             && (ErpData.Text(q, "searchQuery") is not { Length: > 0 } s
                                 || r.Any(f => ErpData.Text(f.Value)?.Contains(s, StringComparison.OrdinalIgnoreCase) == true)))
-                .Select(r => (JsonNode)r.DeepClone()).ToArray()),
+                .Select(r => r.DeepClone()).ToArray()),
             "DLCPosCustomerOrder_shipLines" => q => PostOrderLines(q, ship: true, invoice: false),
             "DLCPosCustomerOrder_invoiceLines" => q => PostOrderLines(q, ship: false, invoice: true),
             "DLCPosCustomerOrder_shipAndInvoiceLines" => q => PostOrderLines(q, ship: true, invoice: true),
@@ -129,7 +129,7 @@ public sealed partial class ErpServer
         string.Equals(ErpData.Text(row, field), ErpData.Text(query, queryField), StringComparison.OrdinalIgnoreCase);
 
     private JsonArray Copies(string set, Func<JsonObject, bool> keep) =>
-        new(Data.Set(set).Where(keep).Select(r => (JsonNode)r.DeepClone()).ToArray());
+        new(Data.Set(set).Where(keep).Select(r => r.DeepClone()).ToArray());
 
     /// <summary>
     /// Stores <paramref name="payload"/> in <paramref name="set"/> once per client key; the row
