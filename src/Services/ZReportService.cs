@@ -95,7 +95,7 @@ public class ZReportService : IZReportService
 
         // Shift times are stored as UTC and shown in local time. An open shift uses the current
         // time as its close time.
-        var report = new ZReport
+        return new ZReport
         {
             StoreId = shift.StoreId,
             RegisterId = shift.DeviceId ?? "",
@@ -136,6 +136,5 @@ public class ZReportService : IZReportService
                 Transactions = t.Transactions
             }).ToList()
         };
-        return report;
     }
 }
