@@ -1,3 +1,4 @@
+using BRARATIA.App.Configuration;
 using Microsoft.Data.Sqlite;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Infrastructure;
@@ -294,12 +295,11 @@ public sealed class DatabaseBootstrapper
     {
         // Names embed a fixed-width UTC timestamp after the database name, so descending ordinal
         // order lists the newest first and everything past the fifth is deleted.
-        const int keep = 5;
         var directory = new DirectoryInfo(_backupDirectory!);
         var pattern = Path.GetFileNameWithoutExtension(_databasePath) + "-*" + Path.GetExtension(_databasePath);
         var stale = directory.GetFiles(pattern)
                              .OrderByDescending(f => f.Name, StringComparer.Ordinal)
-                             .Skip(keep);
+                             .Skip(AppDataLayout.DatabaseBackupRetention);
         foreach (var file in stale)
         {
             // Failing to delete an old copy is only logged; pruning must not fail the bootstrap.
