@@ -86,7 +86,7 @@ public partial class BraratiaBridge
 
             var txQuery = db.RetailTransactions
                 .Include(t => t.Payments)
-                .Where(t => t.StoreId == storeId && t.PosStatus == 0);
+                .Where(t => t.StoreId == storeId && t.PosStatus == PosStatus.Completed);
             if (!string.IsNullOrEmpty(shiftId))
             {
                 txQuery = txQuery.Where(t => t.ShiftId == localShiftId);
