@@ -74,8 +74,8 @@ public partial class App : Application
             return;
         }
 
-        // Migrate the pre-04b flat layout into the prod/ subfolder BEFORE resolving the db path
-        // (also releases a pre-04b lock under the install root), then create the root.
+        // Migrate the legacy flat layout into the prod/ subfolder BEFORE resolving the db path
+        // (also releases a legacy lock under the install root), then create the root.
         await configService.MigrateLegacyLayoutAsync();
         // Created after the legacy migration, which may move files into this root. Creating it
         // first could leave an empty target ahead of the move.
@@ -103,7 +103,7 @@ public partial class App : Application
             .ConfigureServices((context, services) =>
             {
                 AppServices.Configure(services, dbFactory, configService, instanceSlot);
-                // Shared WPF receipt-paper device (POS-020) — one core serves Z/X, sale receipts
+                // Shared WPF receipt-paper device — one core serves Z/X, sale receipts
                 // and returns. Singleton so a print and a live status poll share one queue.
                 services.AddSingleton<IReceiptPrintDevice, WpfReceiptPrintDevice>();
                 services.AddSingleton<MainWindow>();
@@ -121,7 +121,7 @@ public partial class App : Application
         // outer catch.
         await bootstrapper.RunAsync();
 
-        // Data sync relocated to ConnectivityBackgroundService (03c.2) so sync runs only when
+        // Data sync relocated to ConnectivityBackgroundService so sync runs only when
         // online, the Sync-now button works after a dead-internet start, and going offline
         // stops the loop. The schema bootstrap above stays unconditional startup work.
         //
@@ -148,7 +148,7 @@ public partial class App : Application
         else
             startupLogger.LogInformation("Connected to BC — DevSeed skipped; data comes from sync");
 
-        // Convert Suspended rows whose ExpiresAt has passed to 'Expired' (SUS-003).
+        // Convert Suspended rows whose ExpiresAt has passed to 'Expired'.
         // Runs before any Home tile is driven, so the Suspended count is correct — no
         // background timer needed.
         try

@@ -44,7 +44,7 @@ public static class AppServices
         services.AddScoped<IShipToPushService, ShipToPushService>();
         services.AddScoped<IIncomeExpensePushService, IncomeExpensePushService>();
         services.AddScoped<ITransactionPushService, TransactionPushService>();
-        // 03c.3: per-document retry service. Scoped because it resolves the scoped
+        // Per-document retry service. Scoped because it resolves the scoped
         // BraratiaDbContext; constructed on demand by UploadRetryWindow and the drain
         // service's accounting, never during standalone or open-gate work.
         services.AddScoped<IUploadRetryService, UploadRetryService>();
@@ -79,9 +79,9 @@ public static class AppServices
         services.AddSingleton<IConfigService>(configService);
         services.AddSingleton<IBcAuthService, BcAuthService>();
         services.AddScoped<PdfGeneratorService>();
-        // Data sync (04-sync / SYNC-08): download syncers (SYNC-06), shipped in per-area
+        // Data sync: download syncers, shipped in per-area
         // groups (Company first so its syncer's config toggle lands before anything syncs),
-        // the /Sales upload syncer (SYNC-05), and the orchestrator the Sync-now button and
+        // the /Sales upload syncer, and the orchestrator the Sync-now button and
         // the App's open-blocks flow drive.
         services.AddSingleton<IEntitySyncer, CompanyFetchSyncer>();
         // Store first of the Store slice, so the store-derived config keys are set before
@@ -138,7 +138,7 @@ public static class AppServices
         services.AddSingleton<IEntitySyncer, ReconciliationStoreEnrollmentSyncer>();
         // CashDiscrepancy before CashupSnapshotHeaders (FK parent-first).
         services.AddSingleton<IEntitySyncer, CashDiscrepancyReasonsSyncer>();
-        // Document sync (03c/03c.2), Slice 1, composite IDs (03c.2).
+        // Document sync, composite IDs.
         services.AddSingleton<IEntitySyncer, CustomerOrderHeadersSyncer>();
         services.AddSingleton<IEntitySyncer, CustomerOrderLinesSyncer>();
         services.AddSingleton<IEntitySyncer, CustomerOrderInvoicesSyncer>();
@@ -150,15 +150,15 @@ public static class AppServices
         services.AddSingleton<IEntitySyncer>(sp => sp.GetRequiredService<ReturnWindowBackfillSyncer>());
         services.AddSingleton<SyncOrchestrator>();
         services.AddScoped<IPosLineResolver, PosLineResolver>();
-        // Discount resolution (04-discounts step C): ranked Discount-by-Quantity, groups and
+        // Discount resolution: ranked Discount-by-Quantity, groups and
         // validation-lists resolved from the synced rule tables; plus the per-line input
-        // guard (04-discounts step B).
+        // guard.
         services.AddScoped<ILineDiscountResolver, LineDiscountResolver>();
-        // Mixed-payment prorate (03b.5), mirroring BC's PaymentLineApplyDiscount.ProrateDiscount.
+        // Mixed-payment prorate, mirroring BC's PaymentLineApplyDiscount.ProrateDiscount.
         services.AddScoped<ITenderDiscountResolver, TenderDiscountResolver>();
         services.AddScoped<ICartLineService, CartLineService>();
 
-        // Online/offline/unknown tracker (03c.2) — singleton, transition-raising.
+        // Online/offline/unknown tracker — singleton, transition-raising.
         services.AddSingleton<IConnectivityService, ConnectivityService>();
 
         // Cross-page UI message bus — singleton, so MainWindow's middle-pane title,
@@ -178,7 +178,7 @@ public static class AppServices
         services.AddScoped<IManagerOverrideService, ManagerOverrideService>();
 
         // Connectivity backgrounds: the ICMP polling loop, and the offline→online drain that
-        // pushes queued shifts (03c.2) and cash drops (POS-010b, the drawer controller's
+        // pushes queued shifts and cash drops (the drawer controller's
         // one-drain-path integration).
         services.AddHostedService<ConnectivityBackgroundService>();
         services.AddHostedService<ShiftSyncDrainService>();
@@ -188,13 +188,13 @@ public static class AppServices
         services.AddHostedService<ReceiptStatusWatchService>();
         services.AddHostedService<TransactionSyncDrainService>();
 
-        // Control-plane pull (04-G): the device/version gate at the top of every sync hop
+        // Control-plane pull: the device/version gate at the top of every sync hop
         // (a just-approved device comes online at once); it is not an IHostedService —
         // ConnectivityBackgroundService owns the fixed cadence.
         services.AddScoped<ISyncControlClient, SyncControlClient>();
         services.AddSingleton<IControlPlaneSyncService, ControlPlaneSyncService>();
 
-        // First-download trigger (SYNC-08): on device approval (control-plane poll +
+        // First-download trigger: on device approval (control-plane poll +
         // Settings device-status refresh) and on a new environment for an authorised
         // operator, run the applicable trigger's full-cycle selection once (opening-gate
         // modal gates trading until the cycle is current).

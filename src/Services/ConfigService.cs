@@ -103,7 +103,7 @@ public sealed class ConfigService : IConfigService
     }
 
     /// <summary>
-    /// Pre-04b flat layout (changelog.compact.json in the shared root; the store files and
+    /// Legacy flat layout (changelog.compact.json in the shared root; the store files and
     /// braratia.db in the roaming BRARATIA folder) into this environment's root. config.json stays
     /// in the shared root, where <see cref="ConfigFilePath"/> reads it.
     /// </summary>
