@@ -148,7 +148,7 @@ public class PosLineResolver : IPosLineResolver
         if (customer != null)
         {
             var custPrices = allPrices.Where(x =>
-                (x.SourceType == SourceCustomer || x.SourceType == SourceCustomer)
+                (x.SourceType == SourceCustomer)
                 && x.SourceNo == customer.No);
             var bestCustPrice = PickBest(custPrices);
             if (bestCustPrice != null)
@@ -175,7 +175,7 @@ public class PosLineResolver : IPosLineResolver
                 // A null SourceNo is compared as empty and matches only if the store lists an
                 // empty price group.
                 var storePricePrices = allPrices.Where(x =>
-                    (x.SourceType == SourceCustomerPriceGroup || x.SourceType == "Customer Price Group" || x.SourceType == SourceCustomerPriceGroup)
+                    (x.SourceType == SourceCustomerPriceGroup || x.SourceType == "Customer Price Group")
                     && storePriceGroups.Contains(x.SourceNo ?? ""));
                 var bestStorePrice = PickBest(storePricePrices);
                 if (bestStorePrice != null)
@@ -190,7 +190,7 @@ public class PosLineResolver : IPosLineResolver
         if (customer != null && !string.IsNullOrWhiteSpace(customer.CustomerPriceGroup))
         {
             var pgPrices = allPrices.Where(x =>
-                (x.SourceType == SourceCustomerPriceGroup || x.SourceType == "Customer Price Group" || x.SourceType == SourceCustomerPriceGroup)
+                (x.SourceType == SourceCustomerPriceGroup || x.SourceType == "Customer Price Group")
                 && x.SourceNo == customer.CustomerPriceGroup);
             var bestPgPrice = PickBest(pgPrices);
             if (bestPgPrice != null)
@@ -202,7 +202,7 @@ public class PosLineResolver : IPosLineResolver
 
         // 5a. All Customers price (Type 3), including rows with a blank Source Type.
         var allCustomersPrice = allPrices.Where(x =>
-            string.IsNullOrEmpty(x.SourceType) || x.SourceType == SourceAllCustomers || x.SourceType == "All Customers" || x.SourceType == SourceAllCustomers);
+            string.IsNullOrEmpty(x.SourceType) || x.SourceType == SourceAllCustomers || x.SourceType == "All Customers");
         var all = PickBest(allCustomersPrice);
         if (all is not null)
             return (NetOf(all), all.UnitOfMeasureCode ?? string.Empty);
