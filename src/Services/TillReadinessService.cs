@@ -240,7 +240,7 @@ public sealed class TillReadinessService : ITillReadinessService
 
         // Every link row is loaded and then filtered in memory, because the user names are a
         // case-insensitive set built here and the database comparison may differ. For the same
-        // reason, line 233 compares with OrdinalIgnoreCase rather than relying on Contains.
+        // reason, the guest check above compares with OrdinalIgnoreCase rather than relying on Contains.
         var links = (await _db.UserStaffLinks
                 .AsNoTracking()
                 .Select(l => new { l.UserId, l.StaffCode })
