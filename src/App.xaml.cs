@@ -20,7 +20,7 @@ public partial class App : Application
 {
     private IHost? _host;
 
-    // Multi-instance scoping (plan 04b): this instance's guard (first-instance owner, or held until
+    // Multi-instance scoping: this instance's guard (first-instance owner, or held until
     // the environment-probe duplicate check clears) and its claimed environment slot. Both are
     // released on shutdown. Null under unit tests, which never run OnStartup.
     private SingleInstanceGuard? _singleInstanceGuard;
@@ -58,7 +58,7 @@ public partial class App : Application
         var envKey = Path.GetFileName(appRoot);
 
         // Gate FIRST (before any lock): if another instance already holds this environment, hand off to
-        // it (focus) and exit — never prompt for the operator's password (plan 04b §Single-instance).
+        // it (focus) and exit — never prompt for the operator's password.
         _singleInstanceGuard = SingleInstanceGuard.Acquire(envKey);
         // A second instance must not take the database or logging locks, so it returns before
         // MigrateLegacyLayoutAsync or the log configuration runs. Shutdown() here leaves exit code
@@ -74,8 +74,8 @@ public partial class App : Application
             return;
         }
 
-        // Migrate the pre-04b flat layout into the prod/ subfolder BEFORE resolving the db path
-        // (also releases a pre-04b lock under the install root), then create the root.
+        // Migrate the legacy flat layout into the prod/ subfolder BEFORE resolving the db path
+        // (also releases a legacy lock under the install root), then create the root.
         await configService.MigrateLegacyLayoutAsync();
         // Created after the legacy migration, which may move files into this root. Creating it
         // first could leave an empty target ahead of the move.
@@ -89,7 +89,7 @@ public partial class App : Application
         // DatabaseBootstrapper below.
         var dbFactory = new EnvironmentDbContextFactory(dbPath);
 
-        // Multi-instance scoping (plan 04b): second line of defence correlating each open data file
+        // Multi-instance scoping: second line of defence correlating each open data file
         // with this instance's claimed environment slot. Acquired immediately so the bootstrap and
         // everything after it run with the slot already claimed.
         var instanceSlot = new EnvironmentInstanceSlot(_singleInstanceGuard!, envKey);
@@ -103,15 +103,15 @@ public partial class App : Application
             .ConfigureServices((context, services) =>
             {
                 AppServices.Configure(services, dbFactory, configService, instanceSlot);
-                // Shared WPF receipt-paper device (POS-020) — one core serves Z/X, sale receipts
+                // Shared WPF receipt-paper device — one core serves Z/X, sale receipts
                 // and returns. Singleton so a print and a live status poll share one queue.
                 services.AddSingleton<IReceiptPrintDevice, WpfReceiptPrintDevice>();
                 services.AddSingleton<MainWindow>();
             })
             .Build();
 
-        // Bootstrap before host start so the first request sees a current schema
-        // (plan 03): detect on-disk schema vs migrations; back up + migrate if behind.
+        // Bootstrap before host start so the first request sees a current schema:
+        // detect on-disk schema vs migrations; back up + migrate if behind.
         var bootstrapper = new DatabaseBootstrapper(
             dbPath, dbFactory.ActiveOptions,
             _host.Services.GetRequiredService<ILoggerFactory>().CreateLogger<DatabaseBootstrapper>(),
@@ -121,7 +121,7 @@ public partial class App : Application
         // outer catch.
         await bootstrapper.RunAsync();
 
-        // Data sync relocated to ConnectivityBackgroundService (03c.2) so sync runs only when
+        // Data sync relocated to ConnectivityBackgroundService so sync runs only when
         // online, the Sync-now button works after a dead-internet start, and going offline
         // stops the loop. The schema bootstrap above stays unconditional startup work.
         //
@@ -148,7 +148,7 @@ public partial class App : Application
         else
             startupLogger.LogInformation("Connected to BC — DevSeed skipped; data comes from sync");
 
-        // Convert Suspended rows whose ExpiresAt has passed to 'Expired' (SUS-003).
+        // Convert Suspended rows whose ExpiresAt has passed to 'Expired'.
         // Runs before any Home tile is driven, so the Suspended count is correct — no
         // background timer needed.
         try
@@ -166,7 +166,7 @@ public partial class App : Application
         }
 
         // Startup hygiene: prove MSAL can silent-refresh (operator just logs in), then make sure this
-        // device's `Devices` identity row exists (plan 04 H1) — a no-op once cached and approved.
+        // device's `Devices` identity row exists — a no-op once cached and approved.
         if (!configService.IsDevMode)
         {
             var silentAuth = await _host.Services.GetRequiredService<IBcAuthService>().TrySilentSignInAsync();

@@ -279,7 +279,7 @@ public partial class BcApiClient : IBcApiClient
 
             // Signed in but the account can't use this API: no permission set, or the API
 
-            // service isn't registered for that company in BC (SOLRELIA-11). Must NOT fall
+            // service isn't registered for that company in BC. Must NOT fall
 
             // through to the generic HttpRequestException → Offline handler below — the BC
 
@@ -602,7 +602,7 @@ public partial class BcApiClient : IBcApiClient
 
         // Bound actions here take one string parameter named ResponsePayload, so the real
         // arguments are serialized to JSON first and then sent as a string inside that wrapper.
-        var karming = JsonSerializer.Serialize(new { receiptNo }, JsonOptions);
+        var payload = JsonSerializer.Serialize(new { receiptNo }, JsonOptions);
 
 
 
@@ -614,7 +614,7 @@ public partial class BcApiClient : IBcApiClient
 
             {
 
-                Content = new StringContent(JsonSerializer.Serialize(new { ResponsePayload = karming }, JsonOptions), Encoding.UTF8, "application/json"),
+                Content = new StringContent(JsonSerializer.Serialize(new { ResponsePayload = payload }, JsonOptions), Encoding.UTF8, "application/json"),
 
             };
 
@@ -910,9 +910,9 @@ public partial class BcApiClient : IBcApiClient
 
             var envelope = JsonSerializer.Deserialize<ODataActionResult>(body, JsonOptions);
 
-            var payload1 = envelope?.Value ?? body;
+            var json = envelope?.Value ?? body;
 
-            var result = JsonSerializer.Deserialize<ManagerOverrideVerification>(payload1, JsonOptions);
+            var result = JsonSerializer.Deserialize<ManagerOverrideVerification>(json, JsonOptions);
 
             // The JSON literal "null" deserializes to null. That is reported as a failure, so a
             // caller never gets Success with null Data.

@@ -65,7 +65,7 @@ public partial class CustomerOrderService : ICustomerOrderService
                     foreach (var item in doc.RootElement.EnumerateArray())
                     {
                         // Items without a salesOrderNo are ignored and not counted in the result.
-                        var orderNo = item.TryGetProperty("salesOrderNo", out var sbc) ? sbc.GetString() ?? "" : "";
+                        var orderNo = item.TryGetProperty("salesOrderNo", out var orderNoProp) ? orderNoProp.GetString() ?? "" : "";
                         if (string.IsNullOrEmpty(orderNo)) continue;
                         syncedOrderNos.Add(orderNo);
 
@@ -81,7 +81,7 @@ public partial class CustomerOrderService : ICustomerOrderService
                         // A staffId that is present but not a number is stored as 0. A missing
                         // staffId is stored as null.
                         header.StaffId = item.TryGetProperty("staffId", out var stid)
-                            ? (int?)(stid.ValueKind == JsonValueKind.Number ? stid.GetInt32() : 0)
+                            ? (stid.ValueKind == JsonValueKind.Number ? stid.GetInt32() : 0)
                             : null;
                         header.StaffName = item.TryGetProperty("staffName", out var sname) ? sname.GetString() ?? "" : "";
                         header.CustomerNo = item.TryGetProperty("customerNo", out var cno) ? cno.GetString() ?? "" : "";
