@@ -87,16 +87,17 @@ public static class DevSeed
             // Ids 1 and 4 match the StaffId values on the BWP and KHI stores. Ids 4, 5, 6 and 8
             // are the StaffCode values in the user-staff links below, so changing an id here
             // breaks those links.
+            var pin = StaffPassword.Hash("1234"); // every seeded staff member signs in with 1234
             db.Staff.AddRange(
-                new Staff { Id = 1, Name = "Bilal", Password = "1234", Status = StaffStatus.Active, Store = "BWP", SalesProfile = "BWP-SP", Drawer = "BWP", SystemModifiedAt = now },
-                new Staff { Id = 2, Name = "Hamza", Password = "1234", Status = StaffStatus.Active, Store = "BWP", SalesProfile = "BWP-SP", Drawer = "BWP", SystemModifiedAt = now },
-                new Staff { Id = 3, Name = "Ravi", Password = "1234", Status = StaffStatus.Active, Store = "BWP", SalesProfile = "BWP-SP", Drawer = "BWP", SystemModifiedAt = now },
-                new Staff { Id = 4, Name = "Hamza Qureshi", Password = "1234", Status = StaffStatus.Active, Store = "KHI", SalesProfile = "KHI", Drawer = "KHI", SystemModifiedAt = now },
-                new Staff { Id = 5, Name = "Bilal Rana", Password = "1234", Status = StaffStatus.Active, Store = "KHI", SalesProfile = "KHI", Drawer = "KHI", SystemModifiedAt = now },
-                new Staff { Id = 6, Name = "Ravi Mehta", Password = "1234", Status = StaffStatus.Active, Store = "KHI", SalesProfile = "KHI", Drawer = "KHI", SystemModifiedAt = now },
-                new Staff { Id = 7, Name = "Hamza 01", Password = "1234", Status = StaffStatus.Active, Store = "BWP", SalesProfile = "BWP-SP", Drawer = "BWP", SystemModifiedAt = now },
-                new Staff { Id = 8, Name = "Tariq", Password = "1234", Status = StaffStatus.Active, Store = "BWP", SalesProfile = "BWP-SP", Drawer = "BWP", SystemModifiedAt = now },
-                new Staff { Id = 9, Name = "Bilal 2", Password = "1234", Status = StaffStatus.Active, Store = "BWP", SalesProfile = "BWP-SP", Drawer = "BWP", SystemModifiedAt = now }
+                new Staff { Id = 1, Name = "Bilal", Password = pin, Status = StaffStatus.Active, Store = "BWP", SalesProfile = "BWP-SP", Drawer = "BWP", SystemModifiedAt = now },
+                new Staff { Id = 2, Name = "Hamza", Password = pin, Status = StaffStatus.Active, Store = "BWP", SalesProfile = "BWP-SP", Drawer = "BWP", SystemModifiedAt = now },
+                new Staff { Id = 3, Name = "Ravi", Password = pin, Status = StaffStatus.Active, Store = "BWP", SalesProfile = "BWP-SP", Drawer = "BWP", SystemModifiedAt = now },
+                new Staff { Id = 4, Name = "Hamza Qureshi", Password = pin, Status = StaffStatus.Active, Store = "KHI", SalesProfile = "KHI", Drawer = "KHI", SystemModifiedAt = now },
+                new Staff { Id = 5, Name = "Bilal Rana", Password = pin, Status = StaffStatus.Active, Store = "KHI", SalesProfile = "KHI", Drawer = "KHI", SystemModifiedAt = now },
+                new Staff { Id = 6, Name = "Ravi Mehta", Password = pin, Status = StaffStatus.Active, Store = "KHI", SalesProfile = "KHI", Drawer = "KHI", SystemModifiedAt = now },
+                new Staff { Id = 7, Name = "Hamza 01", Password = pin, Status = StaffStatus.Active, Store = "BWP", SalesProfile = "BWP-SP", Drawer = "BWP", SystemModifiedAt = now },
+                new Staff { Id = 8, Name = "Tariq", Password = pin, Status = StaffStatus.Active, Store = "BWP", SalesProfile = "BWP-SP", Drawer = "BWP", SystemModifiedAt = now },
+                new Staff { Id = 9, Name = "Bilal 2", Password = pin, Status = StaffStatus.Active, Store = "BWP", SalesProfile = "BWP-SP", Drawer = "BWP", SystemModifiedAt = now }
             );
             await db.SaveChangesAsync();
             logger.LogInformation("Seeded {Count} staff", 9);

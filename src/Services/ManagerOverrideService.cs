@@ -283,7 +283,7 @@ public class ManagerOverrideService : IManagerOverrideService
         if (!StoreMatches(staff.Store, storeId))
             return Deny(BadStaffReason, "staff not assigned to this store", approverStaffId, ModeOffline);
 
-        if (staff.Password != approverPassword)
+        if (!StaffPassword.Matches(staff.Password, approverPassword))
             return Deny("bad-password", "password mismatch", approverStaffId, ModeOffline);
 
         if (!IsApproverAuthorized(staff, op))

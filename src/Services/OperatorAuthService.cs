@@ -28,7 +28,7 @@ public class OperatorAuthService : IOperatorAuthService
         if (staff.Status != StaffStatus.Active)
             return await RefuseAsync(staffId, LoginFailureReason.Blocked);
 
-        if (staff.Password != password)
+        if (!StaffPassword.Matches(staff.Password, password))
             return await RefuseAsync(staffId, LoginFailureReason.WrongPassword);
 
         await WarnIfDrawerUnresolvableAsync(staff);

@@ -7,7 +7,7 @@ namespace BRARATIA.App.Services.Sync;
 /// <summary>
 /// Pulls posStaff into local Staff - used by the login screen, which verifies a user against the local
 /// row (no network round trip). Maps name, password, status, store/sales-profile/drawer codes and the
-/// exception-approval flags with their approving users. The password is stored as BC delivers it.
+/// exception-approval flags with their approving users. The password is stored as a salted hash of what BC delivers.
 /// </summary>
 public sealed class StaffSyncer : PullSyncerBase<StaffDto, Staff>, IRequiredForSelling
 {
@@ -33,7 +33,7 @@ public sealed class StaffSyncer : PullSyncerBase<StaffDto, Staff>, IRequiredForS
     protected override void Apply(Staff e, StaffDto dto)
     {
         e.Name = dto.Name ?? string.Empty;
-        e.Password = dto.Password ?? string.Empty;
+        e.Password = StaffPassword.Hash(dto.Password ?? string.Empty);
         e.Status = !dto.Status ? 1 : 0;  // entity field is 0 = active
         e.Store = dto.Store ?? string.Empty;
         e.SalesProfile = dto.SalesProfile ?? string.Empty;

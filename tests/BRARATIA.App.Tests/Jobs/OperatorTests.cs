@@ -52,6 +52,7 @@ public class OperatorTests
 
         var login = Json(await bridge.LoginOperatorAsync(1, "1234"));
         Assert.True(login.GetProperty("success").GetBoolean());
+        Assert.DoesNotContain("1234", await app.InScopeAsync(sp => sp.GetRequiredService<BraratiaDbContext>().Staff.Select(s => s.Password).ToListAsync()));
         Assert.Equal(("Bilal", "BWP", "Bahawalpur store", "BWP"), (login.GetProperty("staffName").GetString(),
             login.GetProperty("storeId").GetString(), login.GetProperty("storeName").GetString(), login.GetProperty("drawer").GetString()));
         foreach (var (id, pin, reason) in new[] { (1, "4321", "WrongPassword"), (99, "1234", "NotFound"), (9, "1234", "Blocked") })
@@ -109,6 +110,7 @@ public class OperatorTests
         Assert.False(listing.GetProperty("needsDevicePick").GetBoolean());
         Assert.Equal("S1", listing.GetProperty("storeId").GetString());
         Assert.Equal(["Anna Berger"], Strings(listing.GetProperty("staff"), "name"));
+        Assert.NotEqual("5678", await till.App.InScopeAsync(sp => sp.GetRequiredService<BraratiaDbContext>().Staff.Where(s => s.Id == 8).Select(s => s.Password).SingleAsync()));
 
         var approved = Json(await bridge.RequestManagerOverrideOnlineAsync(7, "1234", "SafeDrop", "S1"));
         Assert.Equal(("Authorized", 7), (approved.GetProperty("status").GetString(), approved.GetProperty("approvedByStaffId").GetInt32()));
