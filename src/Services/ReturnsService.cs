@@ -97,8 +97,8 @@ public class ReturnsService : IReturnsService
         // unique, so a sale posted at any store stands on its own.
         var txn = await _db.RetailTransactions
             .Include(t => t.Payments)
-            .FirstOrDefaultAsync(t =>
-                t.No == trimmed || t.ReceiptNo == trimmed || t.BcReceiptNo == trimmed);
+            .FirstOrDefaultAsync(t => t.DocumentType != DocumentType.Return &&
+                (t.No == trimmed || t.ReceiptNo == trimmed || t.BcReceiptNo == trimmed));
 
         // If not found locally, ask Business Central. The receipt may have been
         // posted at a different store than this one.
@@ -149,7 +149,7 @@ public class ReturnsService : IReturnsService
         var originalTxn = await _db.RetailTransactions.AsNoTracking()
             .Include(t => t.Lines)
             .Include(t => t.Payments)
-            .FirstOrDefaultAsync(t => t.No == key || t.ReceiptNo == key || t.BcReceiptNo == key);
+            .FirstOrDefaultAsync(t => t.DocumentType != DocumentType.Return && (t.No == key || t.ReceiptNo == key || t.BcReceiptNo == key));
         if (originalTxn == null) return Array.Empty<ReturnableLineDto>();
 
         // Aggregate over every key the sale is known by (No, ReceiptNo,
@@ -226,12 +226,12 @@ public class ReturnsService : IReturnsService
         var originalTxn = await _db.RetailTransactions.AsNoTracking()
             .Include(t => t.Lines)
             .Include(t => t.Payments)
-            .FirstOrDefaultAsync(t => t.No == key || t.ReceiptNo == key || t.BcReceiptNo == key);
+            .FirstOrDefaultAsync(t => t.DocumentType != DocumentType.Return && (t.No == key || t.ReceiptNo == key || t.BcReceiptNo == key));
 
         if (originalTxn == null)
             return new CompleteReturnResult { ErrorReason = "Original sale not found" };
 
-        var returnAmount = request.Lines.Sum(l => l.QuantityToReturn * returnableMap[l.OriginalLineNo].UnitPriceExclTax);
+        var returnAmount = request.Lines.Sum(l => l.QuantityToReturn * returnableMap[l.OriginalLineNo].OriginalLineAmountInclTax / returnableMap[l.OriginalLineNo].OriginalQuantity);
         var alreadyReturnedAmount = await GetAlreadyReturnedAmountAsync(originalTxn);
 
         // What earlier returns already took from each sale line, so the last units
@@ -408,8 +408,8 @@ public class ReturnsService : IReturnsService
         if (!string.IsNullOrWhiteSpace(originalReceiptNo))
         {
             var original = await _db.RetailTransactions
-                .FirstOrDefaultAsync(t => t.No == originalReceiptNo
-                    || t.ReceiptNo == originalReceiptNo || t.BcReceiptNo == originalReceiptNo);
+                .FirstOrDefaultAsync(t => t.DocumentType != DocumentType.Return && (t.No == originalReceiptNo
+                    || t.ReceiptNo == originalReceiptNo || t.BcReceiptNo == originalReceiptNo));
             if (original != null)
                 alreadyReturnedAmount = await GetAlreadyReturnedAmountAsync(original);
         }

@@ -133,6 +133,9 @@ public class SalesTests
         var refused = Json(await bridge.CompleteReturnAsync(Return(2m, 280.80m)));
         Assert.False(refused.GetProperty("success").GetBoolean());
         Assert.Equal("Line 1: quantity exceeds remaining", refused.GetProperty("errorReason").GetString());
+        // The store's limit counts refunds incl. tax: the last unit's 140.40 on top of 140.40 comes to 280.80, over 270.
+        await Db(app, db => { db.Stores.Single(s => s.Id == "BWP").MaxReturnAmount = 270m; return db.SaveChangesAsync(); });
+        Assert.Equal("MaxReturnAmountExceeded:270", Json(await bridge.CompleteReturnAsync(Return(1m, 140.40m))).GetProperty("errorReason").GetString());
         Assert.Equal(1, await Db(app, db => db.RetailTransactions.CountAsync(t => t.DocumentType == DocumentType.Return)));
     }
 
