@@ -91,9 +91,9 @@ public class LineDiscountResolver : ILineDiscountResolver
                 if (!IsActive(disc, now, today)) continue;
 
                 // A match can still carry a zero amount (quantity below the minimum, or no tier
-                // reached). It still replaces any earlier match, so a later zero-value match can
+                // reached). It does not replace an earlier match, so a later zero-value match cannot
                 // cancel an earlier real discount.
-                if (TryResolveForDiscount(disc, itemNo, variantToken, qty, unitPrice, out var p, out var a))
+                if (TryResolveForDiscount(disc, itemNo, variantToken, qty, unitPrice, out var p, out var a) && (p != 0m || a != 0m))
                 {
                     // The last matching discount in price-group/name order wins.
                     pct = p; amount = a;
@@ -225,8 +225,8 @@ public class LineDiscountResolver : ILineDiscountResolver
             case TypeQuantity: // note trailing space in the type name
                 if (disc.CalculationTypeQuantity == "Amount off")
                 {
-                    // Returns true with zero values, which still counts as a match in
-                    // ResolveAsync.
+                    // Returns true with zero values, which ResolveAsync does not let replace an
+                    // earlier match.
                     if (qty < disc.MinimumQuantity) return true; // eligible but zero amount
                     // Absolute-amount qty discount, converted to a % of the
                     // price of the minimum quantity.

@@ -106,12 +106,15 @@ public class PosJobTests
             var db = sp.GetRequiredService<BraratiaDbContext>();
             var since = DateTime.Today.AddDays(-7);
             db.PriceGroupStores.Add(new PriceGroupStore { PriceGroup = "ALL", StoreId = Store });
+            // QTY5 comes after LINE10 but one unit does not reach its minimum, so LINE10 stays.
             db.PriceGroupDiscounts.AddRange(new PriceGroupDiscount { PriceGroup = "ALL", DiscountName = "LINE10" },
-                new PriceGroupDiscount { PriceGroup = "ALL", DiscountName = "CASH5" });
+                new PriceGroupDiscount { PriceGroup = "ALL", DiscountName = "CASH5" }, new PriceGroupDiscount { PriceGroup = "ALL", DiscountName = "QTY5" });
             db.Discounts.AddRange(
                 new Discount { Name = "LINE10", Discount2Type = "Simple Discount", Status = "Enabled", DateValidationType = "Standard", Startdate = since, PercentageOff = 10m },
-                new Discount { Name = "CASH5", Discount2Type = "Channel Tender Discount", Status = "Enabled", DateValidationType = "Standard", Startdate = since, Percentageooff = 5m, PaymentMethod = "CASH" });
-            db.DiscountLinesparts.Add(new DiscountLinespart { Discount2Type = "Simple Discount", DiscountName = "LINE10", Itemno = "SNK-001", Code = "NA", LineType = "Included" });
+                new Discount { Name = "CASH5", Discount2Type = "Channel Tender Discount", Status = "Enabled", DateValidationType = "Standard", Startdate = since, Percentageooff = 5m, PaymentMethod = "CASH" },
+                new Discount { Name = "QTY5", Discount2Type = "Quantity Discount ", Status = "Enabled", DateValidationType = "Standard", Startdate = since, CalculationTypeQuantity = "Percentage off", MinimumQuantity = 5, DiscountValue = 20 });
+            db.DiscountLinesparts.AddRange(new DiscountLinespart { Discount2Type = "Simple Discount", DiscountName = "LINE10", Itemno = "SNK-001", Code = "NA", LineType = "Included" },
+                new DiscountLinespart { Discount2Type = "Quantity Discount ", DiscountName = "QTY5", Itemno = "SNK-001", Code = "NA", LineType = "Included" });
             await db.SaveChangesAsync();
             return (await sp.GetRequiredService<ILineDiscountResolver>().ResolveAsync("SNK-001", null, 1m, 100m, Store),
                 await sp.GetRequiredService<ITenderDiscountResolver>().ResolveAsync(Store, "CASH", 100m));
